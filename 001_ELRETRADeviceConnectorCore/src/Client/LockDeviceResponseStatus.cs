@@ -1,0 +1,14 @@
+namespace ELRETRA.DeviceConnector.Core.Client {
+    using System.Runtime.Serialization;
+    
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "13.16.1.0 (NJsonSchema v10.7.2.0 (Newtonsoft.Json v13.0.0.0))")]
+    public enum LockDeviceResponseStatus {
+        
+        [EnumMember(Value = @"Success")]
+        Success = 0,
+        
+        [EnumMember(Value = @"NotFound")]
+        NotFound = 1,
+    }
+}

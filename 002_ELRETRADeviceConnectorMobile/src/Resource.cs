@@ -1,0 +1,4 @@
+namespace ELRETRA.DeviceConnector.Mobile;
+public partial class Resource : _Microsoft.Android.Resource.Designer.ResourceConstant
+{
+}

@@ -1,0 +1,52 @@
+using System;
+
+namespace Solrilor.Soldatia.Core.Connection;
+
+/// <summary>
+/// Identity of a device link as seen by the listener dictionaries.
+/// </summary>
+public class Connection : IEquatable<Connection>
+{
+    public int DeviceId { get; }
+    public string Protocol { get; }
+    public string Transport { get; }
+    public bool ConnectOnOpen { get; }
+
+    public Connection(int deviceId, string protocol, string transport, bool connectOnOpen = false)
+    {
+        DeviceId = deviceId;
+        Protocol = protocol;
+        Transport = transport;
+        ConnectOnOpen = connectOnOpen;
+    }
+
+    public override string ToString()
+    {
+        return $"{DeviceId}:{Protocol}:{Transport}";
+    }
+
+    public override bool Equals(object? obj)
+    {
+        return obj is Connection connection && Equals(connection);
+    }
+
+    /// <summary>
+    /// Equality and hashing use only Transport, so two devices on the same transport are one key.
+    /// other must not be null.
+    /// </summary>
+    public bool Equals(Connection? other)
+    {
+        return Transport == other.Transport;
+    }
+
+    public override int GetHashCode()
+    {
+        return Transport.GetHashCode();
+    }
+
+    /// <summary>
+    /// Both operators call Equals on lhs, so lhs must not be null.
+    /// </summary>
+    public static bool operator ==(Connection lhs, Connection rhs) => lhs.Equals(rhs);
+    public static bool operator !=(Connection lhs, Connection rhs) => !(lhs.Equals(rhs));
+}

@@ -1,0 +1,24 @@
+using System;
+using Solrilor.Soldatia.Core.ProtocolManagement.Output;
+using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.MessagesStructure;
+
+namespace Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages;
+
+/// <summary>
+/// Fixed 16-byte command with code 16 asking for the current result.
+/// </summary>
+internal class CurrentDataRequest : Message, IRequestable
+{
+    private readonly ProtocolOutput _output;
+
+    public CurrentDataRequest()
+    {
+        byte[] array = new byte[16];
+        array[0] = 16;
+        array[15] = CountChecksum(array);
+        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
+        _output = new ProtocolOutput(new ProtocolCommand(in output));
+    }
+
+    public ProtocolOutput GetOutput() => _output;
+}

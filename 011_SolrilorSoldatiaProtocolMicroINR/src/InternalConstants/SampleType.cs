@@ -1,0 +1,11 @@
+namespace Solrilor.Soldatia.Protocol.MicroINR.Commands.InternalConstants;
+
+/// <summary>
+/// Byte-sized so each member maps to a single byte value.
+/// </summary>
+internal enum SampleType : byte
+{
+    Blood = 0xB0,
+    Plasma = 0xB1,
+    Other = 0xB2
+}

@@ -1,0 +1,11 @@
+using Solrilor.Soldatia.Protocol.POCT1_A2.Messages.Virtual;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.ExternalData.MiraVo;
+
+/// <summary>
+/// A null list and an empty list are kept apart.
+/// </summary>
+public class PoctSightReferenceRanges : EventAction
+{
+    public List<PoctSightReferenceRange>? Ranges { get; init; }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageDataTypes.SimpleTypes;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.MessageDataTypes.PersonName;
+
+[XmlRoot(ElementName = "FAM")]
+public class Fam :St
+{
+}

@@ -1,0 +1,12 @@
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageDataTypes.SimpleTypes;
+using System.Xml.Serialization;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
+
+/// <summary>
+/// Trial name element; the name must match Ctc's XmlElement.
+/// </summary>
+[XmlRoot(ElementName = "CTC.name")]
+public class CtcName : St
+{
+}

@@ -1,0 +1,12 @@
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageDataTypes.PointOfTime;
+using System.Xml.Serialization;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
+
+/// <summary>
+/// Timestamp element name.
+/// </summary>
+[XmlRoot(ElementName = "DST.materials_rgt_update_dttm")]
+public class DstMaterialsRgtUpdateDttm : Ts
+{
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel.DataAnnotations;
+using System.Xml.Serialization;
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.Messages.Common;
+
+/// <summary>
+/// End of transmission session notice
+/// </summary>
+[XmlRoot(ElementName = "EOT.R01")]
+public class EotR01 : Poct1A2Message
+{
+
+    /// <summary>
+    /// Details about the transmission
+    /// </summary>
+    [Required]
+    [XmlElement(ElementName = "EOT")]
+    public Eot Eot { get; init; }
+}
