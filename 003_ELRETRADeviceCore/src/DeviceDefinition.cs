@@ -1,4 +1,3 @@
-using ELRETRA.DeviceCore.Attributes;
 using ELRETRA.DeviceCore.Common;
 using ELRETRA.DeviceCore.Materials.QcMaterials;
 using ELRETRA.DeviceCore.Materials.Shared;
@@ -122,28 +121,39 @@ public abstract class DeviceDefinition : ICloneable
     #endregion
 
     #region Constructors
+    /// <summary>
+    /// For a definition whose class name is both its DeviceType and its MaterialGroup.
+    /// </summary>
+    protected DeviceDefinition()
+    {
+        DeviceType = Enum.Parse<DeviceType>(GetType().Name);
+        DeviceName = DeviceType.GetMapValue();
+        MaterialGroup = Enum.Parse<MaterialGroup>(GetType().Name);
+        Transports = new Dictionary<TransportType, TransportDefinition>();
+    }
+
     protected DeviceDefinition(DeviceType deviceType, 
-        Dictionary<ResultType, ResultFormat> primaryResults, 
-        bool hasDefaultConfiguration, 
-        int maximumCommentsAssigned, 
-        int maximumCommentCharacters, 
-        bool isQCAsSimpleTestAvailable, 
-        bool isValidatingQcResult, 
-        bool isTimeFormatWithoutSeconds,
-        Dictionary<ResultType, SecondaryResult>? secondaryResults, 
-        bool isSecondaryTestResultPrintable, 
-        bool isSecondaryQcTestResultPrintable, 
-        bool printInlinedResults, 
-        bool inlinedPrimaryFirst, 
-        bool twoLevelQcMaterialsLimits, 
-        MaterialGroup materialGroup, 
-        QCMaterialLevel[] qcMaterialsLevels, 
-        Dictionary<Unit, Dictionary<QCMaterialLevel, QcMaterialPredefinedLimit>> qcMaterialsPredefinedLimits, 
-        int qcMaterialMaxLotLength, 
-        int testMaterialMaxLotLength,
-        string iconWhiteBase64, 
-        string iconColorBase64, 
-        TransportDefinition[] transports)
+        Dictionary<ResultType, ResultFormat> primaryResults = null, 
+        bool hasDefaultConfiguration = false, 
+        int maximumCommentsAssigned = 0, 
+        int maximumCommentCharacters = 0, 
+        bool isQCAsSimpleTestAvailable = false, 
+        bool isValidatingQcResult = false, 
+        bool isTimeFormatWithoutSeconds = false,
+        Dictionary<ResultType, SecondaryResult>? secondaryResults = null, 
+        bool isSecondaryTestResultPrintable = false, 
+        bool isSecondaryQcTestResultPrintable = false, 
+        bool printInlinedResults = false, 
+        bool inlinedPrimaryFirst = false, 
+        bool twoLevelQcMaterialsLimits = false, 
+        MaterialGroup materialGroup = default, 
+        QCMaterialLevel[] qcModes = null, 
+        Dictionary<Unit, Dictionary<QCMaterialLevel, QcMaterialPredefinedLimit>> qcMaterialsPredefinedLimits = null, 
+        int qcMaterialMaxLotLength = 0, 
+        int testMaterialMaxLotLength = 0,
+        string iconWhiteBase64 = null, 
+        string iconColorBase64 = null, 
+        TransportDefinition[] transportDefinitions = null)
     {
         DeviceType = deviceType;
         DeviceName = deviceType.GetMapValue();
@@ -161,7 +171,7 @@ public abstract class DeviceDefinition : ICloneable
         InlinedPrimaryFirst = inlinedPrimaryFirst;
         TwoLevelQcMaterialsLimits = twoLevelQcMaterialsLimits;
         MaterialGroup = materialGroup;
-        QcMaterialsLevels = qcMaterialsLevels;
+        QcMaterialsLevels = qcModes;
         QcMaterialsPredefinedLimits = qcMaterialsPredefinedLimits;
         QcMaterialMaxLotLength = qcMaterialMaxLotLength;
         TestMaterialMaxLotLength = testMaterialMaxLotLength;
@@ -169,7 +179,7 @@ public abstract class DeviceDefinition : ICloneable
         IconColorBase64 = iconColorBase64;
         // ToDictionary throws on two transports of the same type, so each TransportType may be
         // used only once per device.
-        Transports = transports.ToDictionary(t => t.Type, t => t);
+        Transports = (transportDefinitions ?? Array.Empty<TransportDefinition>()).ToDictionary(t => t.Type, t => t);
     }
     #endregion
 

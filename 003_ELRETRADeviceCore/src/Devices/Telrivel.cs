@@ -2,14 +2,7 @@ using ELRETRA.DeviceCore.Common;
 using ELRETRA.DeviceCore.Materials;
 using ELRETRA.DeviceCore.Results;
 using ELRETRA.DeviceCore.Results.Qualitative;
-using ELRETRA.DeviceCore.Parsing;
-using ELRETRA.DeviceCore.Results.TestResultAssociations;
-using ELRETRA.DeviceCore.Parsing.Results;
-using ELRETRA.DeviceCore.Parsing.Materials;
-using ELRETRA.DeviceCore.Results.Quantitative.Signals;
 using ELRETRA.DeviceCore.Transport;
-using ELRETRA.DeviceCore.Parsing.Results.Signals;
-using ELRETRA.DeviceCore.Results.Signals;
 
 namespace ELRETRA.DeviceCore.Devices;
 

@@ -27,8 +27,8 @@ public class DeviceOperatorExtensionDefinition
         OperatorExtensionFieldType fieldType,
         Regex validationFormat,
         int? maxLength,
-        OperatorExtensionFieldRequireRule required,
-        object defaultValue)
+        OperatorExtensionFieldRequireRule required = OperatorExtensionFieldRequireRule.NotRequired,
+        object defaultValue = null)
     {
         FieldType = fieldType;
         ValidationFormat = validationFormat;

@@ -1,4 +1,5 @@
 using Solrilor.Soldatia.Core.ProtocolManagement;
+using Solrilor.Soldatia.Core.ProtocolManagement.Frame;
 using System.Buffers;
 
 namespace Solrilor.Soldatia.Core.DeviceComponents;
@@ -13,6 +14,82 @@ public class FrameExtraction
     public FrameExtraction(IProtocol protocol)
     {
         _protocol = protocol;
+    }
+
+    /// <summary>
+    /// Cuts the next frame out of buffer: by the protocol's custom validation when it has one, otherwise
+    /// a command byte outside a frame, or the bytes from the start marker to the end marker, both included.
+    /// Returns false when more data is needed; buffer then starts at the first byte still to be kept.
+    /// </summary>
+    public bool ExtractNextFrame(ref ReadOnlySequence<byte> buffer, out Frame frame)
+    {
+        frame = default;
+        if (buffer.IsEmpty)
+        {
+            return false;
+        }
+
+        var customFrameValidation = _protocol.CustomFrameValidation;
+        if (customFrameValidation != null)
+        {
+            switch (customFrameValidation(buffer, out var range))
+            {
+                case CustomFrameValidationResult.FullFrame:
+                    var (offset, length) = range.GetOffsetAndLength((int)buffer.Length);
+                    frame = SliceBuffer(ref buffer, offset, offset + length - 1);
+                    return true;
+                case CustomFrameValidationResult.Invalid:
+                    buffer = buffer.Slice(buffer.End);
+                    return false;
+                default:
+                    return false;
+            }
+        }
+
+        var startMarker = _protocol.FrameStartMarker;
+        var endMarker = _protocol.FrameEndMarker;
+        Span<byte> startWindow = stackalloc byte[startMarker.Length];
+        Span<byte> endWindow = stackalloc byte[endMarker.Length];
+        var startPosition = -1;
+        var position = 0;
+        var windowCount = 0;
+
+        foreach (var segment in buffer)
+        {
+            foreach (var b in segment.Span)
+            {
+                if (startPosition < 0)
+                {
+                    if (IsCommand(b, _protocol.CommandBytes))
+                    {
+                        frame = SliceBuffer(ref buffer, position, position);
+                        return true;
+                    }
+
+                    ShiftLeft(startWindow, b);
+                    if (++windowCount >= startMarker.Length && IsMarker(startWindow, startMarker))
+                    {
+                        startPosition = position - startMarker.Length + 1;
+                        windowCount = 0;
+                    }
+                }
+                else
+                {
+                    ShiftLeft(endWindow, b);
+                    if (++windowCount >= endMarker.Length && IsMarker(endWindow, endMarker))
+                    {
+                        frame = SliceBuffer(ref buffer, startPosition, position);
+                        return true;
+                    }
+                }
+
+                position++;
+            }
+        }
+
+        // Bytes before the frame start are dropped; without a start, only what may still begin a marker is kept.
+        buffer = buffer.Slice(startPosition >= 0 ? startPosition : Math.Max(0, position - startMarker.Length + 1));
+        return false;
     }
 
     /// <summary>
@@ -52,6 +129,12 @@ public class FrameExtraction
     /// </summary>
     private void ShiftLeft(Span<byte> window, byte newValue)
     {
+        if (window.IsEmpty)
+        {
+            return;
+        }
+
+
         for (int i = 0; i < window.Length - 1; i++)
         {
             window[i] = window[i + 1];

@@ -3,6 +3,25 @@ namespace Solrilor.Soldatia.Core.Logging;
 internal static class LogHelper
 {
     /// <summary>
+    /// Logs the bytes at Debug, control bytes by name, when Debug is enabled.
+    /// </summary>
+    internal static void LogRawData(this ILogger logger, string template, in ReadOnlySpan<byte> data)
+    {
+        if (!logger.DebugEnabled())
+        {
+            return;
+        }
+
+        var names = new string[data.Length];
+        for (var i = 0; i < data.Length; i++)
+        {
+            names[i] = GetCharacterName(data[i]);
+        }
+
+        logger.Debug(template, string.Join(" ", names));
+    }
+
+    /// <summary>
     /// Names control bytes for logs; other bytes are shown as decimal numbers.
     /// </summary>
     private static string GetCharacterName(in byte b)

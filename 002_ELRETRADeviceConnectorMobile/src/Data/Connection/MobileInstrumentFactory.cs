@@ -61,7 +61,7 @@ public class MobileInstrumentFactory : IInstrumentFactory
     {
         // DiaspectEnhanced always gets a reconnect option of twenty seconds and four, ignoring the
         // configured reconnect options; other protocols use the configured ones.
-        var reconnectOptions = transport.Protocol.Type == ProtocolType.DiaspectEnhanced ? new DeviceReconnectOption(TimeSpan.FromSeconds(20), 4) : transport.ReconnectOptions;
+        var reconnectOptions = transport.Protocol.Type == ProtocolType.DIASPECT_TM_2_0 ? new DeviceReconnectOption(TimeSpan.FromSeconds(20), 4) : transport.ReconnectOptions;
 
         return new DeviceOptions(transport.StartTransmissionOnTransportOpen, reconnectOptions);
     }
@@ -72,7 +72,7 @@ public class MobileInstrumentFactory : IInstrumentFactory
         // the exception below.
         switch (transport.Protocol.Type)
         {
-            case ProtocolType.MicronInr:
+            case ProtocolType.MICRO_INR_BLE:
                 {
                     if (transport.Type == TransportType.Ble)
                     {
@@ -85,7 +85,7 @@ public class MobileInstrumentFactory : IInstrumentFactory
                 }
                 break;
 
-            case ProtocolType.MicronInrEk21:
+            case ProtocolType.MICRO_INR_BLE_US:
                 {
                     if (transport.Type == TransportType.Ble)
                     {
@@ -96,7 +96,7 @@ public class MobileInstrumentFactory : IInstrumentFactory
                 }
                 break;
 
-            case ProtocolType.DiaspectEnhanced:
+            case ProtocolType.DIASPECT_TM_2_0:
                 {
                     if (transport.Type == TransportType.Ble)
                     {
@@ -124,17 +124,17 @@ public class MobileInstrumentFactory : IInstrumentFactory
         IProtocol iProtocol;
         switch (protocol.Type)
         {
-            case ProtocolType.MicronInr:
+            case ProtocolType.MICRO_INR_BLE:
                 // Both MicroINR variants use the same protocol class; the EK21 variant differs
                 // only by passing useSHI.
                 iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource));
                 break;
 
-            case ProtocolType.MicronInrEk21:
+            case ProtocolType.MICRO_INR_BLE_US:
                 iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource, useSHI: true));
                 break;
 
-            case ProtocolType.DiaspectEnhanced:
+            case ProtocolType.DIASPECT_TM_2_0:
                 // DiaspectEnhanced commands take no test comparer collection, unlike the MicroINR
                 // commands.
                 iProtocol = new DiaspectEnhanced(logger, DiaspectEnhancedCommandsMapper.GetDiaspectEnhancedCommands(protocol.Capabilities, deviceId, client, _connector.GenerateName(), _timezoneSource));
@@ -158,14 +158,14 @@ public class MobileInstrumentFactory : IInstrumentFactory
             case TransportType.Ble:
                 switch (transport.Protocol.Type)
                 {
-                    case ProtocolType.MicronInr:
-                    case ProtocolType.MicronInrEk21:
+                    case ProtocolType.MICRO_INR_BLE:
+                    case ProtocolType.MICRO_INR_BLE_US:
                         {
                             var bleParameters = TransportConfiguration.Deserialize<BleConfiguration>(transport.Configuration.ToString()!)!;
                             var connection = new MobileBlePairedParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger);
                             return connection.Transport;
                         }
-                    case ProtocolType.DiaspectEnhanced:
+                    case ProtocolType.DIASPECT_TM_2_0:
                         {
                             var bleParameters = TransportConfiguration.Deserialize<BleConfiguration>(transport.Configuration.ToString()!)!;
                             var connection = new MobileBleScanningParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger);

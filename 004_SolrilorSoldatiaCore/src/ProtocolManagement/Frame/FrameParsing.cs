@@ -17,7 +17,7 @@ public static class FrameParsing
     /// Splits data on the delimiter into results; the last slot receives everything left over,
     /// delimiters included.
     /// </summary>
-    public static void GetDelimitedValues(in ReadOnlySpan<byte> data, byte delimiter, string[] results)
+    public static void GetDelimitedValues(this in ReadOnlySpan<byte> data, byte delimiter, string[] results)
     {
         var dataStartIndex = 0;
         var resultIndex = 0;
@@ -27,7 +27,6 @@ public static class FrameParsing
             if (data[i] == delimiter)
             {
                 var target = data.Slice(dataStartIndex, i - dataStartIndex);
-                dataStartIndex = i + 1;
                 // Stops when one slot is left, so extra fields end up merged in the final entry.
                 // With a 2-slot array, "a|b|c" gives "a" and "b|c".
                 if (resultIndex == results.Length - 1)
@@ -36,6 +35,7 @@ public static class FrameParsing
                 }
 
                 results[resultIndex] = GetStringFromBytes(target);
+                dataStartIndex = i + 1;
                 resultIndex++;
             }
         }

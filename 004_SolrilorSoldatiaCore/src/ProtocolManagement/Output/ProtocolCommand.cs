@@ -60,7 +60,7 @@ public readonly struct ProtocolCommand : IEquatable<ProtocolCommand>
     /// Create a new instance of <see cref="ProtocolCommand"/>
     /// </summary>
     /// <param name="dataToSend">Interpreted command bytes</param>
-    public ProtocolCommand(ReadOnlyMemory<byte> dataToSend)
+    public ProtocolCommand(in ReadOnlyMemory<byte> dataToSend)
     {
         DataToSend = dataToSend;
     }
