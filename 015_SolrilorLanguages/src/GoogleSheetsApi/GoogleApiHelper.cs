@@ -20,11 +20,9 @@ namespace Solrilor.Languages.GoogleSheetsApi
                 if (credential.IsCreateScopedRequired)
                 {
                     credential = credential.CreateScoped(SheetsService.Scope.Spreadsheets);
-                    return credential;
                 }
-                
+                return credential;
             }
-            return null;
         }
 
         /// <summary>

@@ -30,10 +30,7 @@ namespace Solrilor.Languages.Watcher
         {
             foreach (GenerationParams p in generationParams)
             {
-                FileSystemWatcher watcher = new(
-                Path.GetDirectoryName(p.TranslationsPath)!,
-                Path.GetFileName(p.TranslationsPath)
-                );
+                FileSystemWatcher watcher = new(p.TranslationsPath, "*.toml");
                 watcher.Changed += (s, e) => FileChanged(p);
                 watcher.Renamed += (s, e) => FileChanged(p);
                 watcher.EnableRaisingEvents = true;

@@ -18,11 +18,12 @@ namespace Solrilor.Languages.Watcher
         public WatcherSharedMemory(string filePath)
         {
             _filePath = filePath;
-            // Named mutexes reject backslashes, so colons and backslashes are stripped; for
-            // example "C:\tmp\mem" becomes "Ctmpmem".
+            // Named mutexes reject path separators, so colons and slashes are stripped; for
+            // example "C:\tmp\mem" becomes "Ctmpmem" and "/tmp/mem" becomes "tmpmem".
             string pathHash = filePath
                 .Replace(":", "")
-                .Replace("\\", "");
+                .Replace("\\", "")
+                .Replace("/", "");
             _watcherMutex = new Mutex(false, pathHash);
             Initialize(filePath);
         }

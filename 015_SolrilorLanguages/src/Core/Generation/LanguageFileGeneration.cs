@@ -17,11 +17,13 @@ namespace Solrilor.Languages.Core.Generation
             var generator = new LanguageFileGenerator();
 
             // Every .toml file in the folder must parse and name a known language, or the whole
-            // run throws before anything is written.
+            // run throws before anything is written. The files follow the order of the available
+            // languages, so the first of them that has a file is the key reference.
             var languages = Directory.EnumerateFiles(generationParams.TranslationsPath, "*.toml")
                 .Distinct()
                 .Where(s => !string.IsNullOrEmpty(s))
                 .Select(s => SourceLanguageFile.FromToml(s, generationParams.AvailableLanguages))
+                .OrderBy(f => generationParams.AvailableLanguages.ToList().IndexOf(f.Language))
                 .ToArray();
 
             var generationModel = new LanguageGenerationModel(
