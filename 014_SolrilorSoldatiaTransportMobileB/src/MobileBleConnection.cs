@@ -7,6 +7,7 @@ using Solrilor.Soldatia.Core;
 using Solrilor.Soldatia.Core.Exceptions;
 using Solrilor.Soldatia.Core.TransportManagement;
 using Solrilor.Soldatia.Transport.Ble.Models;
+using Shiny;
 using Shiny.BluetoothLE;
 using System.Reactive.Threading.Tasks;
 using System.Reactive.Linq;
@@ -93,11 +94,11 @@ public class MobileBleConnection : ITransport
     /// <inheritdoc />
     public async ValueTask Open(CancellationToken token = default)
     {
-        // Any failure during opening tears down partial state and surfaces as an IOException
-        // naming the device.
+        // Waits for an Open already running; any failure after that tears down partial state and
+        // surfaces as an IOException naming the device.
+        await _openConnectionSemaphore.WaitAsync(token).ConfigureAwait(false);
         try
         {
-            await _openConnectionSemaphore.WaitAsync(token).ConfigureAwait(false);
             _logger.Verbose("Opening connection with {0}", _bleDeviceId);
 
             _device = (await _btManager.GetPeripheralAsync(_bleDeviceId, token))!;

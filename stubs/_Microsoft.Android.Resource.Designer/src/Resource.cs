@@ -1,0 +1,6 @@
+// Stand-in for the Android workload's generated _Microsoft.Android.Resource.Designer.Resource (no Android resources here).
+namespace _Microsoft.Android.Resource.Designer;
+
+public partial class Resource
+{
+}
