@@ -70,19 +70,17 @@ namespace Solrilor.Soldatia.Protocol.ASTM
             // Records collected during one transmission go into this queue and stay there until an
             // operation clears the state.
             _currentState = new GlobalState(_encoding, new ConcurrentQueue<AstmRecord>());
-
-            // Without a time-zone loader, record timestamps are read in UTC, the default of
-            // AstmRecord.TimeZoneSource.
-            if(commands.LoadTimezone != null)
-            {
-                // The source is static, so it applies to every record parsed in the process,
-                // including those for other Astm instances. The loader is called again on each
-                // parse rather than once here.
-                AstmRecord.TimeZoneSource = () => commands.LoadTimezone();
-            }
         }
         public async Task<ProtocolOutput> HandleMessage(ProtocolMessage message, ChannelWriter<ProtocolMessage> messagesWriter)
         {
+            // Without a time-zone loader, record timestamps are read in UTC, the default of
+            // AstmRecord.TimeZoneSource. The source is set for this call only, so it applies to
+            // the records of this instance; the loader is called again on each parse.
+            if(_commands.LoadTimezone != null)
+            {
+                AstmRecord.TimeZoneSource = () => _commands.LoadTimezone();
+            }
+
            // The operation decides the reply, the next state and the next operation. Both are
            // stored before the output is returned, so the next message goes to the new operation.
            var result = await _currentOperation.Process(message, _currentState, _commands);

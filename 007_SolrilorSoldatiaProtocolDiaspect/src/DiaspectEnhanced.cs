@@ -9,8 +9,6 @@ using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Commands;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Commands.Models;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Exceptions;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages;
-using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages.MessageHeader;
-using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages.MessageHeader.HeaderDataLink;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.MessagesStructure;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Operations;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.StateManagement;

@@ -9,6 +9,7 @@ using Solrilor.Soldatia.Core.ProtocolManagement.Frame;
 using Solrilor.Soldatia.Core.ProtocolManagement.Output;
 using Solrilor.Soldatia.Protocol.LIS2_A2.Commands;
 using Solrilor.Soldatia.Protocol.LIS2_A2.Commands.Models;
+using Models = Solrilor.Soldatia.Protocol.LIS2_A2.Commands.Models;
 using Solrilor.Soldatia.Protocol.LIS2_A2.Messages;
 using Solrilor.Soldatia.Protocol.LIS2_A2.Records;
 using Solrilor.Soldatia.Protocol.LIS2_A2.StateMachine;
@@ -470,7 +471,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
             }
             else
             {
-                _logger.Error("Error getting data from server", configTask.Exception);
+                _logger.Error(configTask.Exception!, "Error getting data from server");
                 // On failure nothing is queued. The state returns to Idle, so the conversation
                 // starts over.
                 SetState(Lis2A2CommunicationState.Idle);

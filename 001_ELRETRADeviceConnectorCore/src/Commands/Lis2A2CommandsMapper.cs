@@ -25,19 +25,19 @@ public static class Lis2A2CommandsMapper
         // command the capabilities exclude may come out null instead of calling the service.
         return new Lis2A2Commands(
             deviceIdOuter,
-            SaveDeviceInfo: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveDeviceInfo>(SaveDevice),
-            SaveResults: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveResults>(SaveAll),
-            SaveEvents: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveEvents>(SaveEvents),
-            LoadDeviceConfiguration: protocolCapabilities
+            saveDeviceInfo: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveDeviceInfo>(SaveDevice),
+            saveResults: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveResults>(SaveAll),
+            saveEvents: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.SaveEvents>(SaveEvents),
+            loadDeviceConfiguration: protocolCapabilities
                 .GetFilteredCapability<Lis2A2CommandDefinitions.LoadDeviceConfiguration>(GetDeviceConfiguration),
-            LoadDateTime: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadDateTime>(GetDate),
-            LoadCommentList: protocolCapabilities
+            loadDateTime: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadDateTime>(GetDate),
+            loadCommentList: protocolCapabilities
                 .GetFilteredCapability<Lis2A2CommandDefinitions.LoadCommentList>(GetComments),
-            LoadOperatorList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadOperatorList>(GetOperators),
-            LoadPatientList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadPatientList>(GetPatients),
-            LoadQCReagentList: protocolCapabilities
+            loadOperatorList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadOperatorList>(GetOperators),
+            loadPatientList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadPatientList>(GetPatients),
+            loadQcReagentList: protocolCapabilities
                 .GetFilteredCapability<Lis2A2CommandDefinitions.LoadQcReagentList>(GetQcReagentList),
-            LoadReagentList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadReagentList>(
+            loadReagentList: protocolCapabilities.GetFilteredCapability<Lis2A2CommandDefinitions.LoadReagentList>(
                 GetReagentList));
 
         async Task SaveDevice(int deviceId, DeviceStartInfo x)

@@ -12,7 +12,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
         /// Expects fourteen digits and nothing else, such as "20230115143000". The value is read as
         /// wall-clock time in the given zone.
         /// </summary>
-        public static ZonedDateTime? GetZonedDateTime(string? field, DateTimeZone dateTimeZone)
+        public static ZonedDateTime? GetZonedDateTime(this string? field, DateTimeZone dateTimeZone)
         {
             if (string.IsNullOrEmpty(field))
                 return null;
@@ -27,7 +27,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
             return null;
         }
 
-        public static LocalDate? GetLocalDate(string? field)
+        public static LocalDate? GetLocalDate(this string? field)
         {
             if (string.IsNullOrEmpty(field))
                 return null;
@@ -42,7 +42,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
             return null;
         }
 
-        public static int? GetInt(string? field)
+        public static int? GetInt(this string? field)
         {
             // int.TryParse uses the current culture and allows sign and surrounding whitespace.
             // Null, empty or overflowing input gives null.
@@ -54,7 +54,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
             return null;
         }
 
-        public static AstmSenderName? GetSenderName(string? field)
+        public static AstmSenderName? GetSenderName(this string? field)
         {
             if (string.IsNullOrEmpty(field))
                 return null;
@@ -74,7 +74,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
             };
         }
 
-        public static AstmAnalysisParameterID? GetAstmAnalysisParameterID(string? field)
+        public static AstmAnalysisParameterID? GetAstmAnalysisParameterID(this string? field)
         {
             if (string.IsNullOrEmpty(field))
                 return null;
@@ -92,7 +92,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
         }
 
 
-        public static AstmInstrumentSpecimenID? GetAstmInstrumentSpecimenID(string? field)
+        public static AstmInstrumentSpecimenID? GetAstmInstrumentSpecimenID(this string? field)
         {
             if (string.IsNullOrEmpty(field))
                 return null;

@@ -11,7 +11,9 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     /// </summary>
     internal abstract class AstmRecord
     {
-        public static Func<NodaTime.DateTimeZone> TimeZoneSource { get; set; } = () => NodaTime.DateTimeZone.Utc;
+        private static readonly AsyncLocal<Func<NodaTime.DateTimeZone>?> _timeZoneSource = new();
+        // Held per async flow, so each Astm instance parses its records in its own zone.
+        public static Func<NodaTime.DateTimeZone> TimeZoneSource { get => _timeZoneSource.Value ?? (() => NodaTime.DateTimeZone.Utc); set => _timeZoneSource.Value = value; }
         public AstmRecord(char type, uint sequenceNumber)
         {
             Type = type;

@@ -8,8 +8,8 @@ public class Lis2Comment : Lis2Record
     public Lis2Comment(in ReadOnlySpan<byte> frame)
     {
         string[] values = new string[6];
-        // The slice drops two leading bytes and seven trailing bytes before splitting on '|'.
-        var frameValues = frame[2..^7];
+        // The slice drops two leading and five trailing framing bytes before splitting on '|'.
+        var frameValues = frame[2..^5];
         FrameParsing.GetDelimitedValues(ref frameValues, (byte)'|', values);
 
         // The comment text is field index 3; the array size of 6 sets how many fields are kept.

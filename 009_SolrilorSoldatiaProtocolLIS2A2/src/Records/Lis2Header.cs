@@ -9,9 +9,9 @@ public class Lis2Header : Lis2Record
     public Lis2Header(in ReadOnlySpan<byte> frame)
     {
         string[] senderDataArray = new string[15];
-        // The slice drops two leading bytes and seven trailing bytes; the header is split on '|'
-        // into 15 fields.
-        var toUse = frame[2..^7];
+        // The slice drops STX and the frame number in front and ETX, checksum, CR, LF behind; the
+        // header is split on '|' into 15 fields.
+        var toUse = frame[2..^5];
         FrameParsing.GetDelimitedValues(ref toUse, (byte)'|', senderDataArray);
         string[] deviceTypeArray = new string[7];
         // Field 4 is split again on '^' into type, model, serial, id and name components.

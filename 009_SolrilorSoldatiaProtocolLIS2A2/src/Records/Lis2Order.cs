@@ -9,9 +9,9 @@ public class Lis2Order : Lis2Record
     public Lis2Order(in ReadOnlySpan<byte> frame)
     {
         string[] orderSections = new string[27];
-        // The slice drops two leading bytes and seven trailing bytes before the '|' split; field
+        // The slice drops two leading and five trailing framing bytes before the '|' split; field
         // 25 needs all 27 slots.
-        var frameValues = frame[2..^7];
+        var frameValues = frame[2..^5];
         FrameParsing.GetDelimitedValues(ref frameValues, (byte)'|', orderSections);
         string[] modifierSections = new string[2];
         // Field 2 holds two '^' parts: the QC reagent number, then the level code.

@@ -8,8 +8,8 @@ public class Lis2Patient : Lis2Record
     public Lis2Patient(in ReadOnlySpan<byte> frame)
     {
         string[] values = new string[7];
-        // The slice drops two leading bytes and seven trailing bytes before the '|' split.
-        var frameValues = frame[2..^7];
+        // The slice drops two leading and five trailing framing bytes before the '|' split.
+        var frameValues = frame[2..^5];
 
         // Only the first seven fields are kept; sequence is 1, identifiers are 3 and 4, and the
         // name is 5.

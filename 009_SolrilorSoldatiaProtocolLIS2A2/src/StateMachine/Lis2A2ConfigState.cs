@@ -5,8 +5,8 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2.StateMachine;
 internal class Lis2A2ConfigState
 {
     /// <summary>
-    /// Instances come only from Default; Update mutates it in place, so every user of Default sees
-    /// the changes.
+    /// Instances come only from Default, a fresh all-off state on every read, so Update changes
+    /// only the protocol instance that holds it.
     /// </summary>
     private Lis2A2ConfigState(bool patientsEnabled,
         bool reagentsEnabled,
@@ -21,7 +21,7 @@ internal class Lis2A2ConfigState
         CommentsEnabled = commentsEnabled;
     }
 
-    public static Lis2A2ConfigState Default { get; } = new(patientsEnabled: false, reagentsEnabled: false, qCReagentsEnabled: false, operatorsEnabled: false, commentsEnabled: false);
+    public static Lis2A2ConfigState Default => new(patientsEnabled: false, reagentsEnabled: false, qCReagentsEnabled: false, operatorsEnabled: false, commentsEnabled: false);
     
     public bool PatientsEnabled { get; private set; }
     public bool ReagentsEnabled { get; private set; }

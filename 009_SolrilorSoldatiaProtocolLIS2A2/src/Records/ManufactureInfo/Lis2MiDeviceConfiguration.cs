@@ -1,5 +1,3 @@
-using Microsoft.Extensions.Logging;
-using Solrilor.Soldatia.Core.ProtocolManagement.Connection;
 using Solrilor.Soldatia.Core.ProtocolManagement.Frame;
 using Solrilor.Soldatia.Protocol.LIS2_A2.Exceptions;
 

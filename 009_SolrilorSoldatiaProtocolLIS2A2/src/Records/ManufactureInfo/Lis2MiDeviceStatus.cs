@@ -1,5 +1,3 @@
-using Microsoft.Extensions.Logging;
-using Solrilor.Soldatia.Core.ProtocolManagement.Connection;
 using Solrilor.Soldatia.Core.ProtocolManagement.Frame;
 using System.Globalization;
 using System.Text;

@@ -1,0 +1,8 @@
+namespace Solrilor.Soldatia.Protocol.BiosenCLine.Commands.Models.Constants;
+
+public enum TestType
+{
+    Patient,
+    Control,
+    Stat,
+}
