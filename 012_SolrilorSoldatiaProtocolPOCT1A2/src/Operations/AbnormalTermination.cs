@@ -2,7 +2,6 @@ using Solrilor.Soldatia.Protocol.POCT1_A2.ExternalData.Commands;
 using Solrilor.Soldatia.Protocol.POCT1_A2.Messages;
 using Solrilor.Soldatia.Protocol.POCT1_A2.Messages.Virtual;
 using Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement;
-using Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement.Responses;
 
 namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations;
 

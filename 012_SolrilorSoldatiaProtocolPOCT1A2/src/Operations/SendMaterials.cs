@@ -11,14 +11,11 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
 {
     internal class SendMaterials : Poct1A2Operation
     {
-        /// <summary>
-        /// Kept across calls so later AckR01 turns keep draining the same list; it is reloaded only
-        /// when it has been emptied and a new NextAction arrives.
-        /// </summary>
-        private PoctMaterialList _receivedMaterials = PoctMaterialList.Empty();
-
         public override async Task<ResponseResult> ReceiveMessage(Poct1A2Message message, GlobalState globalState, PoctCommands commands)
         {
+            // Kept in the state across calls so later AckR01 turns keep draining the same list; it
+            // is reloaded only when it has been emptied and a new NextAction arrives.
+            var _receivedMaterials = globalState.MaterialList;
             PoctMaterialList qcMaterials = null;
             // Loading happens only on NextAction with nothing left to send, so an AckR01
             // mid-transfer never refetches and restarts the list.
@@ -54,28 +51,28 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinue()),
+                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
                 NextAction when !_receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: _receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinue()),
+                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
                 NextAction when _receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinue()),
+                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
                 AckR01 when !_receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: _receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinue()),
+                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
                 AckR01 when _receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: Idle,
                     response: Responses.GetEot(

@@ -20,8 +20,8 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                 poctUnlock = await commands.LoadUnlock.Run();
             }
 
-            // The loaded unlock's contents are not used; the DTV R01 carries only the current time
-            // under the name "UNLOCK".
+            // The loaded unlock's contents are not used; the DTV R01 carries only the command code
+            // "UNLOCK".
             return message switch
             {
                 NextAction when poctUnlock is not null => new ResponseResult(

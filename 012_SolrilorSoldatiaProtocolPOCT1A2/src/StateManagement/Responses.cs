@@ -26,7 +26,7 @@ public static class Responses
      /// the numeric error code and the error text. A null or passing validation gives a plain "AA"
      /// with no error fields.
      /// </summary>
-     internal static AckR01 GetAck(Poct1A2Message? message, GlobalState state, ZonedDateTime currentDateTime, PoctMesssageValidationResult validation = null)
+     internal static AckR01 GetAck(Poct1A2Message? triggeringMessage, GlobalState state, ZonedDateTime currentDateTime, PoctMesssageValidationResult validation = null)
         {
             return new AckR01
             {
@@ -34,7 +34,7 @@ public static class Responses
                 {
                     AckControlId = new AckControlId
                     {
-                        V = message?.Hdr?.HdrControlId?.V
+                        V = triggeringMessage?.Hdr?.HdrControlId?.V
                     },
                     AckTypeCd = new AckTypeCd { V = validation?.Failed == true ? "AE" : "AA" },
                     AckErrorDetailedCd = validation?.Failed == true ? new AckErrorDetailedCd { V = ((int)validation.Error.Item1).ToString() } : null,
@@ -49,17 +49,17 @@ public static class Responses
         /// one exists.
         /// </summary>
         internal static EscR01 GetEsc(
-            Poct1A2Message? message,
+            Poct1A2Message? triggeringMessage,
             GlobalState state,
             ZonedDateTime currentDateTime,
-            PoctEscapeDetail escapeDetail)
+            PoctEscapeDetail escapeReason)
         {
             // An escape detail not listed here yields a null code and null note text. The escape
             // is still sent in that case.
-            var (escCode, escText) = escapeDetail switch
+            var (escCode, escText) = escapeReason switch
             {
-                PoctEscapeDetail.OtherReason => ("OTH", $"Unexpected message {message?.MessageMarkup}"),
-                PoctEscapeDetail.UnsupportedTopic => ("TOP", $"Unsupported topic {message?.MessageMarkup}"),
+                PoctEscapeDetail.OtherReason => ("OTH", $"Unexpected message {triggeringMessage?.MessageMarkup}"),
+                PoctEscapeDetail.UnsupportedTopic => ("TOP", $"Unsupported topic {triggeringMessage?.MessageMarkup}"),
                 PoctEscapeDetail.CannotCompleteTopic => ("CNC", "Cannot complete Topic at this time"),
                 _ => ((string?)null, (string?)null)
             };
@@ -68,7 +68,7 @@ public static class Responses
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Esc = new Esc
                 {
-                    EscEscControlId = new EscEscControlId { V = message?.Hdr?.HdrControlId?.V },
+                    EscEscControlId = new EscEscControlId { V = triggeringMessage?.Hdr?.HdrControlId?.V },
                     EscDetailCd = new EscDetailCd { V = escCode },
                     EscNoteTxt = new EscNoteTxt { V = escText }
                 }
@@ -92,12 +92,12 @@ public static class Responses
         /// Sends a directive whose command code is passed through unchanged, with no check against
         /// known commands.
         /// </summary>
-        internal static DtvR01 GetDtvR01(GlobalState state, ZonedDateTime currentDateTime, string command)
+        internal static DtvR01 GetDtvR01(GlobalState state, ZonedDateTime currentDateTime, string dateTimeName)
         {
             return new DtvR01
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
-                Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = command } }
+                Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = dateTimeName } }
             };
         }
 
@@ -124,12 +124,12 @@ public static class Responses
         /// <summary>
         /// Ends a topic. The topic name and time are handed to Eot as given.
         /// </summary>
-        internal static EotR01 GetEot(GlobalState state, string topic, ZonedDateTime currentDateTime)
+        internal static EotR01 GetEot(GlobalState state, string what, ZonedDateTime currentDateTime)
         {
             return new EotR01
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
-                Eot = new Eot(currentDateTime, topic)
+                Eot = new Eot(currentDateTime, what)
             };
         }
 
@@ -199,13 +199,13 @@ public static class Responses
         /// </summary>
         internal static CmtlR02 GetCmtl02(GlobalState state, ZonedDateTime currentDateTime, PoctComment[] comments)
         {
-            bool isRemoved = Array.Exists(comments, c => c.IsRemoved);
+            bool isRemoved = Array.Exists(comments, c => c?.IsRemoved == true);
             var result = new CmtlR02
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Upd = new Upd
                 {
-                    UpdAction = new TrmReasonCd { V = isRemoved ? "D" : "I" },
+                    UpdAction = new UpdAction { V = isRemoved ? "D" : "I" },
                     Cmt = new List<Cmt>(comments.Length)
                 }
             };
@@ -280,23 +280,23 @@ public static class Responses
         /// The update action comes from casting the enum value to a char. Its values must therefore
         /// be the character codes themselves, for example the code point of 'I' giving "I".
         /// </summary>
-        internal static OplR02 GetOpl02(GlobalState state, ZonedDateTime currentDateTime, PoctUpdateOperators operators)
+        internal static OplR02 GetOpl02(GlobalState state, ZonedDateTime currentDateTime, PoctUpdateOperators operatorListMessage)
         {
             var result = new OplR02
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Upd = new Upd
                 {
-                    UpdAction = new TrmReasonCd { V = ((char)operators.UpdateAction).ToString() },
-                    Opr = new List<Opr>(operators.Operators?.Count ?? 0)
+                    UpdAction = new UpdAction { V = ((char)operatorListMessage.UpdateAction).ToString() },
+                    Opr = new List<Opr>(operatorListMessage.Operators?.Count ?? 0)
                 }
             };
 
             // A null or empty operator list still produces the update with its action and an empty
             // list.
-            if (operators.Operators?.Count > 0)
+            if (operatorListMessage.Operators?.Count > 0)
             {
-                foreach (var op in operators.Operators)
+                foreach (var op in operatorListMessage.Operators)
                 {
                     if (op is null)
                     {
@@ -373,20 +373,20 @@ public static class Responses
         /// Works like GetOpl02: the action comes from the enum's character value, and a null
         /// patient list gives an empty update.
         /// </summary>
-        internal static PtlR02 GetPtl02(GlobalState state, ZonedDateTime currentDateTime, PoctUpdatePatients patients)
+        internal static PtlR02 GetPtl02(GlobalState state, ZonedDateTime currentDateTime, PoctUpdatePatients patientListMessage)
         {
             var result = new PtlR02
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Upd = new Upd
                 {
-                    UpdAction = new TrmReasonCd { V = ((char)patients.UpdateAction).ToString() },
-                    Pt =  new List<Pt>(patients?.Patients?.Count ?? 0)
+                    UpdAction = new UpdAction { V = ((char)patientListMessage.UpdateAction).ToString() },
+                    Pt =  new List<Pt>(patientListMessage?.Patients?.Count ?? 0)
                 }
             };
-            if (patients.Patients != null)
+            if (patientListMessage.Patients != null)
             {
-                foreach (var patient in patients.Patients)
+                foreach (var patient in patientListMessage.Patients)
                 {
                     if (patient is null)
                     {
@@ -455,13 +455,13 @@ public static class Responses
         /// </summary>
         internal static MatlR02 GetMatl02(GlobalState state, ZonedDateTime currentDateTime, PoctMaterial[] materials)
         {
-            bool isRemoved = materials.Any(x => x.IsRemoved);
+            bool isRemoved = materials.Any(x => x?.IsRemoved == true);
             var result = new MatlR02
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Upd = new Upd
                 {
-                    UpdAction = new TrmReasonCd { V = isRemoved ? "D" : "I" },
+                    UpdAction = new UpdAction { V = isRemoved ? "D" : "I" },
                     Mat = new List<Mat>(materials != null ? materials.Length : 0)
                 }
             };

@@ -20,10 +20,7 @@ public class Pn
     [XmlElement(ElementName = "GIV")]
     public Giv? Giv { get; init; }
 
-    /// <summary>
-    /// The element name here is "Mid", unlike the upper-case names of the other parts.
-    /// </summary>
-    [XmlElement(ElementName = "Mid")]
+    [XmlElement(ElementName = "MID")]
     public Mid? Mid { get; init; }
 
     [XmlElement(ElementName = "PFX")]

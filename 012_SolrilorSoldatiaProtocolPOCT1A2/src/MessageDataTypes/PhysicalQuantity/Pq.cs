@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace Solrilor.Soldatia.Protocol.POCT1_A2.MessageDataTypes.PhysicalQuantity;
 
 /// <summary>
-/// All three attributes are marked required, including NULL.
+/// Value and unit are required; NULL (the reason a value is missing) is optional.
 /// </summary>
 public class Pq
 {
@@ -17,6 +17,5 @@ public class Pq
     public string U { get; init; }
 
     [XmlAttribute(AttributeName = "NULL")]
-    [Required]
     public string NULL { get; init; }
 }

@@ -22,7 +22,7 @@ public class IvlPq
             high = value;
             // V is rebuilt from both bounds, so a bound that is not set yet shows up empty, for
             // example "[;10]".
-            V = $"[{low?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)};{high?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)}]";
+            v = $"[{low?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)};{high?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)}]";
         }
     }
 
@@ -37,16 +37,23 @@ public class IvlPq
         {
             low = value;
             // Same rebuild as High; whichever initializer runs last decides the final V text.
-            V = $"[{low?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)};{high?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)}]";
+            v = $"[{low?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)};{high?.ToString("G", System.Globalization.CultureInfo.InvariantCulture)}]";
         }
     }
 
+    /// <summary>
+    /// Setting the text (as the serializer does) parses the bounds from it.
+    /// </summary>
     [XmlAttribute(AttributeName = "V")]
     [Required]
     public string V
     {
-        get;
-        set;
+        get => v;
+        set
+        {
+            v = value;
+            (low, high) = Parse();
+        }
     }
 
 
@@ -59,14 +66,7 @@ public class IvlPq
     }
     private decimal ? high;
     private decimal ? low;
-    /// <summary>
-    /// Parse runs before any initializer, while V is still unset, so it returns (null, null) at
-    /// this point.
-    /// </summary>
-    public IvlPq()
-    {
-        (Low, High) = Parse();
-    }
+    private string v;
 
     /// <summary>
     /// Any form other than exactly two values inside the brackets, or either value failing to
@@ -86,9 +86,8 @@ public class IvlPq
         {
             return (null, null);
         }
-        // This uses the current culture, while the setters format with the invariant culture.
-        if( decimal.TryParse(valuesInSquareBrackets[0], out var parsedLow) && 
-            decimal.TryParse(valuesInSquareBrackets[1], out var parsedHigh))
+        if( decimal.TryParse(valuesInSquareBrackets[0], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var parsedLow) && 
+            decimal.TryParse(valuesInSquareBrackets[1], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var parsedHigh))
         {
             return (parsedLow, parsedHigh);
         }

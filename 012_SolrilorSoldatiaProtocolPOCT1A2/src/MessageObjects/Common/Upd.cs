@@ -11,12 +11,8 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
 [XmlRoot(ElementName = "UPD")]
 public class Upd
 {
-    /// <summary>
-    /// The property is typed TrmReasonCd, so the UpdAction class below is not used for this
-    /// element.
-    /// </summary>
     [XmlElement(ElementName = "UPD.action_cd"), Required]
-    public TrmReasonCd? UpdAction { get; init; }
+    public UpdAction? UpdAction { get; init; }
 
     [XmlElement(ElementName = "PT")]
     public List<Pt>? Pt { get; init; }
