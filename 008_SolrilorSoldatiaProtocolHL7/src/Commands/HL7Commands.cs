@@ -58,29 +58,30 @@ public class HL7Commands
         HL7CommandDefinitions.SaveOmg saveGeneralClinicalOrder = null)
     {
         // Each handler is optional: when one is left null, the wrapper lambda skips the call
-        // through the null-conditional, so invoking the command does nothing rather than throwing.
+        // through the null-conditional and returns a completed task, so invoking the command does
+        // nothing rather than throwing.
         // A missing load handler therefore yields null (default) instead of a message.
         LoadDisplayResponse = new LoadCommand<DisplayResponseMessage>(deviceId, (devId) => loadDisplayResponse?.Invoke(devId));
         LoadObservationResults = new LoadCommand<UnsolicitedObservation>(deviceId, (devId) => loadObservationResults?.Invoke(devId));
 
         // The lambdas capture the handler parameters once; replacing a handler later means
         // building a new HL7Commands instance.
-        SaveGeneralOrder = new SaveCommand<GeneralOrder>(deviceId, (devId, results) => saveGeneralOrder?.Invoke(devId, results));
-        SaveObservationResults = new SaveCommand<UnsolicitedObservation>(deviceId, (devId, results) => saveObservationResults?.Invoke(devId, results));
-        SaveRequestedPatients = new SaveCommand<PatientResponse>(deviceId, (devId, patients) => saveRequestedPatients?.Invoke(devId, patients));
-        SaveDischargedPatient = new SaveCommand<DischargePatient>(deviceId, (devId, patient) => saveDischargedPatient?.Invoke(devId, patient));
-        SaveTransferedPatient = new SaveCommand<TransferPatient>(deviceId, (devId, patient) => saveTransferedPatient?.Invoke(devId, patient));
-        SaveRegisteredPatient = new SaveCommand<RegisterPatient>(deviceId, (devId, patient) => saveRegisteredPatient?.Invoke(devId, patient));
-        SaveUpdatedPatient = new SaveCommand<UpdatePatient>(deviceId, (devId, patient) => saveUpdatedPatient?.Invoke(devId, patient));
-        SaveTabularPatientList = new SaveCommand<TabularPatientList>(deviceId, (devId, patients) => saveTabularPatientList?.Invoke(devId, patients));
+        SaveGeneralOrder = new SaveCommand<GeneralOrder>(deviceId, (devId, results) => saveGeneralOrder?.Invoke(devId, results) ?? Task.CompletedTask);
+        SaveObservationResults = new SaveCommand<UnsolicitedObservation>(deviceId, (devId, results) => saveObservationResults?.Invoke(devId, results) ?? Task.CompletedTask);
+        SaveRequestedPatients = new SaveCommand<PatientResponse>(deviceId, (devId, patients) => saveRequestedPatients?.Invoke(devId, patients) ?? Task.CompletedTask);
+        SaveDischargedPatient = new SaveCommand<DischargePatient>(deviceId, (devId, patient) => saveDischargedPatient?.Invoke(devId, patient) ?? Task.CompletedTask);
+        SaveTransferedPatient = new SaveCommand<TransferPatient>(deviceId, (devId, patient) => saveTransferedPatient?.Invoke(devId, patient) ?? Task.CompletedTask);
+        SaveRegisteredPatient = new SaveCommand<RegisterPatient>(deviceId, (devId, patient) => saveRegisteredPatient?.Invoke(devId, patient) ?? Task.CompletedTask);
+        SaveUpdatedPatient = new SaveCommand<UpdatePatient>(deviceId, (devId, patient) => saveUpdatedPatient?.Invoke(devId, patient) ?? Task.CompletedTask);
+        SaveTabularPatientList = new SaveCommand<TabularPatientList>(deviceId, (devId, patients) => saveTabularPatientList?.Invoke(devId, patients) ?? Task.CompletedTask);
 
-        SaveOul = new SaveCommand<ObservationMessage>(deviceId, (devId, oul) => saveOul?.Invoke(devId, oul));
-        SaveOml = new SaveCommand<LaboratoryOrderMessage>(deviceId, (devId, oml) => saveOml?.Invoke(devId, oml));
-        SaveDft = new SaveCommand<DetailFinancialTransaction>(deviceId, (devId, dft) => saveDft?.Invoke(devId, dft));
-        SaveOmg = new SaveCommand<GeneralClinicalOrder>(deviceId, (devId, order) => saveGeneralClinicalOrder?.Invoke(devId, order));
+        SaveOul = new SaveCommand<ObservationMessage>(deviceId, (devId, oul) => saveOul?.Invoke(devId, oul) ?? Task.CompletedTask);
+        SaveOml = new SaveCommand<LaboratoryOrderMessage>(deviceId, (devId, oml) => saveOml?.Invoke(devId, oml) ?? Task.CompletedTask);
+        SaveDft = new SaveCommand<DetailFinancialTransaction>(deviceId, (devId, dft) => saveDft?.Invoke(devId, dft) ?? Task.CompletedTask);
+        SaveOmg = new SaveCommand<GeneralClinicalOrder>(deviceId, (devId, order) => saveGeneralClinicalOrder?.Invoke(devId, order) ?? Task.CompletedTask);
 
         // The payload is discarded; the timeout handler receives only the device id, so whatever
         // object a caller passes to SaveTimeout never reaches it.
-        SaveTimeout = new SaveCommand<object>(deviceId, (devId, _) => saveTimeout?.Invoke(devId));
+        SaveTimeout = new SaveCommand<object>(deviceId, (devId, _) => saveTimeout?.Invoke(devId) ?? Task.CompletedTask);
     }
 }

@@ -9,6 +9,10 @@ public enum EventType
     /// </summary>
     Unknown,
     /// <summary>
+    /// Admit/visit notification
+    /// </summary>
+    A01,
+    /// <summary>
     /// Transfer a Patient
     /// </summary>
     A02,

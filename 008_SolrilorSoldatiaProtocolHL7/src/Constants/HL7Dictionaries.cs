@@ -41,17 +41,17 @@ public static class HL7Dictionaries
     public static readonly IReadOnlyDictionary<Type, int> MessageProperties =
         new Dictionary<Type, int>
         {
-            { typeof(HL7ErrSegment), 1 },
-            { typeof(HL7MsaSegment), 6 },
-            { typeof(HL7MshSegment), 19 },
+            { typeof(HL7ErrSegment), 12 },
+            { typeof(HL7MsaSegment), 8 },
+            { typeof(HL7MshSegment), 27 },
             { typeof(HL7NckSegment), 1 },
-            { typeof(HL7PidSegment), 30 },
-            { typeof(HL7Pv1Segment), 52 },
+            { typeof(HL7PidSegment), 40 },
+            { typeof(HL7Pv1Segment), 54 },
             { typeof(HL7QrdSegment), 12 },
-            { typeof(HL7QakSegment), 2 },
-            { typeof(HL7QrfSegment), 9 },
-            { typeof(HL7ObxSegment), 17 },
-            { typeof(HL7ObrSegment), 43 },
-            { typeof(HL7EvnSegment), 6 }
+            { typeof(HL7QakSegment), 6 },
+            { typeof(HL7QrfSegment), 10 },
+            { typeof(HL7ObxSegment), 33 },
+            { typeof(HL7ObrSegment), 55 },
+            { typeof(HL7EvnSegment), 7 }
         };
 }

@@ -73,6 +73,33 @@ public class HL7CweType : HL7Type, IHL7TypeValue<CodedWithExceptions>
 
     public HL7DtmType SecondAlternateValueSetVersionId { get; } // DTM /*, 26*/
 
+    public HL7CweType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7CweValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7CweValidator())
+    {
+        Identifier = new(1, HL7TypeOpt.Optional, isNested: true);
+        Text = new(2, HL7TypeOpt.Optional, isNested: true);
+        NameOfCodingSystem = new(3, HL7TypeOpt.Optional, isNested: true);
+        AlternateIdentifier = new(4, HL7TypeOpt.Optional, isNested: true);
+        AlternateText = new(5, HL7TypeOpt.Optional, isNested: true);
+        NameOfAlternateCodingSystem = new(6, HL7TypeOpt.Optional, isNested: true);
+        CodingSystemVersionId = new(7, HL7TypeOpt.Optional, isNested: true);
+        AlternateCodingSystemVersionId = new(8, HL7TypeOpt.Optional, isNested: true);
+        OriginalText = new(9, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateIdentifier = new(10, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateText = new(11, HL7TypeOpt.Optional, isNested: true);
+        NameOfSecondAlternateCodingSystem = new(12, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateCodingSystemVersionId = new(13, HL7TypeOpt.Optional, isNested: true);
+        CodingSystemOid = new(14, HL7TypeOpt.Optional, isNested: true);
+        ValueSetOid = new(15, HL7TypeOpt.Optional, isNested: true);
+        ValueSetVersionId = new(16, HL7TypeOpt.Optional, isNested: true);
+        AlternateCodingSystemOid = new(17, HL7TypeOpt.Optional, isNested: true);
+        AlternateValueSetOid = new(18, HL7TypeOpt.Optional, isNested: true);
+        AlternateValueSetVersionId = new(19, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateCodingSystemOid = new(20, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateValueSetOid = new(21, HL7TypeOpt.Optional, isNested: true);
+        SecondAlternateValueSetVersionId = new(22, HL7TypeOpt.Optional, isNested: true);
+    }
+
     /// <summary>
     /// Pushes the model down into the components in component order, so Value and the components
     /// describe the same code.

@@ -1,6 +1,7 @@
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 /// <summary>
 ///     Represents the HL7 V2 CX data type.
@@ -47,6 +48,23 @@ public class HL7CxType : HL7Type, IHL7TypeValue<ExtendedCompositeIdWithCheckDigi
     public HL7StType SecurityCheck { get; } // , 40
 
     public HL7StType SecurityCheckScheme { get; } // , 40
+
+    public HL7CxType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7CxValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7CxValidator())
+    {
+        IdNumber = new(1, HL7TypeOpt.Required, isNested: true);
+        IdentifierCheckDigit = new(2, HL7TypeOpt.Optional, isNested: true);
+        CheckDigitScheme = new(3, HL7TypeOpt.Optional, isNested: true);
+        AssigningAuthority = new(4, HL7TypeOpt.Optional, isNested: true);
+        IdentifierTypeCode = new(5, HL7TypeOpt.Optional, isNested: true);
+        AssigningFacility = new(6, HL7TypeOpt.Optional, isNested: true);
+        EffectiveDate = new(7, HL7TypeOpt.Optional, isNested: true);
+        ExpirationDate = new(8, HL7TypeOpt.Optional, isNested: true);
+        AssigningJurisdiction = new(9, HL7TypeOpt.Optional, isNested: true);
+        AssigningAgencyOrDepartment = new(10, HL7TypeOpt.Optional, isNested: true);
+        SecurityCheck = new(11, HL7TypeOpt.Optional, isNested: true);
+        SecurityCheckScheme = new(12, HL7TypeOpt.Optional, isNested: true);
+    }
 
     public void SetValue(ExtendedCompositeIdWithCheckDigit? value) {
         // Null is ignored and leaves the previous Value and components in place.

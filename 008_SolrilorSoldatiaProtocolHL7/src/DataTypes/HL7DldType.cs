@@ -22,7 +22,7 @@ public class HL7DldType : HL7Type, IHL7TypeValue<DischargeToLocationAndDate>
 
     public HL7DtmType EffectiveDate { get; } = new(2, HL7TypeOpt.Optional, true); //  DTM
     
-    public HL7DldType(int seq, HL7TypeOpt opt, bool isNested=false, 
+    public HL7DldType(int seq, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested=false, 
         bool repeatable=false, Range? len = default,
         HL7TypeCLen? cLen = default, IValidator? validator = null) 
         : base(seq, opt, isNested, repeatable, len, cLen, validator??new HL7DefaultValidator()) {}

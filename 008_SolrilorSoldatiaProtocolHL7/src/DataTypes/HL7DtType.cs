@@ -23,7 +23,7 @@ public class HL7DtType : HL7Type, IHL7TypeValue<DT>
 
     public static implicit operator DT?(HL7DtType t) => t.Value;
 
-    public HL7DtType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DtValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DtValidator())
+    public HL7DtType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DtValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DtValidator())
     {
 
     }

@@ -29,7 +29,7 @@ public class HL7DtmType : HL7Type, IHL7TypeValue<DTM>
 
     public static implicit operator DTM?(HL7DtmType t) => t.Value;
 
-    public HL7DtmType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DtmValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DtmValidator())
+    public HL7DtmType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DtmValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DtmValidator())
     {
 
     }

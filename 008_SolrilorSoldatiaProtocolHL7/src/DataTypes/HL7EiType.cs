@@ -18,6 +18,15 @@ public partial class HL7EiType : HL7Type, IHL7TypeValue<EntityIdentifier>
     public HL7StType UniversalId { get; }
     public HL7IdType UniversalIdType { get; }
 
+    public HL7EiType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7EiValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7EiValidator())
+    {
+        EntityIdentifier = new(1, HL7TypeOpt.Optional, isNested: true);
+        NamespaceId = new(2, HL7TypeOpt.Optional, isNested: true);
+        UniversalId = new(3, HL7TypeOpt.Optional, isNested: true);
+        UniversalIdType = new(4, HL7TypeOpt.Optional, isNested: true);
+    }
+
     /// <summary>
     /// Null leaves both Value and the child components unchanged. Otherwise the four parts go into
     /// their child fields so serialization sees them.

@@ -19,7 +19,7 @@ public class HL7FcType : HL7Type, IHL7TypeValue<FinancialClass>
     public HL7CweType FinancialClassCode { get; } = new(1, HL7TypeOpt.Required, isNested: true);
     public HL7DtmType EffectiveDate { get; } = new HL7DtmType(2, HL7TypeOpt.Optional, isNested: true);
 
-    public HL7FcType(int seq, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null) : base(seq, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    public HL7FcType(int seq, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null) : base(seq, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
     {
 
     }

@@ -19,6 +19,16 @@ public partial class HL7FnType : HL7Type, IHL7TypeValue<FamilyName>
     public HL7StType SurnamePrefixFromPartnerSpouse { get; }
     public HL7StType SurnameFromPartnerSpouse { get; }
 
+    public HL7FnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7FnValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7FnValidator())
+    {
+        Surname = new(1, HL7TypeOpt.Required, isNested: true);
+        OwnSurnamePrefix = new(2, HL7TypeOpt.Optional, isNested: true);
+        OwnSurname = new(3, HL7TypeOpt.Optional, isNested: true);
+        SurnamePrefixFromPartnerSpouse = new(4, HL7TypeOpt.Optional, isNested: true);
+        SurnameFromPartnerSpouse = new(5, HL7TypeOpt.Optional, isNested: true);
+    }
+
     /// <summary>
     /// Null leaves Value and all five child fields as they were; otherwise each name part is copied
     /// into its child.

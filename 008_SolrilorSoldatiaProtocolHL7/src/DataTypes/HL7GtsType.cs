@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 
@@ -52,6 +53,12 @@ public class HL7GtsType : HL7Type, IHL7TypeValue<GeneralTimingSpecification>
     /// </summary>
     public HL7StType Timing { get; }
 
+    public HL7GtsType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7GtsValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7GtsValidator())
+    {
+        Timing = new(1, HL7TypeOpt.Optional, isNested: true);
+    }
+
     /// <summary>
     /// Sets the particular value for <see cref="Value"/>.
     /// </summary>
@@ -74,8 +81,6 @@ public class HL7GtsType : HL7Type, IHL7TypeValue<GeneralTimingSpecification>
     /// </summary>
     protected override void UpdateValue()
     {
-        // Relies on a conversion from this type to the model; the implicit operator above only
-        // returns Value, so the rebuild depends on that conversion.
-        Value = (GeneralTimingSpecification)this;
+        Value = new GeneralTimingSpecification { Value = Timing };
     }
 }

@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 
@@ -57,6 +58,14 @@ public class HL7HdType : HL7Type, IHL7TypeValue<HierarchicDesignator>
     /// ID type assigned by the assigning authority. Related to <see cref="Commands.Models.HierarchicDesignator.UniversalIdType"/>.
     /// </summary>
     public HL7StType UniversalIdType { get; }
+
+    public HL7HdType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7HdValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7HdValidator())
+    {
+        NamespaceId = new(1, HL7TypeOpt.Optional, isNested: true);
+        UniversalId = new(2, HL7TypeOpt.Optional, isNested: true);
+        UniversalIdType = new(3, HL7TypeOpt.Optional, isNested: true);
+    }
 
     /// <summary>
     /// Sets the particular value for <see cref="Value"/>.

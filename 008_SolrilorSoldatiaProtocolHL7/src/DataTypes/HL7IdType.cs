@@ -39,7 +39,7 @@ public class HL7IdType : HL7Type, IHL7TypeValue<string>
     /// <param name="len">The minimum and maximum length allowed for this item.</param>
     /// <param name="cLen">Conditional length data.</param>
     /// <param name="validator">The validator for this item.</param>
-    public HL7IdType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+    public HL7IdType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
         : base(sequence, opt, isNested, repeatable, len, cLen, validator)
     {
         // Code is an optional nested ST of conditional length 15 that mirrors Value.

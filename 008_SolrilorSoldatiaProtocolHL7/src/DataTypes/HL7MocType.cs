@@ -1,4 +1,5 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;

@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Core.Exceptions;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
@@ -46,14 +47,14 @@ public class HL7MsgType : HL7Type, IHL7TypeValue<MessageType>
     /// <summary>
     /// Creates a new instance with the specified parameters.
     /// </summary>
-    /// <param name="seq">The sequence of this data type in its owning segment.</param>
+    /// <param name="sequence">The sequence of this data type in its owning segment.</param>
     /// <param name="opt"><c>true</c> if if the item is optional, otherwise <c>false</c>.</param>
     /// <param name="isNested">Whether this item is nested inside another data type.</param>
     /// <param name="repeatable">Whether this item is repeatable.</param>
     /// <param name="len">The minimum and maximum length allowed for this item.</param>
     /// <param name="cLen">Conditional length data.</param>
     /// <param name="validator">The validator for this item.</param>
-    public HL7MsgType(int seq, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(seq, opt, isNested, repeatable, len, cLen, validator)
+    public HL7MsgType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator)
     {
     }
 

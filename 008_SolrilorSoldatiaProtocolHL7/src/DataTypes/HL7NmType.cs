@@ -40,7 +40,7 @@ public class HL7NmType : HL7Type, IHL7TypeValue<HL7Numeric>
     /// <param name="len">The minimum and maximum length allowed for this item.</param>
     /// <param name="cLen">Conditional length data.</param>
     /// <param name="validator">The validator for this item.</param>
-    public HL7NmType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7NmValidator? validator = null) :
+    public HL7NmType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7NmValidator? validator = null) :
         base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7NmValidator())
     {
     }

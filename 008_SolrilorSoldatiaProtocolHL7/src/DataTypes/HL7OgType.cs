@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 
@@ -46,6 +47,15 @@ public class HL7OgType : HL7Type, IHL7TypeValue<ObservationGrouper>
     /// <para>Duplicate of <see cref="Commands.Models.ObservationGrouper.Identifier"/></para>
     /// </summary>
     public HL7StType Identifier { get; }
+
+    public HL7OgType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    {
+        OriginalSubIdentifier = new(1, HL7TypeOpt.Optional, isNested: true);
+        Group = new(2, HL7TypeOpt.Optional, isNested: true);
+        Sequence = new(3, HL7TypeOpt.Optional, isNested: true);
+        Identifier = new(4, HL7TypeOpt.Optional, isNested: true);
+    }
 
     /// <summary>
     /// Sets the particular value for <see cref="Value"/>.

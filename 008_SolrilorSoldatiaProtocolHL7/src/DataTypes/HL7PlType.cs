@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 
@@ -79,6 +80,22 @@ public class HL7PlType : HL7Type, IHL7TypeValue<PersonLocation>
     /// Assigning Authority For Location. Corresponds to <see cref="Commands.Models.PersonLocation.AssigningAuthorityForLocation"/>
     /// </summary>
     public HL7HdType AssigningAuthorityForLocation { get; }
+
+    public HL7PlType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    {
+        PointOfCare = new(1, HL7TypeOpt.Optional, isNested: true);
+        Room = new(2, HL7TypeOpt.Optional, isNested: true);
+        Bed = new(3, HL7TypeOpt.Optional, isNested: true);
+        Facility = new(4, HL7TypeOpt.Optional, isNested: true);
+        LocationStatus = new(5, HL7TypeOpt.Optional, isNested: true);
+        PersonLocationType = new(6, HL7TypeOpt.Optional, isNested: true);
+        Building = new(7, HL7TypeOpt.Optional, isNested: true);
+        Floor = new(8, HL7TypeOpt.Optional, isNested: true);
+        LocationDescription = new(9, HL7TypeOpt.Optional, isNested: true);
+        ComprehensiveLocationIdentifier = new(10, HL7TypeOpt.Optional, isNested: true);
+        AssigningAuthorityForLocation = new(11, HL7TypeOpt.Optional, isNested: true);
+    }
 
     /// <summary>
     /// Sets the particular value for <see cref="Value"/>.

@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
@@ -76,6 +75,37 @@ public class HL7PpnType : HL7Type, IHL7TypeValue<PerformingPersonTimeStamp>
     public HL7StType SecurityCheck { get; }
 
     public HL7IdType SecurityCheckScheme { get; }
+
+    public HL7PpnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    {
+        PersonIdentifier = new(1, HL7TypeOpt.Optional, isNested: true);
+        FamilyName = new(2, HL7TypeOpt.Optional, isNested: true);
+        GivenName = new(3, HL7TypeOpt.Optional, isNested: true);
+        SecondAndFurtherGivenNamesOrInitialsThereof = new(4, HL7TypeOpt.Optional, isNested: true);
+        Suffix = new(5, HL7TypeOpt.Optional, isNested: true);
+        Prefix = new(6, HL7TypeOpt.Optional, isNested: true);
+        Degree = new(7, HL7TypeOpt.Optional, isNested: true);
+        SourceTable = new(8, HL7TypeOpt.Optional, isNested: true);
+        AssigningAuthority = new(9, HL7TypeOpt.Optional, isNested: true);
+        NameTypeCode = new(10, HL7TypeOpt.Optional, isNested: true);
+        IdentifierCheckDigit = new(11, HL7TypeOpt.Optional, isNested: true);
+        CheckDigitScheme = new(12, HL7TypeOpt.Optional, isNested: true);
+        IdentifierTypeCode = new(13, HL7TypeOpt.Optional, isNested: true);
+        AssigningFacility = new(14, HL7TypeOpt.Optional, isNested: true);
+        DateTimeActionPerformed = new(15, HL7TypeOpt.Optional, isNested: true);
+        NameRepresentationCode = new(16, HL7TypeOpt.Optional, isNested: true);
+        NameContext = new(17, HL7TypeOpt.Optional, isNested: true);
+        NameValidityRange = new(18, HL7TypeOpt.Optional, isNested: true);
+        NameAssemblyOrder = new(19, HL7TypeOpt.Optional, isNested: true);
+        EffectiveDate = new(20, HL7TypeOpt.Optional, isNested: true);
+        ExpirationDate = new(21, HL7TypeOpt.Optional, isNested: true);
+        ProfessionalSuffix = new(22, HL7TypeOpt.Optional, isNested: true);
+        AssigningJurisdiction = new(23, HL7TypeOpt.Optional, isNested: true);
+        AssigningAgencyOrDepartment = new(24, HL7TypeOpt.Optional, isNested: true);
+        SecurityCheck = new(25, HL7TypeOpt.Optional, isNested: true);
+        SecurityCheckScheme = new(26, HL7TypeOpt.Optional, isNested: true);
+    }
     
     /// <summary>
     /// HasValue tracks only the model object. A parsed subfield affects it only after UpdateValue

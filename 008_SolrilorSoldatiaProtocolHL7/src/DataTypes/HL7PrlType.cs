@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
@@ -21,6 +20,14 @@ public class HL7PrlType : HL7Type, IHL7TypeValue<ParentResultLink>
     public HL7StType ParentObservationSubIdentifier { get; }
 
     public HL7TxType ParentObservationValueDescriptor { get; }
+
+    public HL7PrlType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    {
+        ParentObservationIdentifier = new(1, HL7TypeOpt.Required, isNested: true);
+        ParentObservationSubIdentifier = new(2, HL7TypeOpt.Optional, isNested: true);
+        ParentObservationValueDescriptor = new(3, HL7TypeOpt.Optional, isNested: true);
+    }
     
     public override bool HasValue => Value is not null;
     

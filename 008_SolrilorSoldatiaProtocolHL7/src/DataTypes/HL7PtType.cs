@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
@@ -32,7 +31,7 @@ public class HL7PtType : HL7Type, IHL7TypeValue<ProcessingType>
     /// <summary>
     /// Without a validator a default one is created, so the base never receives null here.
     /// </summary>
-    public HL7PtType(int seq, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, System.Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(seq, opt, isNested, repeatable, len, cLen, validator ?? new())
+    public HL7PtType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, System.Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new())
     {
     }
 

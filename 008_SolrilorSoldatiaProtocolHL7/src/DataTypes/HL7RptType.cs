@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
@@ -36,6 +35,22 @@ public class HL7RptType : HL7Type, IHL7TypeValue<RepeatPattern>
     public HL7CweType EventOffsetUnits { get; }
     
     public HL7GtsType GeneralTimingSpecification { get; }
+
+    public HL7RptType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7RptValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7RptValidator())
+    {
+        RepeatPatternCode = new(1, HL7TypeOpt.Optional, isNested: true);
+        CalendarAlignment = new(2, HL7TypeOpt.Optional, isNested: true);
+        PhaseRangeBeginValue = new(3, HL7TypeOpt.Optional, isNested: true);
+        PhaseRangeEndValue = new(4, HL7TypeOpt.Optional, isNested: true);
+        PeriodQuantity = new(5, HL7TypeOpt.Optional, isNested: true);
+        PeriodUnits = new(6, HL7TypeOpt.Optional, isNested: true);
+        InstitutionSpecifiedTime = new(7, HL7TypeOpt.Optional, isNested: true);
+        Event = new(8, HL7TypeOpt.Optional, isNested: true);
+        EventOffsetQuantity = new(9, HL7TypeOpt.Optional, isNested: true);
+        EventOffsetUnits = new(10, HL7TypeOpt.Optional, isNested: true);
+        GeneralTimingSpecification = new(11, HL7TypeOpt.Optional, isNested: true);
+    }
     
     public override bool HasValue => Value is not null;
     

@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
@@ -20,6 +19,14 @@ public class HL7SadType : HL7Type, IHL7TypeValue<StreetAddress>
     public HL7StType StreetName { get; }
     
     public HL7StType DwellingNumber { get; }
+
+    public HL7SadType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+        : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    {
+        StreetOrMailingAddress = new(1, HL7TypeOpt.Optional, isNested: true);
+        StreetName = new(2, HL7TypeOpt.Optional, isNested: true);
+        DwellingNumber = new(3, HL7TypeOpt.Optional, isNested: true);
+    }
     
     public override bool HasValue => Value is not null;
     

@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 

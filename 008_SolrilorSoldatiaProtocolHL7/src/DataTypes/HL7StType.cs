@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.Diagnostics;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
@@ -20,7 +19,7 @@ public class HL7StType : HL7Type, IHL7TypeValue<string>
     public static implicit operator string?(HL7StType t)
         => t.Value;
 
-    public HL7StType(int sequence, HL7TypeOpt opt, bool isNested = false, bool repeatable = false, System.Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator)
+    public HL7StType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, System.Range? len = null, HL7TypeCLen? cLen = null, HL7DefaultValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator)
     {
     }
 

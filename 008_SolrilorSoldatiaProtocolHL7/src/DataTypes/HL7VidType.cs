@@ -28,9 +28,9 @@ public class HL7VidType : HL7Type, IHL7TypeValue<VersionIdentifier>
 
 	public HL7CweType InternationalVersionId { get; } = new(3, HL7TypeOpt.Optional, isNested: true);
 
-	public HL7VidType(int seq, HL7TypeOpt opt, bool isNested = default, bool repeatable = default, Range? len = default, HL7TypeCLen cLen = default,
+	public HL7VidType(int sequence, HL7TypeOpt opt, bool isNested = default, bool repeatable = default, Range? len = default, HL7TypeCLen cLen = default,
     // ReSharper disable once ConditionalAccessQualifierIsNonNullableAccordingToAPIContract
-    IValidator? validator = null) : base(seq, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+    IValidator? validator = null) : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
 	{
 	}
 

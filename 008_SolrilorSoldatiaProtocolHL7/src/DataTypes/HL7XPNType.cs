@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 using System;
 using System.Runtime.Versioning;
 
@@ -157,5 +158,25 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes
         /// This component contains the name of the person or organization that called the patient/person demographic information.
         /// </summary>
         public HL7StType CalledBy { get; }
+
+        public HL7XpnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7XpnValidator? validator = null)
+            : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7XpnValidator())
+        {
+            FamilyName = new(1, HL7TypeOpt.Optional, isNested: true);
+            GivenName = new(2, HL7TypeOpt.Optional, isNested: true);
+            SecondAndFurtherGivenNamesOrInitialsThereof = new(3, HL7TypeOpt.Optional, isNested: true);
+            Suffix = new(4, HL7TypeOpt.Optional, isNested: true);
+            Prefix = new(5, HL7TypeOpt.Optional, isNested: true);
+            Degree = new(6, HL7TypeOpt.Optional, isNested: true);
+            NameTypeCode = new(7, HL7TypeOpt.Optional, isNested: true);
+            NameRepresentationCode = new(8, HL7TypeOpt.Optional, isNested: true);
+            NameContext = new(9, HL7TypeOpt.Optional, isNested: true);
+            NameValidityRange = new(10, HL7TypeOpt.Optional, isNested: true);
+            NameAssemblyOrder = new(11, HL7TypeOpt.Optional, isNested: true);
+            EffectiveDate = new(12, HL7TypeOpt.Optional, isNested: true);
+            ExpirationDate = new(13, HL7TypeOpt.Optional, isNested: true);
+            ProfessionalSuffix = new(14, HL7TypeOpt.Optional, isNested: true);
+            CalledBy = new(15, HL7TypeOpt.Optional, isNested: true);
+        }
     }
 }

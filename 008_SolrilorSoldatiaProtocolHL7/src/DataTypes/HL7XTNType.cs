@@ -1,5 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
+using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 using System;
 using System.Runtime;
 
@@ -173,6 +174,29 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes
         /// Enables preferred venue order on home phone and business phone. The home phone has sequence value of "1" , business phone has sequence value of "2".
         /// </summary>
         public HL7NmType PreferenceOrder { get; }
+
+        public HL7XtnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7XtnValidator? validator = null)
+            : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7XtnValidator())
+        {
+            TelephoneNumber = new(1, HL7TypeOpt.Optional, isNested: true);
+            TelecommunicationUseCode = new(2, HL7TypeOpt.Optional, isNested: true);
+            TelecommunicationEquipmentType = new(3, HL7TypeOpt.Optional, isNested: true);
+            CommunicationAddress = new(4, HL7TypeOpt.Optional, isNested: true);
+            CountryCode = new(5, HL7TypeOpt.Optional, isNested: true);
+            AreaCityCode = new(6, HL7TypeOpt.Optional, isNested: true);
+            LocalNumber = new(7, HL7TypeOpt.Optional, isNested: true);
+            Extension = new(8, HL7TypeOpt.Optional, isNested: true);
+            AnyText = new(9, HL7TypeOpt.Optional, isNested: true);
+            ExtensionPrefix = new(10, HL7TypeOpt.Optional, isNested: true);
+            SpeedDialCode = new(11, HL7TypeOpt.Optional, isNested: true);
+            UnformattedTelephoneNumber = new(12, HL7TypeOpt.Optional, isNested: true);
+            EffectiveStartDate = new(13, HL7TypeOpt.Optional, isNested: true);
+            ExpirationDate = new(14, HL7TypeOpt.Optional, isNested: true);
+            ExpirationReason = new(15, HL7TypeOpt.Optional, isNested: true);
+            ProtectionCode = new(16, HL7TypeOpt.Optional, isNested: true);
+            SharedTelecommunicationIdentifier = new(17, HL7TypeOpt.Optional, isNested: true);
+            PreferenceOrder = new(18, HL7TypeOpt.Optional, isNested: true);
+        }
 
 
     }

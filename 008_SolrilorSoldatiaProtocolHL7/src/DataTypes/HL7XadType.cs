@@ -74,6 +74,12 @@ public class HL7XadType : HL7Type, IHL7TypeValue<ExtendedAddress>
 
 	public HL7EiType AddressIdentifier { get; } = new(23, HL7TypeOpt.Optional, isNested: true);
 
+	public HL7XadType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7XadValidator? validator = null)
+	    : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7XadValidator())
+	{
+	    AddressValidityRange = new(12, HL7TypeOpt.Optional, isNested: true);
+	}
+
 	/// <summary>
 	/// Copies each part of the model into its component, in sequence order. A null value is ignored
 	/// and leaves Value and all components unchanged.

@@ -82,6 +82,12 @@ public class HL7XcnType : HL7Type, IHL7TypeValue<ExtendedCompositeIdNumberAndNam
 
 	public HL7IdType SecurityCheckScheme { get; } = new(25, HL7TypeOpt.Optional, isNested: true);
 
+	public HL7XcnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7XcnValidator? validator = null)
+	    : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7XcnValidator())
+	{
+	    NameValidityRange = new(17, HL7TypeOpt.Optional, isNested: true);
+	}
+
 	/// <summary>
 	/// Copies each part of the model into its component, in sequence order. A null value is ignored
 	/// and leaves Value and all components unchanged.

@@ -51,6 +51,11 @@ public class HL7XonType : HL7Type, IHL7TypeValue<ExtendedCompositeNameAndIdentif
 
 	public HL7StType OrganizationIdentifier { get; } = new(10, HL7TypeOpt.Optional, isNested: true);
 
+	public HL7XonType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, IValidator? validator = null)
+	    : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7DefaultValidator())
+	{
+	}
+
 	/// <summary>
 	/// Copies each part of the model into its component, in sequence order. A null value is ignored
 	/// and leaves Value and all components unchanged.

@@ -52,8 +52,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             if (PatientVisit is null || PatientVisit?.Value is null)
                 ThrowHelper.ThrowArgumentException("Patient Visit cannot be null");
 
-            // Only A02, A03, A04 and A08 build a model, and each builds exactly one. Any other
-            // trigger event passes validation but leaves all four model properties null.
+            // Only A01, A02, A03, A04 and A08 build a model, and each builds exactly one (an
+            // admission registers the patient, as A04 does). Any other trigger event passes
+            // validation but leaves all four model properties null.
             switch (Header.Value.MessageType.TriggerEvent)
             {
                 case EventType.A02:
@@ -62,6 +63,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 case EventType.A03:
                     this.DischargePatient = new DischargePatient(Event.Value, PatientIdentification.Value, PatientVisit.Value);
                     break;
+                case EventType.A01:
                 case EventType.A04:
                     this.RegisterPatient = new RegisterPatient(Event.Value, PatientIdentification.Value, PatientVisit.Value);
                     break;

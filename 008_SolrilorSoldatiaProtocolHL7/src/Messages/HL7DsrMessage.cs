@@ -66,7 +66,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         /// Builds a reply to a received query. It reuses that query's QRD and QRF, accepts it,
         /// reports no error and a query status of OK, and carries the continuation number.
         /// </summary>
-        public HL7DsrMessage(MessageHeader header, HL7QryMessage receivedQRY, int continuedNumber, List<HL7.Commands.Models.DisplayData> dataSegments)
+        public HL7DsrMessage(MessageHeader header, HL7QryMessage receivedQRY, int continuedNumber, List<Commands.Models.DisplayData> dataSegments)
             : base(header)
         {
             DataSegments = dataSegments.ConvertAll(ds => new HL7DspSegment(ds));

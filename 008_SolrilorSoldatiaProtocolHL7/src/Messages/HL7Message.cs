@@ -3,6 +3,7 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Constants;
 using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 using MessageHeader = Solrilor.Soldatia.Protocol.HL7.Commands.Models.MessageHeader;
+using MessageType = Solrilor.Soldatia.Protocol.HL7.Constants.MessageType;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Messages
 {
@@ -43,6 +44,10 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 MessageType.RTB => new HL7RtbZ76Message(recordType[0], recordType),
                 MessageType.ORM => new HL7OrmMessage(recordType[0], recordType),
                 MessageType.OMG => new HL7OmgMessage(recordType[0], recordType.Skip(1)),
+                MessageType.ORL => new HL7OrlMessage(recordType[0], recordType),
+                MessageType.MDM => new Mdm.HL7MdmT01Message(recordType[0], recordType),
+                // ORR^O02 and ORG^O20 answer the ORM and OMG sent to the peer: read as acknowledgments.
+                MessageType.ORR or MessageType.ORG => new HL7AckMessage(recordType[0], recordType),
                 _ => ThrowHelper.ThrowArgumentException<HL7Message>($"Record type {commonHeader.MessageType} is not valid")
             };
 

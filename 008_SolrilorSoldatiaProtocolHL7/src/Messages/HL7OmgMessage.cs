@@ -101,7 +101,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
 
         /// <summary>
         /// Segment order is fixed: start block, MSH, PID, header notes, then ORC followed by its
-        /// OBR for each order. No end block is appended here.
+        /// OBR for each order, then the end block.
         /// </summary>
         public ProtocolOutput GetOutput()
         {
@@ -118,6 +118,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 builder.Append(order.CommonOrder.GetStringFrame());
                 builder.Append(order.ObservationRequest.GetStringFrame());
             });
+            builder.Append(StaticFlags.Frame.MessageEndBlock).Append(Constants.Delimiters.CR);
             ReadOnlyMemory<byte> command = Encoding.UTF8.GetBytes(builder.ToString());
             return new(new(command));
         }

@@ -3,6 +3,7 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Constants;
+using MessageType = Solrilor.Soldatia.Protocol.HL7.Constants.MessageType;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Segments;
@@ -114,6 +115,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             // sequence.
             Orders!.ForEach(s => builder.Append(s.GetStringFrames()));
             Devices?.ForEach(d => builder.Append(d.GetStringFrames()));
+            builder.Append(StaticFlags.Frame.MessageEndBlock).Append(Delimiters.CR);
             ReadOnlyMemory<byte> command = Encoding.UTF8.GetBytes(builder.ToString());
             return new(new(command));
         }

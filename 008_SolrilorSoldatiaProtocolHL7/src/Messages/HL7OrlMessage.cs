@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Core.ProtocolManagement.Input;
 using Solrilor.Soldatia.Core.ProtocolManagement.Output;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Orl;
@@ -107,7 +106,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         }
 
         /// <summary>
-        /// Segment order: start block, MSH, MSA, errors, header notes, then the response section.
+        /// Segment order: start block, MSH, MSA, errors, header notes, the response section, then the end block.
         /// </summary>
         public ProtocolOutput GetOutput()
         {
@@ -121,6 +120,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             {
                 builder.Append(Response.GetStringFrames());
             }
+            builder.Append(StaticFlags.Frame.MessageEndBlock).Append(Delimiters.CR);
             ReadOnlyMemory<byte> command = Encoding.UTF8.GetBytes(builder.ToString());
             return new(new(command));
         }
@@ -140,6 +140,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             {
                 builder.Append(Response.GetStringFrames());
             }
+            builder.Append(StaticFlags.Frame.MessageEndBlock).Append(Delimiters.CR);
             return builder.ToString();
         }
 

@@ -125,6 +125,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                     goo.OrderDetails.Comments?.ForEach(nte => builder.Append(nte.GetStringFrame()));
                 }
             });
+            builder.Append(StaticFlags.Frame.MessageEndBlock).Append(Constants.Delimiters.CR);
             ReadOnlyMemory<byte> command = Encoding.UTF8.GetBytes(builder.ToString());
             return new(new(command));
         }

@@ -1,7 +1,5 @@
 using Solrilor.Soldatia.Core.Exceptions;
 using Solrilor.Soldatia.Core.ProtocolManagement.Output;
-using Solrilor.Soldatia.Protocol.HL7.Commands.Builders;
-using Solrilor.Soldatia.Protocol.HL7.Commands.Helpers;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Rtb;
 using Solrilor.Soldatia.Protocol.HL7.Segments;
@@ -9,7 +7,6 @@ using Solrilor.Soldatia.Protocol.HL7.Segments.DataSegment;
 using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Query;
-using Solrilor.Soldatia.Protocol.HL7.Utility;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Messages;
 

@@ -16,8 +16,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
     internal class AbnormalTermination : HL7Operation
     {
         public override Task<ResponseResult> ReceiveMessage(HL7Message message, HL7State state, HL7Commands commands, ChannelWriter<ProtocolMessage> messagesChannel) => new ResponseResult(
-            response: ProtocolOutput.Empty,
-            state: state.ChangeOperation(Idle)).AsTask();
+            protocolOutput: ProtocolOutput.Empty,
+            nextState: state.ChangeOperation(Idle)).AsTask();
 
     }
 }

@@ -7,6 +7,8 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orm;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Orm;
 using Solrilor.Soldatia.Protocol.HL7.Constants;
+using EventType = Solrilor.Soldatia.Protocol.HL7.Constants.EventType;
+using MessageType = Solrilor.Soldatia.Protocol.HL7.Constants.MessageType;
 using Solrilor.Soldatia.Protocol.HL7.Messages;
 using Solrilor.Soldatia.Protocol.HL7.Messages.AbstractMessageEvents;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Dft;
@@ -337,9 +339,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                             state.HeaderOptions.GetHeader(
                                 state.CurrentMessageNumber,
                                 MessageType.ACK,
-                                EventType.A19,
+                                adtMessage.Header.Value.MessageType.TriggerEvent,
                                 MessageStructure.ACK,
-                                state.GetTime()),
+                                state.GetTime(), adtMessage.Header.Value),
                             adtMessage.Header.Value?.MessageControlId ?? "1",
                             MessageStatus.Accepted).GetOutput(),
                         state.StartTimer(messagesChannel).AddPatient(adtMessage).ChangeOperation(ReceivePatients)
@@ -502,8 +504,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                 {
                     // The status counts up from 1 for each display data entry, and the last one is
                     // forced to 0. For example, with three entries the statuses are 1, 2 and 0.
-                    // With no entries the loop never runs and an empty list is still written to
-                    // the channel.
                     var queryResponseStatus = i + 1;
                     if (queryResponseStatus == displayResponseMessage.DisplayDatas.Count)
                     {
@@ -523,9 +523,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                     currentMessageNumber++;
                 }
 
-                // All DSR messages go out as one ProtocolMessage after the loop, so a failure
-                // partway through writes none of them.
-                await messagesChannel.WriteAsync(new ProtocolMessage(dsrMessages), default);
+                // The loaded samples go back through the channel to SendSamples, which queues and
+                // sends them.
+                await messagesChannel.WriteAsync(new ProtocolMessage(new SamplesLoaded(displayResponseMessage)), default);
             }
             catch (Exception e)
             {

@@ -93,9 +93,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments
                 details.Insert(0, hl7types.ElementAtOrDefault(i)?.ToString() ?? string.Empty);
             }
 
-            // A field list built as "a|b|" comes out as "PID |a|b|\r", with each segment closed by
+            // A field list built as "a|b|" comes out as "PID|a|b|\r", with each segment closed by
             // a carriage return.
-            details.Insert(0, FrameShortName + " |").Append('\r');
+            details.Insert(0, FrameShortName + "|").Append('\r');
 
             return details.ToString();
         }
@@ -134,6 +134,10 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments
                 "RCP" => new HL7RcpSegment(segment),
                 "QAK" => new HL7QakSegment(segment),
                 "IN1" => new HL7In1Segment(segment),
+                "ERR" => new HL7ErrSegment(segment),
+                "QRF" => new HL7QrfSegment(segment),
+                "DSP" => new HL7DspSegment(segment),
+                "CON" => new HL7ConSegment(segment),
                 _ => ThrowHelper.ThrowArgumentOutOfRangeException<HL7Segment>(nameof(segmentIdString))
             };
         }

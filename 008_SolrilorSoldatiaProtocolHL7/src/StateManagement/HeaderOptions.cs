@@ -1,5 +1,7 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Constants;
+using EventType = Solrilor.Soldatia.Protocol.HL7.Constants.EventType;
+using MessageType = Solrilor.Soldatia.Protocol.HL7.Constants.MessageType;
 using NodaTime;
 
 namespace Solrilor.Soldatia.Protocol.HL7.StateManagement

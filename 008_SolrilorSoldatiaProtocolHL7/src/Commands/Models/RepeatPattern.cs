@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Primitives;
 using Solrilor.Soldatia.Protocol.HL7.Tables;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models;

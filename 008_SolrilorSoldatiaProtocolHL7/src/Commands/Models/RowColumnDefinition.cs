@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Primitives;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 

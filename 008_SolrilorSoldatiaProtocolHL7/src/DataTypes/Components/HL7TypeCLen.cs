@@ -29,5 +29,5 @@ public class HL7TypeCLen
     /// <param name="length">Max length, in digits.</param>
     /// <param name="truncate">When data length exceeds the defined length, `true` will proceed after raising warning.
     /// Otherwise, processing will terminate, and an error will be raised</param>
-    public HL7TypeCLen(int length, bool truncate) => (Length, AllowTruncate) = (length, truncate);
+    public HL7TypeCLen(int length, bool truncate = false) => (Length, AllowTruncate) = (length, truncate);
 }

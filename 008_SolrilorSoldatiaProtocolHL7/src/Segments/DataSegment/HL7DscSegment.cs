@@ -1,7 +1,6 @@
 using Solrilor.Soldatia.Core.ProtocolManagement.Output;
 using Solrilor.Soldatia.Protocol.HL7.Commands;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
-using Solrilor.Soldatia.Protocol.HL7.Core;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.StateManagement;

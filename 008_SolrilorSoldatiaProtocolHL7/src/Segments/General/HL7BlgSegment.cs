@@ -18,7 +18,7 @@ internal sealed class HL7BlgSegment : HL7Segment
     /// <summary>
     /// ChargeType accepts two or three characters, given as the range 2..3.
     /// </summary>
-    public HL7IdType ChargeType { get; } = new(2, HL7TypeOpt.Optional, size: 2..3);
+    public HL7IdType ChargeType { get; } = new(2, HL7TypeOpt.Optional, len: 2..3);
     public HL7CxType AccountId { get; } = new(3, HL7TypeOpt.Optional);
     public HL7CweType ChargeTypeReason { get; } = new(4, HL7TypeOpt.Optional);
 

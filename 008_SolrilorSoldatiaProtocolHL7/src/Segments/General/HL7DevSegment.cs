@@ -17,7 +17,7 @@ internal sealed class HL7DevSegment : HL7Segment
     /// <summary>
     /// ActionCode accepts two or three characters and is the only required DEV field.
     /// </summary>
-    public HL7IdType ActionCode { get; } = new(1, HL7TypeOpt.Required, size: 2..3);
+    public HL7IdType ActionCode { get; } = new(1, HL7TypeOpt.Required, len: 2..3);
     /// <summary>
     /// Conditional fields are neither enforced nor checked here. Whether one must be present
     /// depends on other fields.
@@ -27,8 +27,8 @@ internal sealed class HL7DevSegment : HL7Segment
     /// DeviceType, DeviceStatus and SafetyCharacteristics may repeat on the wire, yet each is cast
     /// to a single coded value when parsed.
     /// </summary>
-    public HL7CneType DeviceType { get; } = new(3, HL7TypeOpt.Conditional, rep: true);
-    public HL7CneType DeviceStatus { get; } = new(4, HL7TypeOpt.Optional, rep: true);
+    public HL7CneType DeviceType { get; } = new(3, HL7TypeOpt.Conditional, repeatable: true);
+    public HL7CneType DeviceStatus { get; } = new(4, HL7TypeOpt.Optional, repeatable: true);
     public HL7XonType ManufacturerDistributor { get; } = new(5, HL7TypeOpt.Optional);
     public HL7StType BrandName { get; } = new(6, HL7TypeOpt.Optional);
     public HL7StType ModelIdentifier { get; } = new(7, HL7TypeOpt.Optional);
@@ -38,7 +38,7 @@ internal sealed class HL7DevSegment : HL7Segment
     public HL7StType DeviceSerialNumber { get; } = new(11, HL7TypeOpt.Optional);
     public HL7DtmType DeviceManufactureDate { get; } = new(12, HL7TypeOpt.Optional);
     public HL7DtmType DeviceExpiryDate { get; } = new(13, HL7TypeOpt.Optional);
-    public HL7CweType SafetyCharacteristics { get; } = new(14, HL7TypeOpt.Optional, rep: true);
+    public HL7CweType SafetyCharacteristics { get; } = new(14, HL7TypeOpt.Optional, repeatable: true);
     public HL7EiType DeviceDonationIdentification { get; } = new(15, HL7TypeOpt.Optional);
     public HL7StType SoftwareVersionNumber { get; } = new(16, HL7TypeOpt.Optional);
     public HL7CneType ImplantationStatus { get; } = new(17, HL7TypeOpt.Optional);

@@ -19,12 +19,12 @@ internal sealed class HL7ErrSegment : HL7Segment
     /// messages that fill it still parse.
     /// </summary>
     [System.Obsolete("Withdrawn as of v2.7")] public HL7UnkType ErrorCodeAndLocation { get; } = new(1, HL7TypeOpt.Withdrawn);
-    public HL7ErlType ErrorLocation { get; } = new(2, HL7TypeOpt.Optional, rep: true);
+    public HL7ErlType ErrorLocation { get; } = new(2, HL7TypeOpt.Optional, repeatable: true);
     public HL7CweType HL7ErrorCode { get; } = new(3, HL7TypeOpt.Required);
     /// <summary>
     /// Severity is required and accepts one or two characters.
     /// </summary>
-    public HL7IdType Severity { get; } = new(4, HL7TypeOpt.Required, size: 1..2);
+    public HL7IdType Severity { get; } = new(4, HL7TypeOpt.Required, len: 1..2);
     public HL7CweType ApplicationErrorCode { get; } = new(5, HL7TypeOpt.Optional);
     /// <summary>
     /// The trailing length rules cap the wire text: ApplicationErrorParameter at 80,
@@ -33,10 +33,10 @@ internal sealed class HL7ErrSegment : HL7Segment
     public HL7StType ApplicationErrorParameter { get; } = new(6, HL7TypeOpt.Optional, false, true, null, new HL7TypeCLen(80, false));
     public HL7TxType DiagnosticInformation { get; } = new(7, HL7TypeOpt.Optional, false, false, null, new HL7TypeCLen(2048, false));
     public HL7TxType UserMessage { get; } = new(8, HL7TypeOpt.Optional, false, false, null, new HL7TypeCLen(250, false));
-    public HL7CweType InformPersonIndicator { get; } = new(9, HL7TypeOpt.Optional, rep: true);
+    public HL7CweType InformPersonIndicator { get; } = new(9, HL7TypeOpt.Optional, repeatable: true);
     public HL7CweType OverrideType { get; } = new(10, HL7TypeOpt.Optional);
-    public HL7CweType OverrideReasonCode { get; } = new(11, HL7TypeOpt.Optional, rep: true);
-    public HL7XtnType HelpDeskContactPoint { get; } = new(12, HL7TypeOpt.Optional, rep: true);
+    public HL7CweType OverrideReasonCode { get; } = new(11, HL7TypeOpt.Optional, repeatable: true);
+    public HL7XtnType HelpDeskContactPoint { get; } = new(12, HL7TypeOpt.Optional, repeatable: true);
     /// <summary>
     /// A null model leaves Value null. The withdrawn field is still written when the model supplies
     /// it.

@@ -25,7 +25,7 @@ internal sealed class HL7EvnSegment : HL7Segment
     /// <summary>
     /// OperatorId may repeat on the wire but is cast to a single value when parsed.
     /// </summary>
-    public HL7XcnType OperatorId { get; } = new(5, HL7TypeOpt.Optional, rep: true);
+    public HL7XcnType OperatorId { get; } = new(5, HL7TypeOpt.Optional, repeatable: true);
     public HL7DtmType EventOccurred { get; } = new(6, HL7TypeOpt.Optional);
 
     public HL7HdType EventFacility { get; } = new(7, HL7TypeOpt.Optional);

@@ -96,9 +96,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             // The first argument is the field's sequence number within FT1. Numbers run 1 to 56
             // with no gaps and must match the property order, because a wrong number puts a value
             // in a different field.
-            SetIdFt1 = new HL7SiType(1, HL7TypeOpt.Optional, maxLength: 1..5);
-            TransactionId = new HL7CxType(2, HL7TypeOpt.Optional, maxLength: 1..13);
-            TransactionBatchId = new HL7StType(3, HL7TypeOpt.Optional, maxLength: 1..11);
+            SetIdFt1 = new HL7SiType(1, HL7TypeOpt.Optional, len: 1..5);
+            TransactionId = new HL7CxType(2, HL7TypeOpt.Optional, len: 1..13);
+            TransactionBatchId = new HL7StType(3, HL7TypeOpt.Optional, len: 1..11);
             // Only fields 4, 6 and 7 are Required. These are exactly the three arguments of the
             // FinancialTransaction constructor used when parsing.
             TransactionDate = new HL7DrType(4, HL7TypeOpt.Required);
@@ -111,7 +111,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             TransactionDescriptionAlt = new HL7UnkType(9, HL7TypeOpt.Withdrawn);
             // Quantity is limited to 6 characters, for example "123.45" fits and "1234.56" does
             // not.
-            TransactionQuantity = new HL7NmType(10, HL7TypeOpt.Optional, length: new HL7TypeCLen(6, false));
+            TransactionQuantity = new HL7NmType(10, HL7TypeOpt.Optional, cLen: new HL7TypeCLen(6, false));
             TransactionAmountExtended = new HL7CpType(11, HL7TypeOpt.Optional);
             TransactionAmountUnit = new HL7CpType(12, HL7TypeOpt.Optional);
             DepartmentCode = new HL7CweType(13, HL7TypeOpt.Optional);
@@ -122,27 +122,27 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             PatientType = new HL7CweType(18, HL7TypeOpt.Optional);
             // Fields 19, 20, 21, 24, 26, 31, 32, 36 and 55 are the only repeating ones. Their
             // model properties carry more than one value.
-            DiagnosisCodeFt1 = new HL7CweType(19, HL7TypeOpt.Optional, repeat: true);
-            PerformedByCode = new HL7XcnType(20, HL7TypeOpt.Optional, repeat: true);
-            OrderedByCode = new HL7XcnType(21, HL7TypeOpt.Optional, repeat: true);
+            DiagnosisCodeFt1 = new HL7CweType(19, HL7TypeOpt.Optional, repeatable: true);
+            PerformedByCode = new HL7XcnType(20, HL7TypeOpt.Optional, repeatable: true);
+            OrderedByCode = new HL7XcnType(21, HL7TypeOpt.Optional, repeatable: true);
             UnitCost = new HL7CpType(22, HL7TypeOpt.Optional);
             FillerOrderNumber = new HL7EiType(23, HL7TypeOpt.Optional);
-            EnteredByCode = new HL7XcnType(24, HL7TypeOpt.Optional, repeat: true);
+            EnteredByCode = new HL7XcnType(24, HL7TypeOpt.Optional, repeatable: true);
             ProcedureCode = new HL7CneType(25, HL7TypeOpt.Optional);
-            ProcedureCodeModifier = new HL7CneType(26, HL7TypeOpt.Optional, repeat: true);
+            ProcedureCodeModifier = new HL7CneType(26, HL7TypeOpt.Optional, repeatable: true);
             AdvancedBeneficiaryNoticeCode = new HL7CweType(27, HL7TypeOpt.Optional);
             MedicallyNecessaryDuplicateProcedureReason = new HL7CweType(28, HL7TypeOpt.Optional);
             NDCCode = new HL7CweType(29, HL7TypeOpt.Optional);
             PaymentReferenceId = new HL7CxType(30, HL7TypeOpt.Optional);
             // Field 31 repeats, and each repetition is limited to 1 to 5 characters, the same
             // range as the set ID in field 1.
-            TransactionReferenceKey = new HL7SiType(31, HL7TypeOpt.Optional, repeat: true, maxLength: 1..5);
-            PerformingFacility = new HL7XonType(32, HL7TypeOpt.Optional, repeat: true);
+            TransactionReferenceKey = new HL7SiType(31, HL7TypeOpt.Optional, repeatable: true, len: 1..5);
+            PerformingFacility = new HL7XonType(32, HL7TypeOpt.Optional, repeatable: true);
             OrderingFacility = new HL7XonType(33, HL7TypeOpt.Optional);
             ItemNumber = new HL7CweType(34, HL7TypeOpt.Optional);
             // Model number is limited to 20 characters.
-            ModelNumber = new HL7StType(35, HL7TypeOpt.Optional, length: new HL7TypeCLen(20, false));
-            SpecialProcessingCode = new HL7CweType(36, HL7TypeOpt.Optional, repeat: true);
+            ModelNumber = new HL7StType(35, HL7TypeOpt.Optional, cLen: new HL7TypeCLen(20, false));
+            SpecialProcessingCode = new HL7CweType(36, HL7TypeOpt.Optional, repeatable: true);
             ClinicCode = new HL7CweType(37, HL7TypeOpt.Optional);
             ReferralNumber = new HL7CxType(38, HL7TypeOpt.Optional);
             AuthorizationNumber = new HL7CxType(39, HL7TypeOpt.Optional);
@@ -161,7 +161,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             DMEPurchasePrice = new HL7MoType(52, HL7TypeOpt.Optional);
             DMEFrequencyCode = new HL7CweType(53, HL7TypeOpt.Optional);
             DMECertificationConditionIndicator = new HL7IdType(54, HL7TypeOpt.Optional);
-            DMEConditionIndicatorCode = new HL7CweType(55, HL7TypeOpt.Optional, repeat: true);
+            DMEConditionIndicatorCode = new HL7CweType(55, HL7TypeOpt.Optional, repeatable: true);
             ServiceReasonCode = new HL7CweType(56, HL7TypeOpt.Optional);
 
             // A null model leaves every field defined but unset and Value null. Sending such a
@@ -247,16 +247,16 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             // These definitions must stay identical to those in the model constructor. Both paths
             // rely on the same sequence numbers, optionality, repeat flags and lengths, so a
             // change made in only one constructor makes sending and receiving disagree.
-            SetIdFt1 = new HL7SiType(1, HL7TypeOpt.Optional, maxLength: 1..5);
-            TransactionId = new HL7CxType(2, HL7TypeOpt.Optional, maxLength: 1..13);
-            TransactionBatchId = new HL7StType(3, HL7TypeOpt.Optional, maxLength: 1..11);
+            SetIdFt1 = new HL7SiType(1, HL7TypeOpt.Optional, len: 1..5);
+            TransactionId = new HL7CxType(2, HL7TypeOpt.Optional, len: 1..13);
+            TransactionBatchId = new HL7StType(3, HL7TypeOpt.Optional, len: 1..11);
             TransactionDate = new HL7DrType(4, HL7TypeOpt.Required);
             TransactionPostingDate = new HL7DtmType(5, HL7TypeOpt.Optional);
             TransactionType = new HL7CweType(6, HL7TypeOpt.Required);
             TransactionCode = new HL7CweType(7, HL7TypeOpt.Required);
             TransactionDescription = new HL7UnkType(8, HL7TypeOpt.Withdrawn);
             TransactionDescriptionAlt = new HL7UnkType(9, HL7TypeOpt.Withdrawn);
-            TransactionQuantity = new HL7NmType(10, HL7TypeOpt.Optional, length: new HL7TypeCLen(6, false));
+            TransactionQuantity = new HL7NmType(10, HL7TypeOpt.Optional, cLen: new HL7TypeCLen(6, false));
             TransactionAmountExtended = new HL7CpType(11, HL7TypeOpt.Optional);
             TransactionAmountUnit = new HL7CpType(12, HL7TypeOpt.Optional);
             DepartmentCode = new HL7CweType(13, HL7TypeOpt.Optional);
@@ -265,24 +265,24 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             AssignedPatientLocation = new HL7PlType(16, HL7TypeOpt.Optional);
             FeeSchedule = new HL7CweType(17, HL7TypeOpt.Optional);
             PatientType = new HL7CweType(18, HL7TypeOpt.Optional);
-            DiagnosisCodeFt1 = new HL7CweType(19, HL7TypeOpt.Optional, repeat: true);
-            PerformedByCode = new HL7XcnType(20, HL7TypeOpt.Optional, repeat: true);
-            OrderedByCode = new HL7XcnType(21, HL7TypeOpt.Optional, repeat: true);
+            DiagnosisCodeFt1 = new HL7CweType(19, HL7TypeOpt.Optional, repeatable: true);
+            PerformedByCode = new HL7XcnType(20, HL7TypeOpt.Optional, repeatable: true);
+            OrderedByCode = new HL7XcnType(21, HL7TypeOpt.Optional, repeatable: true);
             UnitCost = new HL7CpType(22, HL7TypeOpt.Optional);
             FillerOrderNumber = new HL7EiType(23, HL7TypeOpt.Optional);
-            EnteredByCode = new HL7XcnType(24, HL7TypeOpt.Optional, repeat: true);
+            EnteredByCode = new HL7XcnType(24, HL7TypeOpt.Optional, repeatable: true);
             ProcedureCode = new HL7CneType(25, HL7TypeOpt.Optional);
-            ProcedureCodeModifier = new HL7CneType(26, HL7TypeOpt.Optional, repeat: true);
+            ProcedureCodeModifier = new HL7CneType(26, HL7TypeOpt.Optional, repeatable: true);
             AdvancedBeneficiaryNoticeCode = new HL7CweType(27, HL7TypeOpt.Optional);
             MedicallyNecessaryDuplicateProcedureReason = new HL7CweType(28, HL7TypeOpt.Optional);
             NDCCode = new HL7CweType(29, HL7TypeOpt.Optional);
             PaymentReferenceId = new HL7CxType(30, HL7TypeOpt.Optional);
-            TransactionReferenceKey = new HL7SiType(31, HL7TypeOpt.Optional, repeat: true, maxLength: 1..5);
-            PerformingFacility = new HL7XonType(32, HL7TypeOpt.Optional, repeat: true);
+            TransactionReferenceKey = new HL7SiType(31, HL7TypeOpt.Optional, repeatable: true, len: 1..5);
+            PerformingFacility = new HL7XonType(32, HL7TypeOpt.Optional, repeatable: true);
             OrderingFacility = new HL7XonType(33, HL7TypeOpt.Optional);
             ItemNumber = new HL7CweType(34, HL7TypeOpt.Optional);
-            ModelNumber = new HL7StType(35, HL7TypeOpt.Optional, length: new HL7TypeCLen(20, false));
-            SpecialProcessingCode = new HL7CweType(36, HL7TypeOpt.Optional, repeat: true);
+            ModelNumber = new HL7StType(35, HL7TypeOpt.Optional, cLen: new HL7TypeCLen(20, false));
+            SpecialProcessingCode = new HL7CweType(36, HL7TypeOpt.Optional, repeatable: true);
             ClinicCode = new HL7CweType(37, HL7TypeOpt.Optional);
             ReferralNumber = new HL7CxType(38, HL7TypeOpt.Optional);
             AuthorizationNumber = new HL7CxType(39, HL7TypeOpt.Optional);
@@ -301,7 +301,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.General
             DMEPurchasePrice = new HL7MoType(52, HL7TypeOpt.Optional);
             DMEFrequencyCode = new HL7CweType(53, HL7TypeOpt.Optional);
             DMECertificationConditionIndicator = new HL7IdType(54, HL7TypeOpt.Optional);
-            DMEConditionIndicatorCode = new HL7CweType(55, HL7TypeOpt.Optional, repeat: true);
+            DMEConditionIndicatorCode = new HL7CweType(55, HL7TypeOpt.Optional, repeatable: true);
             ServiceReasonCode = new HL7CweType(56, HL7TypeOpt.Optional);
 
             // Parse must run after all 56 fields are created and before Value is built. The model

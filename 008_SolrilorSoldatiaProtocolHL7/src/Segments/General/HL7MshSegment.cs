@@ -170,7 +170,7 @@ public sealed class HL7MshSegment : HL7Segment
 		// two must stay the same, or built and parsed headers will read fields differently.
 		EncodingCharacters = new HL7StType(
 			sequence: 1, opt: HL7TypeOpt.Required,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 4..6);
 
 		SendingApplication = new HL7HdType(
@@ -184,14 +184,14 @@ public sealed class HL7MshSegment : HL7Segment
 
 		ReceivingFacility = new HL7HdType(
 			sequence: 5, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		DateTimeOfMessage = new HL7DtmType(
 			sequence: 6, opt: HL7TypeOpt.Required);
 
 		Security = new HL7StType(
 			sequence: 7, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			cLen: new HL7TypeCLen(40));
 
 		MessageType = new HL7MsgType(
@@ -199,7 +199,7 @@ public sealed class HL7MshSegment : HL7Segment
 
 		MessageControlId = new HL7StType(
 			sequence: 9, opt: HL7TypeOpt.Required,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 1..200);
 
 		ProcessingId = new HL7PtType(
@@ -213,27 +213,27 @@ public sealed class HL7MshSegment : HL7Segment
 
 		ContinuationPointer = new HL7StType(
 			sequence: 13, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			cLen: new HL7TypeCLen(180));
 
 		AcceptAcknowledgmentType = new HL7IdType(
 			sequence: 14, opt: HL7TypeOpt.Conditional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 2..3);
 
 		ApplicationAcknowledgmentType = new HL7IdType(
 			sequence: 15, opt: HL7TypeOpt.Conditional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 2..3);
 
 		CountryCode = new HL7IdType(
 			sequence: 16, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 3..4);
 
 		CharacterSet = new HL7IdType(
 			sequence: 17, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true,
+			repeatable: false,
 			len: 5..16);
 
 		PrincipalLanguageOfMessage = new HL7CweType(
@@ -241,12 +241,12 @@ public sealed class HL7MshSegment : HL7Segment
 
 		AlternateCharacterSetHandlingScheme = new HL7IdType(
 			sequence: 19, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 3..14);
 
 		MessageProfileIdentifier = new HL7EiType(
 			sequence: 20, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		SendingResponsibleOrganization = new HL7XonType(
 			sequence: 21, opt: HL7TypeOpt.Optional);
@@ -265,11 +265,11 @@ public sealed class HL7MshSegment : HL7Segment
 
 		SecurityHandlingInstructions = new HL7CweType(
 			sequence: 26, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		SpecialAccessRestrictionInstructions = new HL7StType(
 			sequence: 27, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		// All 27 fields exist before this check. A null model gives a segment whose properties are
 		// all non-null but unset, and whose Value is null.
@@ -317,7 +317,7 @@ public sealed class HL7MshSegment : HL7Segment
 	{
 		EncodingCharacters = new HL7StType(
 			sequence: 1, opt: HL7TypeOpt.Required,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 4..6);
 
 		SendingApplication = new HL7HdType(
@@ -331,14 +331,14 @@ public sealed class HL7MshSegment : HL7Segment
 
 		ReceivingFacility = new HL7HdType(
 			sequence: 5, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		DateTimeOfMessage = new HL7DtmType(
 			sequence: 6, opt: HL7TypeOpt.Required);
 
 		Security = new HL7StType(
 			sequence: 7, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			cLen: new HL7TypeCLen(40));
 
 		MessageType = new HL7MsgType(
@@ -346,7 +346,7 @@ public sealed class HL7MshSegment : HL7Segment
 
 		MessageControlId = new HL7StType(
 			sequence: 9, opt: HL7TypeOpt.Required,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 1..200);
 
 		ProcessingId = new HL7PtType(
@@ -360,27 +360,27 @@ public sealed class HL7MshSegment : HL7Segment
 
 		ContinuationPointer = new HL7StType(
 			sequence: 13, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			cLen: new HL7TypeCLen(180));
 
 		AcceptAcknowledgmentType = new HL7IdType(
 			sequence: 14, opt: HL7TypeOpt.Conditional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 2..3);
 
 		ApplicationAcknowledgmentType = new HL7IdType(
 			sequence: 15, opt: HL7TypeOpt.Conditional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 2..3);
 
 		CountryCode = new HL7IdType(
 			sequence: 16, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 3..4);
 
 		CharacterSet = new HL7IdType(
 			sequence: 17, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true,
+			repeatable: false,
 			len: 5..16);
 
 		PrincipalLanguageOfMessage = new HL7CweType(
@@ -388,12 +388,12 @@ public sealed class HL7MshSegment : HL7Segment
 
 		AlternateCharacterSetHandlingScheme = new HL7IdType(
 			sequence: 19, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: false,
+			repeatable: false,
 			len: 3..14);
 
 		MessageProfileIdentifier = new HL7EiType(
 			sequence: 20, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		SendingResponsibleOrganization = new HL7XonType(
 			sequence: 21, opt: HL7TypeOpt.Optional);
@@ -412,11 +412,11 @@ public sealed class HL7MshSegment : HL7Segment
 
 		SecurityHandlingInstructions = new HL7CweType(
 			sequence: 26, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		SpecialAccessRestrictionInstructions = new HL7StType(
 			sequence: 27, opt: HL7TypeOpt.Optional,
-			repeatable: false, longText: true);
+			repeatable: false);
 
 		// The acknowledgment fields and the model below are read only after Parse, so they see the
 		// parsed values.
@@ -433,7 +433,7 @@ public sealed class HL7MshSegment : HL7Segment
 		Value = new MessageHeader(
 			EncodingCharacters.Value ?? ThrowHelper.ThrowArgumentNullException<string>(nameof(EncodingCharacters)),
 			DateTimeOfMessage.Value ?? ThrowHelper.ThrowArgumentNullException<DTM>(nameof(DateTimeOfMessage)),
-			MessageType.Value ?? ThrowHelper.ThrowArgumentNullException<MessageType>(nameof(MessageType)),
+			MessageType.Value ?? ThrowHelper.ThrowArgumentNullException<Commands.Models.MessageType>(nameof(MessageType)),
 			MessageControlId.Value ?? ThrowHelper.ThrowArgumentNullException<string>(nameof(MessageControlId)),
 			ProcessingId.Value ?? ThrowHelper.ThrowArgumentNullException<ProcessingType>(nameof(ProcessingId)),
 			VersionId.Value ?? ThrowHelper.ThrowArgumentNullException<VersionIdentifier>(nameof(VersionId)))

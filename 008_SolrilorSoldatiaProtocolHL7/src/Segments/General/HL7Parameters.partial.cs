@@ -30,12 +30,11 @@ internal  class HL7Parameters
         ReadOnlySpan<byte> span = data;
         for (int i = 0; i < startIndex; i++)
         {
-            var lastFind = span;
-            var index = data.IndexOf((byte)'|');
-            span = lastFind.Slice(index, lastFind.Length - index);
+            var index = span.IndexOf((byte)'|');
+            span = span.Slice(index + 1);
         }
-        // The result array is sized from the number of pipes counted in the remaining span.
-        var count = 0;
+        // One value more than the pipes counted in the remaining span.
+        var count = 1;
         for (int i = 0; i <= span.Length - 1; i++)
         {
             if (span[i] == (byte)'|') count++;

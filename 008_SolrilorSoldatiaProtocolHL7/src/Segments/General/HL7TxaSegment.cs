@@ -1,7 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
-using Solrilor.Soldatia.Protocol.HL7.Network;
 using System;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.General;

@@ -21,38 +21,38 @@ internal sealed class HL7ConSegment : HL7Segment
     /// The range limits the set ID to between 1 and 5 characters; the first argument of each field
     /// is its sequence number within the segment.
     /// </summary>
-    public HL7SiType SetIdCon { get; } = new(1, DataTypes.Components.HL7TypeOpt.Required, isList: false, isRepeating: false, 1..5);
-    public HL7CweType ConsentType { get; } = new(2, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7StType ConsentFormIdAndVersion { get; } = new(3, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7EiType ConsentFormNumber { get; } = new(4, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7FtType ConsentText { get; } = new(5, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: true);
-    public HL7FtType SubjectSpecificConsentText { get; } = new(6, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: true);
-    public HL7FtType ConsentBackgroundInformation { get; } = new(7, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: true);
-    public HL7FtType SubjectSpecificConsentBackgroundText { get; } = new(8, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: true);
-    public HL7FtType ConsenterImposedLimitations { get; } = new(9, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: true);
-    public HL7CneType ConsentMode { get; } = new(10, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7CneType ConsentStatus { get; } = new(11, DataTypes.Components.HL7TypeOpt.Required, isList: false, isRepeating: false);
-    public HL7DtmType ConsentDiscussionDateTime { get; } = new(12, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7DtmType ConsentDecisionDateTime { get; } = new(13, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7DtmType ConsentEffectiveDateTime { get; } = new(14, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7DtmType ConsentEndDateTime { get; } = new(15, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
+    public HL7SiType SetIdCon { get; } = new(1, DataTypes.Components.HL7TypeOpt.Required, isNested: false, repeatable: false, 1..5);
+    public HL7CweType ConsentType { get; } = new(2, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7StType ConsentFormIdAndVersion { get; } = new(3, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7EiType ConsentFormNumber { get; } = new(4, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7FtType ConsentText { get; } = new(5, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: true);
+    public HL7FtType SubjectSpecificConsentText { get; } = new(6, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: true);
+    public HL7FtType ConsentBackgroundInformation { get; } = new(7, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: true);
+    public HL7FtType SubjectSpecificConsentBackgroundText { get; } = new(8, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: true);
+    public HL7FtType ConsenterImposedLimitations { get; } = new(9, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: true);
+    public HL7CneType ConsentMode { get; } = new(10, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7CneType ConsentStatus { get; } = new(11, DataTypes.Components.HL7TypeOpt.Required, isNested: false, repeatable: false);
+    public HL7DtmType ConsentDiscussionDateTime { get; } = new(12, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7DtmType ConsentDecisionDateTime { get; } = new(13, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7DtmType ConsentEffectiveDateTime { get; } = new(14, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7DtmType ConsentEndDateTime { get; } = new(15, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
     /// <summary>
     /// The indicator fields accept codes only 1 to 2 characters long.
     /// </summary>
-    public HL7IdType SubjectCompetenceIndicator { get; } = new(16, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false, 1..2);
-    public HL7IdType TranslatorAssistanceIndicator { get; } = new(17, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false, 1..2);
-    public HL7CweType LanguageTranslatedTo { get; } = new(18, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7IdType InformationalMaterialSuppliedIndicator { get; } = new(19, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false, 1..2);
-    public HL7CweType ConsentBypassReason { get; } = new(20, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7IdType ConsentDisclosureLevel { get; } = new(21, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false, 1..2);
-    public HL7CweType ConsentNonDisclosureReason { get; } = new(22, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
-    public HL7CweType NonSubjectConsenterReason { get; } = new(23, DataTypes.Components.HL7TypeOpt.Optional, isList: false, isRepeating: false);
+    public HL7IdType SubjectCompetenceIndicator { get; } = new(16, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);
+    public HL7IdType TranslatorAssistanceIndicator { get; } = new(17, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);
+    public HL7CweType LanguageTranslatedTo { get; } = new(18, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7IdType InformationalMaterialSuppliedIndicator { get; } = new(19, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);
+    public HL7CweType ConsentBypassReason { get; } = new(20, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7IdType ConsentDisclosureLevel { get; } = new(21, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);
+    public HL7CweType ConsentNonDisclosureReason { get; } = new(22, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
+    public HL7CweType NonSubjectConsenterReason { get; } = new(23, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
     /// <summary>
     /// The consenter and the relationship to the subject are required and may repeat, unlike most
     /// of the single-valued fields above.
     /// </summary>
-    public HL7XpnType ConsenterId { get; } = new(24, DataTypes.Components.HL7TypeOpt.Required, isList: false, isRepeating: true);
-    public HL7CweType RelationshipToSubject { get; } = new(25, DataTypes.Components.HL7TypeOpt.Required, isList: false, isRepeating: true);
+    public HL7XpnType ConsenterId { get; } = new(24, DataTypes.Components.HL7TypeOpt.Required, isNested: false, repeatable: true);
+    public HL7CweType RelationshipToSubject { get; } = new(25, DataTypes.Components.HL7TypeOpt.Required, isNested: false, repeatable: true);
 
     /// <summary>
     /// Fields are copied one by one from the model; every field declared above must also be set

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
-using Solrilor.Soldatia.Protocol.HL7.DataTypes.Abstracts;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
@@ -80,7 +79,7 @@ internal sealed class HL7Pd1Segment:HL7Segment
     /// <summary>
     /// Valid value are: Y - Separate bill.
     /// </summary>
-    public HL7IdType SeparateBill { get; } = new (9, HL7TypeLen: 1..2);
+    public HL7IdType SeparateBill { get; } = new (9, len: 1..2);
 
     /// <summary>
     /// Used to indicate if the patient shares identities with another patient (e.g., twin or multiple birth).
@@ -97,13 +96,13 @@ internal sealed class HL7Pd1Segment:HL7Segment
     /// <example>Y - Yes</example>
     /// <example>N - No</example>
     /// </summary>
-    public HL7IdType ProtectionIndicator { get; } = new (12, HL7TypeOpt.BackwardsCompatibility, HL7TypeLen: 1..2);
+    public HL7IdType ProtectionIndicator { get; } = new (12, HL7TypeOpt.BackwardsCompatibility, len: 1..2);
 
     /// <summary>
     /// Indicates the date/time a patient's confidentiality should be protected or effective date of patient's choice to
     /// restrict publicity.
     /// </summary>
-    public HL7DtType ProtectionIndicatorEffectiveDate { get; } = new (13, HL7TypeOpt.BackwardsCompatibility, HL7TypeLen: 1..2);
+    public HL7DtType ProtectionIndicatorEffectiveDate { get; } = new (13, HL7TypeOpt.BackwardsCompatibility, len: 1..2);
 
     /// <summary>
     /// The place of worship space of the patient.

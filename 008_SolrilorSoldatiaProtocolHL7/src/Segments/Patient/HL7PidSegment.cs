@@ -97,14 +97,14 @@ internal sealed class HL7PidSegment : HL7Segment
     /// <summary>
     /// Length fixed by HL7TypeCLen at 250; Strain uses 80 and BirthOrder uses 2.
     /// </summary>
-    public HL7StType BirthPlace { get; } = new(23, HL7TypeOpt.Optional, false, false, type: new HL7TypeCLen(250));
+    public HL7StType BirthPlace { get; } = new(23, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(250));
 
     /// <summary>
     /// The indicator fields 24, 30 and 31 take one to two characters.
     /// </summary>
     public HL7IdType MultipleBirthIndicator { get; } = new(24, HL7TypeOpt.Optional, false, false, 1..2);
 
-    public HL7NmType BirthOrder { get; } = new(25, HL7TypeOpt.Optional, false, false, type: new HL7TypeCLen(2));
+    public HL7NmType BirthOrder { get; } = new(25, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(2));
 
     public HL7CweType Citizenship { get; } = new(26, HL7TypeOpt.Optional, false, true);
 
@@ -133,7 +133,7 @@ internal sealed class HL7PidSegment : HL7Segment
     /// </summary>
     public HL7CweType BreedCode { get; } = new(36, HL7TypeOpt.BackwardsCompatibility, false, false);
 
-    public HL7StType Strain { get; } = new(37, HL7TypeOpt.Optional, false, false, type: new HL7TypeCLen(80));
+    public HL7StType Strain { get; } = new(37, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(80));
 
     public HL7CweType ProductionClassCode { get; } = new(38, HL7TypeOpt.Optional, false, true);
 

@@ -32,8 +32,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Set ID - PV1.
         ///  (SI)
         /// </summary>
-        public HL7SiType SetIdPv1 { get; } = new(1, HL7TypeOpt.Optional, false, repeating: false,
-             lengthRange: 1..5);
+        public HL7SiType SetIdPv1 { get; } = new(1, HL7TypeOpt.Optional, false, repeatable: false,
+             len: 1..5);
 
         /// <summary>
         ///  Patient Class.
@@ -70,19 +70,19 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Attending Doctor.
         ///  (XCN)
         /// </summary>
-        public HL7XcnType AttendingDoctor { get; } = new(7, repeating: true);
+        public HL7XcnType AttendingDoctor { get; } = new(7, repeatable: true);
 
         /// <summary>
         ///  Referring Doctor.
         ///  (XCN)
         /// </summary>
-        public HL7XcnType ReferringDoctor { get; } = new(8, repeating: true);
+        public HL7XcnType ReferringDoctor { get; } = new(8, repeatable: true);
 
         /// <summary>
         ///  Consulting Doctor.
         ///  (XCN)
         /// </summary>
-        public HL7XcnType ConsultingDoctor { get; } = new(9, HL7TypeOpt.BackwardsCompatibility, repeating: true);
+        public HL7XcnType ConsultingDoctor { get; } = new(9, HL7TypeOpt.BackwardsCompatibility, repeatable: true);
 
         /// <summary>
         ///  Hospital Service.
@@ -118,7 +118,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Ambulatory Status.
         ///  (CWE)
         /// </summary>
-        public HL7CweType AmbulatoryStatus { get; } = new(15, repeating: true);
+        public HL7CweType AmbulatoryStatus { get; } = new(15, repeatable: true);
 
         /// <summary>
         ///  VIP Indicator.
@@ -130,7 +130,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Admitting Doctor.
         ///  (XCN)
         /// </summary>
-        public HL7XcnType AdmittingDoctor { get; } = new(17, repeating: true);
+        public HL7XcnType AdmittingDoctor { get; } = new(17, repeatable: true);
 
         /// <summary>
         ///  Patient Type.
@@ -148,7 +148,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Financial Class.
         ///  (FC)
         /// </summary>
-        public HL7FcType FinancialClass { get; } = new(20, repeating: true);
+        public HL7FcType FinancialClass { get; } = new(20, repeatable: true);
 
         /// <summary>
         ///  Charge Price Indicator.
@@ -172,25 +172,25 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Contract Code.
         ///  (CWE)
         /// </summary>
-        public HL7CweType ContractCode { get; } = new(24, repeating: true);
+        public HL7CweType ContractCode { get; } = new(24, repeatable: true);
 
         /// <summary>
         ///  Contract Effective Date.
         ///  (DT)
         /// </summary>
-        public HL7DtType ContractEffectiveDate { get; } = new(25, repeating: true);
+        public HL7DtType ContractEffectiveDate { get; } = new(25, repeatable: true);
 
         /// <summary>
         ///  Contract Amount.
         ///  (NM)
         /// </summary>
-        public HL7NmType ContractAmount { get; } = new(26, repeating: true, lenType: new HL7TypeCLen(12));
+        public HL7NmType ContractAmount { get; } = new(26, repeatable: true, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Contract Period.
         ///  (NM)
         /// </summary>
-        public HL7NmType ContractPeriod { get; } = new(27, repeating: true, lenType: new HL7TypeCLen(3));
+        public HL7NmType ContractPeriod { get; } = new(27, repeatable: true, cLen: new HL7TypeCLen(3));
 
         /// <summary>
         ///  Interest Code.
@@ -220,13 +220,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Bad Debt Transfer Amount.
         ///  (NM)   
         /// </summary>
-        public HL7NmType BadDebtTransferAmount { get; } = new(32, lenType: new HL7TypeCLen(12));
+        public HL7NmType BadDebtTransferAmount { get; } = new(32, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Bad Debt Recovery Amount.
         ///  (NM)
         /// </summary>
-        public HL7NmType BadDebtRecoveryAmount { get; } = new(33, lenType: new HL7TypeCLen(12));
+        public HL7NmType BadDebtRecoveryAmount { get; } = new(33, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Delete Account Indicator.
@@ -306,31 +306,31 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Current Patient Balance.
         ///  (NM)
         /// </summary>
-        public HL7NmType CurrentPatientBalance { get; } = new(46, lenType: new HL7TypeCLen(12));
+        public HL7NmType CurrentPatientBalance { get; } = new(46, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Total Charges.
         ///  (NM)
         /// </summary>
-        public HL7NmType TotalCharges { get; } = new(47, lenType: new HL7TypeCLen(12));
+        public HL7NmType TotalCharges { get; } = new(47, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Total Adjustments.
         ///  (NM)
         /// </summary>
-        public HL7NmType TotalAdjustments { get; } = new(48, lenType: new HL7TypeCLen(12));
+        public HL7NmType TotalAdjustments { get; } = new(48, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Total Payments.
         ///  (NM)
         /// </summary>
-        public HL7NmType TotalPayments { get; } = new(49, lenType: new HL7TypeCLen(12));
+        public HL7NmType TotalPayments { get; } = new(49, cLen: new HL7TypeCLen(12));
 
         /// <summary>
         ///  Alternate Visit ID.
         ///  (CX)
         /// </summary>
-        public HL7CxType AlternateVisitId { get; } = new(50, repeating: true);
+        public HL7CxType AlternateVisitId { get; } = new(50, repeatable: true);
 
         /// <summary>
         ///  Visit Indicator.
@@ -349,7 +349,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Patient
         ///  Service Episode Description.
         ///  (ST)
         /// </summary>
-        public HL7StType ServiceEpisodeDescription { get; } = new(53, lenType: new HL7TypeCLen(50));
+        public HL7StType ServiceEpisodeDescription { get; } = new(53, cLen: new HL7TypeCLen(50));
 
         /// <summary>
         ///  Service Episode Identifier.

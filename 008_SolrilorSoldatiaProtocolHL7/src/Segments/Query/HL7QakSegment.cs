@@ -6,7 +6,7 @@ internal class HL7QakSegment : HL7Segment
 {
     public HL7QakSegment(in ReadOnlySpan<byte> queryAck)
     {
-        var properties = GetProperties<HL7QakSegment>(this, in queryAck);
+        var properties = GetProperties<HL7QakSegment>(this, queryAck);
         this.Tag = properties[1];
         // When no entry's value matches, FirstOrDefault yields the default pair, so Status falls
         // back to the enum's zero value rather than throwing.

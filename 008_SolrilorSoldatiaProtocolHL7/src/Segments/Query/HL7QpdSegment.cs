@@ -49,9 +49,9 @@ internal sealed class HL7QpdSegment : HL7Segment
     public QueryParameterDefinition QueryParameterDefinition { get; }
     public override string GetStringFrame()
     {
-        // Field 3 is appended by hand after the base frame, since UserParameters is not one of the
-        // typed fields.
-        return $"{base.GetStringFrame()}|{this.UserParameters}";
+        // Field 3 is appended by hand after the base frame's fields (which end with a separator)
+        // and before its closing CR, since UserParameters is not one of the typed fields.
+        return $"{base.GetStringFrame().TrimEnd('\r')}{this.UserParameters}\r";
     }
 
     

@@ -17,16 +17,16 @@ internal sealed class HL7QrdSegment : HL7Segment
         this.Value = new QueryDefinition(
             queryDateTime: this.QueryDateTime.Value ?? new(),
             queryFormatCode: QueryResponseFormatCode.Parse(this.QueryFormatCode.Value),
-            priority: Tables.QueryPriority.Parse(this.QueryPriority.Value),
-            queryId: this.QueryId.Value != null ? this.QueryId.Value : string.Empty,
+            queryPriority: Tables.QueryPriority.Parse(this.QueryPriority.Value),
+            queryID: this.QueryId.Value != null ? this.QueryId.Value : string.Empty,
             quantityLimitedRequest: this.QuantityLimitedRequest.Value ?? new(),
             whoSubjectFilter: this.WhoSubjectFilter.Value ?? new(),
             whatSubjectFilter: this.WhatSubjectFilter.Value ?? new(),
-            deptDataCode: this.WhatDepartmentDataCode.Value ?? new(),
+            whatDepartmentDataCode: this.WhatDepartmentDataCode.Value ?? new(),
             deferredResponseDateTime: this.DeferredResponseDateTime.Value ?? new(),
-            whatDataCodeValQual: this.WhatDataCodeValueQual.Value,
+            whatDataCodeValueQual: this.WhatDataCodeValueQual.Value,
             deferredResponseType: this.DeferredResponseType.Value != null ? Tables.DeferredResponseType.Parse(this.DeferredResponseType.Value) : null,
-            queryResultLevel: this.QueryResultsLevel.Value != null ? Tables.QueryResultsLevel.Parse(this.QueryResultsLevel.Value) : null
+            queryResultsLevel: this.QueryResultsLevel.Value != null ? Tables.QueryResultsLevel.Parse(this.QueryResultsLevel.Value) : null
         );
 
     }

@@ -174,7 +174,7 @@ internal sealed class HL7ObrSegment : HL7Segment
         // Each field gets its sequence number in the segment (1 to 55, matching MaxSequence), its
         // optionality and, where given, length limits. The positional false, true arguments appear
         // on the fields that may repeat in the message, such as field 13 or field 17.
-        SetId = new( 1, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 5 ) );
+        SetId = new( 1, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 5 ) );
         PlacerOrderNumber = new( 2, DataTypes.Components.HL7TypeOpt.Conditional );
         FillerOrderNumber = new( 3, DataTypes.Components.HL7TypeOpt.Conditional );
         UniversalServiceIdentifier = new( 4, DataTypes.Components.HL7TypeOpt.Required );
@@ -191,40 +191,40 @@ internal sealed class HL7ObrSegment : HL7Segment
         CollectorIdentifier = new( 10, DataTypes.Components.HL7TypeOpt.BackwardsCompatibility );
         // The maxLenComponent ranges are small code lengths, for example 1 to 2 for this action
         // code and 2 to 4 for the diagnostic section in field 24.
-        SpecimenActionCode = new( 11, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
+        SpecimenActionCode = new( 11, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
         DangerCode = new( 12, DataTypes.Components.HL7TypeOpt.Optional );
         // Field 13 takes a component length of 300; fields 18 to 21 take 199 and field 37 takes
         // 16, so longer values are judged against these limits by the field type.
-        RelevantClinicalInformation = new( 13, DataTypes.Components.HL7TypeOpt.Optional, false, true, minLenComponent: new DataTypes.Components.HL7TypeCLen( 300 ) );
+        RelevantClinicalInformation = new( 13, DataTypes.Components.HL7TypeOpt.Optional, false, true, cLen: new DataTypes.Components.HL7TypeCLen( 300 ) );
         SpecimenReceivedDateTime = new( 14, DataTypes.Components.HL7TypeOpt.Withdrawn );
         SpecimenSource = new( 15, DataTypes.Components.HL7TypeOpt.Withdrawn );
         OrderingProvider = new( 16, DataTypes.Components.HL7TypeOpt.Withdrawn );
         OrderCallbackPhoneNumber = new( 17, DataTypes.Components.HL7TypeOpt.Optional, false, true );
-        PlacerField1 = new( 18, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        PlacerField2 = new( 19, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        FillerField1 = new( 20, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        FillerField2 = new( 21, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        PlacerField1 = new( 18, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        PlacerField2 = new( 19, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        FillerField1 = new( 20, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        FillerField2 = new( 21, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
         ResultsRptStatusChngDateTime = new( 22, DataTypes.Components.HL7TypeOpt.Conditional );
         ChargeToPractice = new( 23, DataTypes.Components.HL7TypeOpt.Optional );
-        DiagnosticServSectId = new( 24, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 2, 4 ) );
-        ResultStatus = new( 25, DataTypes.Components.HL7TypeOpt.Conditional, maxLenComponent: new Range( 1, 2 ) );
+        DiagnosticServSectId = new( 24, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 2, 4 ) );
+        ResultStatus = new( 25, DataTypes.Components.HL7TypeOpt.Conditional, len: new Range( 1, 2 ) );
         ParentResult = new( 26, DataTypes.Components.HL7TypeOpt.Optional );
         QuantityTiming = new( 27, DataTypes.Components.HL7TypeOpt.Withdrawn, false, true );
         ResultCopiesTo = new( 28, DataTypes.Components.HL7TypeOpt.Withdrawn );
         ParentResultsObservationIdentifier = new( 29, DataTypes.Components.HL7TypeOpt.Optional );
-        TransportationMode = new( 30, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 4, 5 ) );
+        TransportationMode = new( 30, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 4, 5 ) );
         ReasonForStudy = new( 31, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         PrincipalResultInterpreter = new( 32, DataTypes.Components.HL7TypeOpt.Withdrawn );
         AssistantResultInterpreter = new( 33, DataTypes.Components.HL7TypeOpt.Withdrawn );
         Technician = new( 34, DataTypes.Components.HL7TypeOpt.Withdrawn );
         Transcriptionist = new( 35, DataTypes.Components.HL7TypeOpt.Withdrawn );
         ScheduledDateTime = new( 36, DataTypes.Components.HL7TypeOpt.Optional );
-        NumberOfSampleContainers = new( 37, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 16 ) );
+        NumberOfSampleContainers = new( 37, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 16 ) );
         TransportLogisticsOfCollectedSample = new( 38, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         CollectorsComment = new( 39, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         TransportArrangementResponsibility = new( 40, DataTypes.Components.HL7TypeOpt.Optional );
-        TransportArranged = new( 41, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
-        EscortRequired = new( 42, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
+        TransportArranged = new( 41, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
+        EscortRequired = new( 42, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
         PlannedPatientTransportComment = new( 43, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         ProcedureCode = new( 44, DataTypes.Components.HL7TypeOpt.Optional );
         ProcedureCodeModifier = new( 45, DataTypes.Components.HL7TypeOpt.Optional, false, true );
@@ -237,7 +237,7 @@ internal sealed class HL7ObrSegment : HL7Segment
         ParentObservationGroupId = new( 52, DataTypes.Components.HL7TypeOpt.Optional );
         AlternatePlacerOrderNumber = new( 53, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         ParentOrder = new( 54, DataTypes.Components.HL7TypeOpt.Optional, false, true );
-        ActionCode = new( 55, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 2, 3 ) );
+        ActionCode = new( 55, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 2, 3 ) );
 
         // With a null model the segment keeps its 55 empty field definitions and Value stays null,
         // so it can still be filled or inspected field by field; none of the SetValue calls below
@@ -318,7 +318,7 @@ internal sealed class HL7ObrSegment : HL7Segment
         // This field table must match the one in the model constructor entry for entry: same
         // sequence number, optionality and length limits. Changing a rule in only one place makes
         // parsed and built segments validate differently.
-        SetId = new( 1, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 5 ) );
+        SetId = new( 1, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 5 ) );
         PlacerOrderNumber = new( 2, DataTypes.Components.HL7TypeOpt.Conditional );
         FillerOrderNumber = new( 3, DataTypes.Components.HL7TypeOpt.Conditional );
         UniversalServiceIdentifier = new( 4, DataTypes.Components.HL7TypeOpt.Required );
@@ -328,38 +328,38 @@ internal sealed class HL7ObrSegment : HL7Segment
         ObservationEndDateTime = new( 8, DataTypes.Components.HL7TypeOpt.Optional );
         CollectionVolume = new( 9, DataTypes.Components.HL7TypeOpt.BackwardsCompatibility );
         CollectorIdentifier = new( 10, DataTypes.Components.HL7TypeOpt.BackwardsCompatibility );
-        SpecimenActionCode = new( 11, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
+        SpecimenActionCode = new( 11, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
         DangerCode = new( 12, DataTypes.Components.HL7TypeOpt.Optional );
-        RelevantClinicalInformation = new( 13, DataTypes.Components.HL7TypeOpt.Optional, false, true, minLenComponent: new DataTypes.Components.HL7TypeCLen( 300 ) );
+        RelevantClinicalInformation = new( 13, DataTypes.Components.HL7TypeOpt.Optional, false, true, cLen: new DataTypes.Components.HL7TypeCLen( 300 ) );
         SpecimenReceivedDateTime = new( 14, DataTypes.Components.HL7TypeOpt.Withdrawn );
         SpecimenSource = new( 15, DataTypes.Components.HL7TypeOpt.Withdrawn );
         OrderingProvider = new( 16, DataTypes.Components.HL7TypeOpt.Withdrawn );
         OrderCallbackPhoneNumber = new( 17, DataTypes.Components.HL7TypeOpt.Optional, false, true );
-        PlacerField1 = new( 18, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        PlacerField2 = new( 19, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        FillerField1 = new( 20, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
-        FillerField2 = new( 21, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        PlacerField1 = new( 18, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        PlacerField2 = new( 19, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        FillerField1 = new( 20, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
+        FillerField2 = new( 21, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 199 ) );
         ResultsRptStatusChngDateTime = new( 22, DataTypes.Components.HL7TypeOpt.Conditional );
         ChargeToPractice = new( 23, DataTypes.Components.HL7TypeOpt.Optional );
-        DiagnosticServSectId = new( 24, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 2, 4 ) );
-        ResultStatus = new( 25, DataTypes.Components.HL7TypeOpt.Conditional, maxLenComponent: new Range( 1, 2 ) );
+        DiagnosticServSectId = new( 24, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 2, 4 ) );
+        ResultStatus = new( 25, DataTypes.Components.HL7TypeOpt.Conditional, len: new Range( 1, 2 ) );
         ParentResult = new( 26, DataTypes.Components.HL7TypeOpt.Optional );
         QuantityTiming = new( 27, DataTypes.Components.HL7TypeOpt.Withdrawn, false, true );
         ResultCopiesTo = new( 28, DataTypes.Components.HL7TypeOpt.Withdrawn );
         ParentResultsObservationIdentifier = new( 29, DataTypes.Components.HL7TypeOpt.Optional );
-        TransportationMode = new( 30, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 4, 5 ) );
+        TransportationMode = new( 30, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 4, 5 ) );
         ReasonForStudy = new( 31, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         PrincipalResultInterpreter = new( 32, DataTypes.Components.HL7TypeOpt.Withdrawn );
         AssistantResultInterpreter = new( 33, DataTypes.Components.HL7TypeOpt.Withdrawn );
         Technician = new( 34, DataTypes.Components.HL7TypeOpt.Withdrawn );
         Transcriptionist = new( 35, DataTypes.Components.HL7TypeOpt.Withdrawn );
         ScheduledDateTime = new( 36, DataTypes.Components.HL7TypeOpt.Optional );
-        NumberOfSampleContainers = new( 37, DataTypes.Components.HL7TypeOpt.Optional, minLenComponent: new DataTypes.Components.HL7TypeCLen( 16 ) );
+        NumberOfSampleContainers = new( 37, DataTypes.Components.HL7TypeOpt.Optional, cLen: new DataTypes.Components.HL7TypeCLen( 16 ) );
         TransportLogisticsOfCollectedSample = new( 38, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         CollectorsComment = new( 39, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         TransportArrangementResponsibility = new( 40, DataTypes.Components.HL7TypeOpt.Optional );
-        TransportArranged = new( 41, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
-        EscortRequired = new( 42, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 1, 2 ) );
+        TransportArranged = new( 41, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
+        EscortRequired = new( 42, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
         PlannedPatientTransportComment = new( 43, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         ProcedureCode = new( 44, DataTypes.Components.HL7TypeOpt.Optional );
         ProcedureCodeModifier = new( 45, DataTypes.Components.HL7TypeOpt.Optional, false, true );
@@ -372,7 +372,7 @@ internal sealed class HL7ObrSegment : HL7Segment
         ParentObservationGroupId = new( 52, DataTypes.Components.HL7TypeOpt.Optional );
         AlternatePlacerOrderNumber = new( 53, DataTypes.Components.HL7TypeOpt.Optional, false, true );
         ParentOrder = new( 54, DataTypes.Components.HL7TypeOpt.Optional, false, true );
-        ActionCode = new( 55, DataTypes.Components.HL7TypeOpt.Optional, maxLenComponent: new Range( 2, 3 ) );
+        ActionCode = new( 55, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 2, 3 ) );
 
         // Parse runs only after every field object exists, because it fills the fields by their
         // sequence numbers; moving it above the field setup would leave fields unfilled or null

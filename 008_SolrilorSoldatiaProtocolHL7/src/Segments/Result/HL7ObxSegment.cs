@@ -65,23 +65,23 @@ internal sealed class HL7ObxSegment : HL7Segment
     /// </summary>
     public HL7ObxSegment(ObservationResult value)
     {
-        SetId = new HL7SiType(1, HL7TypeOpt.Optional, false, false, RangeLength: 1..5);
-        ValueType = new HL7IdType(2, HL7TypeOpt.Conditional, false, false, RangeLength: 1..4);
+        SetId = new HL7SiType(1, HL7TypeOpt.Optional, false, false, len: 1..5);
+        ValueType = new HL7IdType(2, HL7TypeOpt.Conditional, false, false, len: 1..4);
         ObservationIdentifier = new HL7CweType(3, HL7TypeOpt.Required, false, false);
         ObservationSubId = new HL7OgType(4, HL7TypeOpt.Optional, false, false);
         ObservationValue = new HL7UnkType(5, HL7TypeOpt.Conditional, false, true);
         Units = new HL7CweType(6, HL7TypeOpt.Optional, false, false);
         // ReferenceRange is limited by an HL7TypeCLen of 60, and UserDefinedAccessChecks (OBX-13)
         // below by one of 20. Probability (OBX-9) uses a length of 5 on a numeric field.
-        ReferenceRange = new HL7StType(7, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(60, false));
+        ReferenceRange = new HL7StType(7, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(60, false));
         InterpretationCodes = new HL7CweType(8, HL7TypeOpt.Optional, false, false);
-        Probability = new HL7NmType(9, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(5, false));
-        NatureOfAbnormalTest = new HL7IdType(10, HL7TypeOpt.Optional, false, true, RangeLength: 1..3);
+        Probability = new HL7NmType(9, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(5, false));
+        NatureOfAbnormalTest = new HL7IdType(10, HL7TypeOpt.Optional, false, true, len: 1..3);
         // OBX-3 and OBX-11 are the only fields marked Required. They match the two arguments that
         // the parsing constructor always supplies to ObservationResult.
         ObservationResultStatus = new HL7IdType(11, HL7TypeOpt.Required, false, false);
         EffectiveDateOfReferenceRange = new HL7DtmType(12, HL7TypeOpt.Optional, false, false);
-        UserDefinedAccessChecks = new HL7StType(13, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(20, false));
+        UserDefinedAccessChecks = new HL7StType(13, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(20, false));
         DateTimeOfTheObservation = new HL7DtmType(14, HL7TypeOpt.Optional, false, false);
         // ProducersId, ResponsibleObserver, EquipmentInstanceIdentifier and the three
         // PerformingOrganization fields are marked BackwardsCompatibility, and each is still
@@ -97,12 +97,12 @@ internal sealed class HL7ObxSegment : HL7Segment
         PerformingOrganizationName = new HL7XonType(23, HL7TypeOpt.BackwardsCompatibility, false, false);
         PerformingOrganizationAddress = new HL7XadType(24, HL7TypeOpt.BackwardsCompatibility, false, false);
         PerformingOrganizationMedicalDirector = new HL7XcnType(25, HL7TypeOpt.BackwardsCompatibility, false, false);
-        PatientResultsReleaseCategory = new HL7IdType(26, HL7TypeOpt.Optional, false, false, RangeLength: 1..11);
+        PatientResultsReleaseCategory = new HL7IdType(26, HL7TypeOpt.Optional, false, false, len: 1..11);
         RootCause = new HL7CweType(27, HL7TypeOpt.Optional, false, false);
         LocalProcessControl = new HL7CweType(28, HL7TypeOpt.Optional, false, true);
         ObservationType = new HL7IdType(29, HL7TypeOpt.Optional, false, false);
         ObservationSubType = new HL7IdType(30, HL7TypeOpt.Optional, false, false);
-        ActionCode = new HL7IdType(31, HL7TypeOpt.Optional, false, false, RangeLength: 2..3);
+        ActionCode = new HL7IdType(31, HL7TypeOpt.Optional, false, false, len: 2..3);
         ObservationValueAbsentReason = new HL7CweType(32, HL7TypeOpt.Conditional, false, true);
         ObservationRelatedSpecimenIdentifier = new HL7EipType(33, HL7TypeOpt.Optional, false, true);
 
@@ -162,19 +162,19 @@ internal sealed class HL7ObxSegment : HL7Segment
     /// </summary>
     public HL7ObxSegment(in ReadOnlySpan<byte> message)
     {
-        SetId = new HL7SiType(1, HL7TypeOpt.Optional, false, false, RangeLength: 1..5);
-        ValueType = new HL7IdType(2, HL7TypeOpt.Conditional, false, false, RangeLength: 1..4);
+        SetId = new HL7SiType(1, HL7TypeOpt.Optional, false, false, len: 1..5);
+        ValueType = new HL7IdType(2, HL7TypeOpt.Conditional, false, false, len: 1..4);
         ObservationIdentifier = new HL7CweType(3, HL7TypeOpt.Required, false, false);
         ObservationSubId = new HL7OgType(4, HL7TypeOpt.Optional, false, false);
         ObservationValue = new HL7UnkType(5, HL7TypeOpt.Conditional, false, true);
         Units = new HL7CweType(6, HL7TypeOpt.Optional, false, false);
-        ReferenceRange = new HL7StType(7, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(60, false));
+        ReferenceRange = new HL7StType(7, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(60, false));
         InterpretationCodes = new HL7CweType(8, HL7TypeOpt.Optional, false, false);
-        Probability = new HL7NmType(9, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(5, false));
-        NatureOfAbnormalTest = new HL7IdType(10, HL7TypeOpt.Optional, false, true, RangeLength: 1..3);
+        Probability = new HL7NmType(9, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(5, false));
+        NatureOfAbnormalTest = new HL7IdType(10, HL7TypeOpt.Optional, false, true, len: 1..3);
         ObservationResultStatus = new HL7IdType(11, HL7TypeOpt.Required, false, false);
         EffectiveDateOfReferenceRange = new HL7DtmType(12, HL7TypeOpt.Optional, false, false);
-        UserDefinedAccessChecks = new HL7StType(13, HL7TypeOpt.Optional, false, false, Length: new HL7TypeCLen(20, false));
+        UserDefinedAccessChecks = new HL7StType(13, HL7TypeOpt.Optional, false, false, cLen: new HL7TypeCLen(20, false));
         DateTimeOfTheObservation = new HL7DtmType(14, HL7TypeOpt.Optional, false, false);
         ProducersId = new HL7CweType(15, HL7TypeOpt.BackwardsCompatibility, false, false);
         ResponsibleObserver = new HL7XcnType(16, HL7TypeOpt.BackwardsCompatibility, false, true);
@@ -187,12 +187,12 @@ internal sealed class HL7ObxSegment : HL7Segment
         PerformingOrganizationName = new HL7XonType(23, HL7TypeOpt.BackwardsCompatibility, false, false);
         PerformingOrganizationAddress = new HL7XadType(24, HL7TypeOpt.BackwardsCompatibility, false, false);
         PerformingOrganizationMedicalDirector = new HL7XcnType(25, HL7TypeOpt.BackwardsCompatibility, false, false);
-        PatientResultsReleaseCategory = new HL7IdType(26, HL7TypeOpt.Optional, false, false, RangeLength: 1..11);
+        PatientResultsReleaseCategory = new HL7IdType(26, HL7TypeOpt.Optional, false, false, len: 1..11);
         RootCause = new HL7CweType(27, HL7TypeOpt.Optional, false, false);
         LocalProcessControl = new HL7CweType(28, HL7TypeOpt.Optional, false, true);
         ObservationType = new HL7IdType(29, HL7TypeOpt.Optional, false, false);
         ObservationSubType = new HL7IdType(30, HL7TypeOpt.Optional, false, false);
-        ActionCode = new HL7IdType(31, HL7TypeOpt.Optional, false, false, RangeLength: 2..3);
+        ActionCode = new HL7IdType(31, HL7TypeOpt.Optional, false, false, len: 2..3);
         ObservationValueAbsentReason = new HL7CweType(32, HL7TypeOpt.Conditional, false, true);
         ObservationRelatedSpecimenIdentifier = new HL7EipType(33, HL7TypeOpt.Optional, false, true);
 

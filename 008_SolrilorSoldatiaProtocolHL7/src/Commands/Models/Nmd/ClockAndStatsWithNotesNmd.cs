@@ -1,5 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Common.Microsoft.Types;
-using Solrilor.Soldatia.Protocol.HL7.Segments.Common;
 using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Nmd;

@@ -1,6 +1,4 @@
-using Solrilor.Soldatia.Protocol.HL7.Segments.Common;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
-using Solrilor.Soldatia.Protocol.HL7.Segments.ReferralAndOrder;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Omg;
 
@@ -12,7 +10,7 @@ public class GeneralClinicalOrder
 {
     public PatientIdentification? PatientIdentification { get; init; }
         
-    public List<NotesAndComments>? NotesAndComments { get; init; }
+    public List<NotesAndComments>? NotesAndComments { get; set; }
         
     public List<GeneralClinicalOrderOrder> GeneralClinicalOrders { get; }
 

@@ -10,7 +10,7 @@ public class DeviceOml
 {
     public Device Device { get; }
 
-    public List<ObservationResult>? ObservationResult { get; init; }
+    public List<ObservationResult>? ObservationResult { get; set; }
 
     public DeviceOml(Device device)
     {

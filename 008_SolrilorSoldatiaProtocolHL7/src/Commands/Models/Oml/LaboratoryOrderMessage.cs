@@ -1,5 +1,4 @@
 using Solrilor.Soldatia.Core.ProtocolManagement.Command;
-using Solrilor.Soldatia.Protocol.HL7.Segments.Common;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Oml;
 
@@ -11,11 +10,11 @@ public class LaboratoryOrderMessage : CommandModelBase
 {
     public PatientOml? Patient { get; init; }
 
-    public List<NotesAndComments>? NotesAndComments { get; init; }
+    public List<NotesAndComments>? NotesAndComments { get; set; }
 
     public List<OrderOml> Orders { get; }
 
-    public List<DeviceOml>? Devices { get; init; }
+    public List<DeviceOml>? Devices { get; set; }
 
     public LaboratoryOrderMessage(List<OrderOml> orders)
     {

@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Segments.Common;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Oml;

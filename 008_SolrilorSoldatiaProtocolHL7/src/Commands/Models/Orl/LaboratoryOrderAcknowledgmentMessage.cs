@@ -1,5 +1,4 @@
 using Solrilor.Soldatia.Core.ProtocolManagement.Command;
-using Solrilor.Soldatia.Protocol.HL7.Segments.Error;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orl;
 
@@ -18,7 +17,7 @@ public class LaboratoryOrderAcknowledgmentMessage : CommandModelBase
         
     public List<NotesAndComments>? NotesAndCommentsForHeader { get; init; }
 
-    public ResponseOrl? Response { get; init; }
+    public ResponseOrl? Response { get; set; }
 
     public LaboratoryOrderAcknowledgmentMessage(MessageHeader header, MessageAcknowledgment messageAcknowledgment)
     {

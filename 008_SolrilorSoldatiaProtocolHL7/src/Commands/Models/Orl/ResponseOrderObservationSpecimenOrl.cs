@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Segments.ReferralAndOrder;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orl;
 

@@ -1,4 +1,3 @@
-using Solrilor.Soldatia.Protocol.HL7.Segments.ReferralAndOrder;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orl;
 
@@ -12,7 +11,7 @@ public class ResponseOrderOrl
 
     public List<TimingQuantity> Timings { get; init; }
 
-    public ResponseOrderObservationOrl? ObservationRequest { get; init; }
+    public ResponseOrderObservationOrl? ObservationRequest { get; set; }
 
     public ResponseOrderOrl(CommonOrder commonOrder)
     {

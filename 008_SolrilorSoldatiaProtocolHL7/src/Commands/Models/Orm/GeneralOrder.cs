@@ -1,7 +1,4 @@
-using Solrilor.Soldatia.Protocol.HL7.Segments.Common;
-using Solrilor.Soldatia.Protocol.HL7.Segments.Insurance;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
-using Solrilor.Soldatia.Protocol.HL7.Segments.ReferralAndOrder;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orm;
 

@@ -21,7 +21,7 @@ public class ObservationMessage : CommandModelBase
 
     public List<DeviceOul>? Devices { get; init; }
 
-    public ContinuationPointer? ContinuationPointer { get; init; }
+    public ContinuationPointer? ContinuationPointer { get; set; }
 
     public ObservationMessage(MessageHeader header, List<SpecimenOul> specimens)
     {

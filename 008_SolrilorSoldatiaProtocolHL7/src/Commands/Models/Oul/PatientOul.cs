@@ -17,7 +17,7 @@ public class PatientOul
 
     public List<ObservationResult>? ObservationForPatientId { get; init; } // OBX
 
-    public PatientVisitOul? Visit { get; init; }
+    public PatientVisitOul? Visit { get; set; }
 
     public PatientOul(PatientIdentification patientIdentification)
     {

@@ -1,6 +1,5 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oml;
-using Solrilor.Soldatia.Protocol.HL7.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Result;
 

@@ -2,7 +2,6 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Messages;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oml;
-using Solrilor.Soldatia.Protocol.HL7.Oml;
 using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml;

@@ -1,7 +1,6 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orl;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl;
-using Solrilor.Soldatia.Protocol.HL7.Orl;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Orl;
 
@@ -42,7 +41,7 @@ internal class ResponseOrderObservationOrlMapper : IMap<ResponseOrderObservation
         // Wraps the model in a new OBR segment; a null Specimens list stays null on the wire
         // group.
         var hl7ResponseOrderObservation =
-            new OrlResponseOrderObservation(new HL7.Segments.Result.HL7ObrSegment(target.ObservationRequest))
+            new OrlResponseOrderObservation(new Segments.Result.HL7ObrSegment(target.ObservationRequest))
             {
                 Specimens = target.Specimens?.ConvertAll(s => _specimenOrlMapper.Map(s))
             };

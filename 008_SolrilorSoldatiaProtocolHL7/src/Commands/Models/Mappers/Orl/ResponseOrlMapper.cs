@@ -1,6 +1,5 @@
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orl;
 using Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl;
-using Solrilor.Soldatia.Protocol.HL7.Orl;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Patient;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Orl;
