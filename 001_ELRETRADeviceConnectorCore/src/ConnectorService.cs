@@ -16,10 +16,6 @@ using Serilog;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using ELRETRA.DeviceConnector.Core.Device;
-using ELRETRA.DeviceConnector.Core.Device.HIS;
-using ELRETRA.DeviceConnector.Core.Device.Instruments;
-using Solrilor.Soldatia.Core.Security;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Orm;
 using Solrilor.Soldatia.Protocol.HL7.Commands.Models.Omg;
@@ -31,7 +27,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
-using SearchOptions = Solrilor.Soldatia.Core.TransportManagement.SearchOptions;
 
 public class ConnectorService
 {
@@ -151,7 +146,7 @@ public class ConnectorService
             if (localIp == null)
             {
                 Log.Error("Cannot determine local IP address of the connector");
-                // The finally below only covers the connect call. Every earlier return must
+                // The try/finally below starts after this point. Every earlier return must
                 // release the semaphore itself, or all later connect attempts would be skipped.
                 _connectToServerSemaphore.Release();
                 return;
@@ -168,25 +163,28 @@ public class ConnectorService
             return;
         }
 
-        // A new name is generated on every connect attempt, and later syncs identify themselves
-        // with it.
-        _connectorName = _connector.GenerateName();
-
-        _connectorClient = ConnectorClientBuilder.Build(localIp, _connector, _connectorConfig, _authorizationKeyProvider);
-
-        // The old listener is stopped before it is replaced. The new one is created with a fresh
-        // client and name and is not started here; RunListener starts it on a later tick.
-        if (_connectionListener != null && _connectionListenerStarted)
-        {
-            await _connectionListener.Stop();
-            _connectionListenerStarted = false;
-        }
-
-        _connectionListener = new ConnectionListener(_connectorName, new ConnectionManagement(_connectorClient, _deviceLogger, _instrumentFactory), _deviceLogger);
-        _autoReconnectService = new AutoReconnectionService(_instrumentFactory, _connectorClient, _deviceLogger);
-
         try
         {
+            // A new name is generated on every connect attempt, and later syncs identify themselves
+            // with it.
+            _connectorName = _connector.GenerateName();
+
+            _connectorClient = ConnectorClientBuilder.Build(localIp, _connector, _connectorConfig, _authorizationKeyProvider);
+
+            // The old listener is stopped before it is replaced. The new one is created with a fresh
+            // client and name and is not started here; RunListener starts it on a later tick.
+            if (_connectionListener != null && _connectionListenerStarted)
+            {
+                await _connectionListener.Stop();
+                _connectionListenerStarted = false;
+            }
+
+            _connectionListener = new ConnectionListener(_connectorName, new ConnectionManagement(_connectorClient, _deviceLogger, _instrumentFactory), _deviceLogger);
+            // The old service's retry loops are stopped, or they would keep reopening devices
+            // with the old client.
+            _autoReconnectService?.UpdateAutoReconnectList(new List<SyncConnectedDevice>());
+            _autoReconnectService = new AutoReconnectionService(_instrumentFactory, _connectorClient, _deviceLogger);
+
             ConnectConnectorResponse connectResponse = await _connectorClient.ConnectConnectorAsync(new ConnectorConnectRequest
             {
                 UniqueName = _connectorName,
@@ -201,7 +199,7 @@ public class ConnectorService
             {
                 // A non-empty SystemVersion on an unauthorized reply marks a version mismatch.
                 // Without it the connector simply has not been verified.
-                if (connectResponse.SystemVersion != "")
+                if (!string.IsNullOrEmpty(connectResponse.SystemVersion))
                 {
                     _connectorStatusManager.Outdate();
                     Log.Error("Device Connector has different version than required! System version: " + connectResponse.SystemVersion);
@@ -608,7 +606,7 @@ public class ConnectorService
                                         // required in hl7 2.4 but was not required in hl7 2.5.1
                                         // need to work only with v2.4, when create qc test we choose the d5 specimen type.
                                         // probably we need to add hl7 configuration for target lis (v2.4 or v2.5.1)
-                                        Identifier = r.SpecimenType is not null && r.SpecimenType == SpecimenType.Blood
+                                        Identifier = r.SpecimenType is not null && r.SpecimenType == SpecimenType.WholeBlood
                                             ? "WB"
                                             : (r.SpecimenType == SpecimenType.Plasma
                                                 ? "PLAS"

@@ -109,5 +109,8 @@ namespace ELRETRA.DeviceConnector.Core.Client {
         
         [EnumMember(Value = @"LicenseExpiring")]
         LicenseExpiring = 34,
+        
+        [EnumMember(Value = @"DeviceInstrumentStatus")]
+        DeviceInstrumentStatus = 35,
     }
 }

@@ -22,5 +22,14 @@ namespace ELRETRA.DeviceConnector.Core.Client {
         
         [EnumMember(Value = @"QCValueNotSavedDueToLicenseLimitation")]
         QCValueNotSavedDueToLicenseLimitation = 5,
+        
+        [EnumMember(Value = @"QcValueSaved")]
+        QcValueSaved = 6,
+        
+        [EnumMember(Value = @"WarningThresholdExceeded")]
+        WarningThresholdExceeded = 7,
+        
+        [EnumMember(Value = @"InvalidZoneChanged")]
+        InvalidZoneChanged = 8,
     }
 }

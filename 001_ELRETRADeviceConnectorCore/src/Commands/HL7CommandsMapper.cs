@@ -258,7 +258,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
             receivedPatient.Sex = patientIdentification.AdministrativeSex?.Identifier;
             // The birth date is rebuilt from its year, month and day parts as a NodaTime
             // LocalDate. It stays null when PID carries no birth date.
-            receivedPatient.BirthDate = patientIdentification.BirthDate == null ? null : new NodaTime.LocalDate(patientIdentification.BirthDate?.Date?.Year ?? 0, patientIdentification.BirthDate?.Date?.Month ?? 0, patientIdentification.BirthDate?.Date?.Day ?? 0);
+            receivedPatient.BirthDate = patientIdentification.BirthDate?.Date == null ? null : new NodaTime.LocalDate(patientIdentification.BirthDate?.Date?.Year ?? 0, patientIdentification.BirthDate?.Date?.Month ?? 0, patientIdentification.BirthDate?.Date?.Day ?? 0);
             // Only the comprehensive location identifiers are kept from the assigned and prior
             // locations.
             receivedPatient.AssignedPatientLocation = patientVisit?.AssignedPatientLocation?.ComprehensiveLocationIdentifier?.Identifier;

@@ -106,7 +106,7 @@ public static class MicroInrLinkCommandsMapper
 
                         // For QC, InvalidZoneChanged also counts as handled, so that result is not
                         // resent.
-                        if (resultResponse.Status is QCValueAddStatus.ValueSaved or QCValueAddStatus.InvalidZoneChanged)
+                        if (resultResponse.Status is QCValueAddStatus.QcValueSaved or QCValueAddStatus.InvalidZoneChanged)
                         {
                             testComparerCollection.AddTest(deviceId, comparableTest);
                         }

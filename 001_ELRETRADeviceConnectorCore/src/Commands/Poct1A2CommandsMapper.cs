@@ -771,7 +771,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                 TelrivelValue = patientObservation.Observations.TrueForAll(r => _telrivelCodes.Contains(r.ObservationId)) ? GetTelrivel(patientObservation.Observations) : null,
                                 XpreciaPrimeValue = patientObservation.Observations.TrueForAll(r => _xpreciaPrimeCodes.Contains(r.ObservationId)) ? GetXpreciaPrime(patientObservation.Observations) : null,
                                 LotNumber = patientObservation.Reagent?.LotNumber,
-                                OperatorLis = patientObservation.Operator.Id,
+                                OperatorLis = patientObservation.Operator?.Id,
                                 PatientPid = patientObservation.Patient?.PID,
                                 PatientSurname = patientObservation.Patient?.FamilyName,
                                 PatientName = patientObservation.Patient?.GivenName,
@@ -851,7 +851,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                     {
                                         deviceAlerts.Add(new DeviceAlert
                                         {
-                                            Message = AlertMessage.DeviceElectronicQCPassed,
+                                            Message = AlertMessage.DeviceElectronicQCFailed,
                                             PopupTime = qcObservation.ObservationDateTime?.ToOffsetDateTime() ?? SystemClock.Instance.GetCurrentInstant().ToDateTimeOffset().ToOffsetDateTime()
                                         });
                                     }
@@ -892,7 +892,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                 CompleteTestDate = qcObservation.ObservationDateTime?.ToOffsetDateTime() ?? SystemClock.Instance.GetCurrentInstant().ToDateTimeOffset().ToOffsetDateTime(),
                                 LotNumber = qcObservation.ControlLotNumber,
                                 OperatorLis = qcObservation.Operator?.Id,
-                                Comment = String.Join("\r\n", qcObservation.Comments),
+                                Comment = qcObservation.Comments != null ? String.Join("\r\n", qcObservation.Comments) : null,
                                 LotLevel = qcObservation.ControlLevel
                             };
 
