@@ -10,7 +10,7 @@ public class TestLogger : ILogger
     public List<string> Errors { get; } = new();
 
     public void Verbose(string message) { }
-    public void Verbose(string template, params object[] args) { }
+    public virtual void Verbose(string template, params object[] args) { }
     public void Debug(string message) { }
     public void Debug(string template, params object[] args) { }
     public void Information(string message) { }
