@@ -1,9 +1,6 @@
 using Android.App;
 using Android.Content;
-using Android.Net;
 using Android.Runtime;
-using Android.Widget;
-using AndroidX.Lifecycle;
 
 namespace ELRETRA.DeviceConnector.Mobile;
 

@@ -56,7 +56,7 @@ public class BluetoothStatusManager : IDisposable
         if (isBluetoothAdapterEnabled != _previousBleEnabledStatus)
         {
             _previousBleEnabledStatus = isBluetoothAdapterEnabled;
-            BluetoothAdapterStatusChanged(this, isBluetoothAdapterEnabled);
+            BluetoothAdapterStatusChanged?.Invoke(this, isBluetoothAdapterEnabled);
         }
     }
 
@@ -92,7 +92,7 @@ public static class MauiProgram
             .MinimumLevel.ControlledBy(levelSwitch)
             .Enrich.WithProperty("Area", "Device Connector")
             .WriteTo.AndroidLog(
-                outputTemplate: "[{Level}] {Message:l{NewLine:l}{Exception:l}")
+                outputTemplate: "[{Level}] {Message:l}{NewLine:l}{Exception:l}")
             .WriteTo.File(Path.Combine(logDirectory, "telrozo-link-connector-.log"),
                 shared: true, rollingInterval: RollingInterval.Day)
             .CreateLogger();

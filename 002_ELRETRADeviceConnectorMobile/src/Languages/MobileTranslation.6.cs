@@ -1,5 +1,3 @@
-using ELRETRA.DeviceConnector.Android.Languages;
-using ELRETRA.DeviceConnector.Mobile.Resources.Strings;
 using Solrilor.Languages.Core;
 
 namespace ELRETRA.DeviceConnector.Mobile.Languages

@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
+using Color = MudBlazor.Color;
 
 namespace ELRETRA.DeviceConnector.Mobile.Pages
 {
@@ -220,7 +221,7 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(item =>
             {
                 item.OpenComponent<MudTextField<string>>(0);
-                item.AddAttribute(1, "OnKeyUp", EventCallback.Factory.Create<string>(this, ClearErrors));
+                item.AddAttribute(1, "OnKeyUp", EventCallback.Factory.Create<KeyboardEventArgs>(this, ClearErrors));
                 item.AddAttribute(2, "Required", true);
                 item.AddAttribute(3, "RequiredError", translation.Client.FieldRequired);
                 if (validation != null)

@@ -9,7 +9,7 @@ using MudBlazor;
 
 namespace ELRETRA.DeviceConnector.Mobile.Shared;
 
-public partial class MainLayout : LayoutComponentBase
+public partial class MainLayout : LayoutComponentBase, IDisposable
 {
     /// <summary>
     /// Shared singletons; their subscription must be removed in Dispose or this layout stays
@@ -27,7 +27,7 @@ public partial class MainLayout : LayoutComponentBase
     MudTheme defaultTheme = new MudTheme()
     {
 
-        Palette = new PaletteLight()
+        PaletteLight = new PaletteLight()
         {
             Primary = "#ffa500",
             Secondary = "#2babe2",
@@ -123,7 +123,7 @@ public partial class MainLayout : LayoutComponentBase
         if (_bleEnabled)
         {
             // On enable, access is requested before connections are opened again.
-            bleManager.RequestAccess();
+            bleManager.RequestAccess().Subscribe();
             connectorService.AllowConnections();
         }
         else

@@ -126,12 +126,12 @@ public class MobileInstrumentFactory : IInstrumentFactory
         {
             case ProtocolType.MICRO_INR_BLE:
                 // Both MicroINR variants use the same protocol class; the EK21 variant differs
-                // only by passing useSHI.
-                iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource));
+                // only by passing adjustForUS.
+                iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource, adjustForUS: false));
                 break;
 
             case ProtocolType.MICRO_INR_BLE_US:
-                iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource, useSHI: true));
+                iProtocol = new BleMicroInr(MicroInrLinkCommandsMapper.GetMicroInrCommands(protocol.Capabilities, deviceId, client, _testComparerCollection, _connector.GenerateName(), _timezoneSource, adjustForUS: true));
                 break;
 
             case ProtocolType.DIASPECT_TM_2_0:

@@ -1,0 +1,42 @@
+// Stand-in for CommunityToolkit.Maui's StatusBarBehavior and StatusBarStyle (not served). Off the phone there is no
+// status bar: the behavior keeps the colour and style the page asks for.
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+
+[assembly: XmlnsDefinition("http://schemas.microsoft.com/dotnet/2022/maui/toolkit", "CommunityToolkit.Maui.Behaviors")]
+
+namespace CommunityToolkit.Maui.Core
+{
+    public enum StatusBarStyle
+    {
+        Default,
+        LightContent,
+        DarkContent
+    }
+}
+
+namespace CommunityToolkit.Maui.Behaviors
+{
+    using CommunityToolkit.Maui.Core;
+
+    public class StatusBarBehavior : Behavior<Page>
+    {
+        public static readonly BindableProperty StatusBarColorProperty =
+            BindableProperty.Create(nameof(StatusBarColor), typeof(Color), typeof(StatusBarBehavior), Colors.Transparent);
+
+        public static readonly BindableProperty StatusBarStyleProperty =
+            BindableProperty.Create(nameof(StatusBarStyle), typeof(StatusBarStyle), typeof(StatusBarBehavior), StatusBarStyle.Default);
+
+        public Color StatusBarColor
+        {
+            get => (Color)GetValue(StatusBarColorProperty);
+            set => SetValue(StatusBarColorProperty, value);
+        }
+
+        public StatusBarStyle StatusBarStyle
+        {
+            get => (StatusBarStyle)GetValue(StatusBarStyleProperty);
+            set => SetValue(StatusBarStyleProperty, value);
+        }
+    }
+}
