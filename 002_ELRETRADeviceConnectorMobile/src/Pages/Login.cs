@@ -262,11 +262,11 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
 
         async Task OnLogin(MouseEventArgs e)
         {
-            // Validate may raise IsValidChanged, which updates _isValid before the check below
-            // runs.
+            // The form's own validity is read: IsValidChanged may reach _isValid only after
+            // Validate returns.
             await _form.Validate();
 
-            if (!_isValid) return;
+            if (!_form.IsValid) return;
 
             try
             {
