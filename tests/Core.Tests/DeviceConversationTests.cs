@@ -47,7 +47,10 @@ public class DeviceConversationTests
         public TaskCompletionSource<ConnectionCollection> Connected { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
         public TaskCompletionSource<ConnectionCollection> Disconnected { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
 
-        public Task<List<ConfigurationConnection>> LoadConfiguration(string hostName) => Task.FromResult(_configuration);
+        public int FailingLoads { get; set; }
+
+        public Task<List<ConfigurationConnection>> LoadConfiguration(string hostName) =>
+            FailingLoads-- > 0 ? throw new HttpRequestException("server busy") : Task.FromResult(_configuration);
 
         public Task SaveConfiguration(ConnectionCollection connections)
         {
@@ -82,6 +85,21 @@ public class DeviceConversationTests
         transport.Drop();
         var closed = await management.Disconnected.Task.WaitAsync(TimeSpan.FromSeconds(5));
         Assert.Equal(7, Assert.Single(closed.Disconnected).DeviceId);
+        listener.Stop();
+    }
+
+    [Fact]
+    public async Task Listener_can_be_started_again_after_the_configuration_failed_to_load()
+    {
+        var transport = new LoopbackTransport();
+        var management = new TestConnectionManagement(new ConfigurationConnection(7, transport, new TestProtocol(), new DeviceOptions(false))) { FailingLoads = 1 };
+        var listener = new ConnectionListener("host", management, new TestLogger());
+
+        await Assert.ThrowsAsync<HttpRequestException>(listener.Start);
+        _ = listener.Start();
+        transport.DeviceWrites("\x02" + "1\r\n");
+
+        Assert.Single((await management.Connected.Task.WaitAsync(TimeSpan.FromSeconds(5))).Connected);
         listener.Stop();
     }
 

@@ -72,7 +72,17 @@ public class ConnectionListener
 
         _runningTokenSource = new CancellationTokenSource();
 
-        var deviceConfigurations = await _connectionManagement.LoadConfiguration(_hostName).ConfigureAwait(false);
+        List<ConfigurationConnection> deviceConfigurations;
+        try
+        {
+            deviceConfigurations = await _connectionManagement.LoadConfiguration(_hostName).ConfigureAwait(false);
+        }
+        catch
+        {
+            // Not started after all, so a later Start can try again.
+            _running = false;
+            throw;
+        }
         // Initial configuration is applied before the loops start, so the opening queue is already
         // filled.
         UpdateState(deviceConfigurations);
