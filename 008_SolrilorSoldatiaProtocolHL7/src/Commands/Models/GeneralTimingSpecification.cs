@@ -1,0 +1,6 @@
+namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models;
+
+public class GeneralTimingSpecification
+{
+    public string Value { get; init; }
+}
