@@ -1,0 +1,16 @@
+using System.ComponentModel.DataAnnotations;
+using System.Xml.Serialization;
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.Messages.OslerOrigin;
+
+/// <summary>
+/// The device's answer to REQ "ROLID": the patient whose order list it wants.
+/// </summary>
+[XmlRoot(ElementName = "OSLER.ORIGIN.OLID.R01")]
+public class OslerOriginOLIDR01 : Poct1A2Message
+{
+    [Required]
+    [XmlElement(ElementName = "PT")]
+    public Pt? Pt { get; init; }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+using System.Xml.Serialization;
+using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
+
+namespace Solrilor.Soldatia.Protocol.POCT1_A2.Messages.OslerOrigin;
+
+[XmlRoot(ElementName = "OSLER.ORIGIN.OL_LST.R02")]
+public class OslerOriginOLR02 : OslerOriginOLR01
+{
+}
