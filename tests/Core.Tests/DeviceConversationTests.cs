@@ -19,7 +19,7 @@ public class DeviceConversationTests
     {
         public List<string> Frames { get; } = new();
         public TaskCompletionSource<string> FirstFrame { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
-        public byte[] FrameStartMarker { get; } = { 0x02 };
+        public byte[] FrameStartMarker { get; init; } = { 0x02 };
         public byte[] FrameEndMarker { get; } = { 0x0D, 0x0A };
         public CustomFrameValidation? CustomFrameValidation { get; init; }
         public byte[] CommandBytes { get; } = { 0x06, 0x15 };
@@ -123,6 +123,10 @@ public class DeviceConversationTests
 
         Assert.Equal(new[] { "\x06", "\x02" + "A\x06\r\n", "\x02" + "B\r\n" }, frames);
         Assert.Equal("\x02" + "C\r", Encoding.ASCII.GetString(buffer.ToArray())); // partial frame kept for the next read
+
+        var split = new ReadOnlySequence<byte>(Encoding.ASCII.GetBytes("z\r\r"));
+        Assert.Empty(Extract(new TestProtocol { FrameStartMarker = new byte[] { 13, 13, 13 } }, ref split));
+        Assert.Equal("\r\r", Encoding.ASCII.GetString(split.ToArray())); // a start marker cut by the read is kept
     }
 
     [Fact]

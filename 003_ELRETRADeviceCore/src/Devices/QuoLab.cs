@@ -38,21 +38,21 @@ public class QuoLab : DeviceDefinition
                         {
                             Unit.PercentDcct, new QuantitativeResultFormat(
                                 new Regex("^(\\d{1,2}(\\.\\d{1})?|\\.?\\d{1})$", RegexOptions.ECMAScript),
-                                precision: 1,
-                                minValue: 4, maxValue: 15)
+                                decimalPlaces: 1,
+                                minimum: 4, maximum: 15)
                         },
                         {
                             Unit.PercentJds, new QuantitativeResultFormat(
                                 new Regex("^(\\d{1,2}(\\.\\d{1})?|\\.?\\d{1})$", RegexOptions.ECMAScript),
-                                precision: 1,
-                                minValue: 3.6m,
-                                maxValue: 14.8m)
+                                decimalPlaces: 1,
+                                minimum: 3.6m,
+                                maximum: 14.8m)
                         },
                         {
                             Unit.MmolPerMolIfcc, new QuantitativeResultFormat(
                                 new Regex("^(\\d{2,3}(\\.\\d{1})?|\\.?\\d{1})$", RegexOptions.ECMAScript),
-                                precision: 1,
-                                minValue: 20.2m, maxValue: 140.5m)
+                                decimalPlaces: 1,
+                                minimum: 20.2m, maximum: 140.5m)
                         }
                     }
                 )

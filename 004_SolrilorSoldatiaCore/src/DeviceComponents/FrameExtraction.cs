@@ -129,12 +129,6 @@ public class FrameExtraction
     /// </summary>
     private void ShiftLeft(Span<byte> window, byte newValue)
     {
-        if (window.IsEmpty)
-        {
-            return;
-        }
-
-
         for (int i = 0; i < window.Length - 1; i++)
         {
             window[i] = window[i + 1];

@@ -5,24 +5,24 @@ using static Solrilor.Soldatia.Protocol.BiosenCLine.Commands.BiosenCLineCommandD
 namespace Solrilor.Soldatia.Protocol.BiosenCLine.Commands;
 
 /// <summary>
-/// Binds one device's id to the host's callbacks. A switched-off capability arrives as null; its
-/// command then does nothing (SaveDeviceInfo gives false).
+/// Binds one device's id to the host's callbacks. A switched-off capability arrives as null; the
+/// command's Run then catches the failed call and does nothing (SaveDeviceInfo gives false).
 /// </summary>
 public class BiosenCLineCommands
 {
     public BiosenCLineCommands(
         int deviceId,
-        SaveResultCommand? saveResult,
-        SaveQCResultCommand? saveQcResult,
-        SaveDeviceInfoCommand? saveDeviceInfo,
+        SaveResultCommand saveResult,
+        SaveQCResultCommand saveQcResult,
+        SaveDeviceInfoCommand saveDeviceInfo,
         LoadTimeZoneCommand loadTimeZone)
     {
         SaveResult = new SaveCommand<BiosenCLineResult>(deviceId,
-            (devId, result) => saveResult?.Invoke(devId, result) ?? Task.CompletedTask);
+            (devId, result) => saveResult(devId, result));
         SaveQCResult = new SaveCommand<BiosenCLineResult>(deviceId,
-            (devId, result) => saveQcResult?.Invoke(devId, result) ?? Task.CompletedTask);
+            (devId, result) => saveQcResult(devId, result));
         SaveDeviceInfo = new SaveWithResultCommand<BiosenCLineDeviceInfo, bool>(deviceId,
-            (devId, info) => saveDeviceInfo?.Invoke(devId, info) ?? Task.FromResult(false));
+            (devId, info) => saveDeviceInfo(devId, info));
         LoadTimeZone = loadTimeZone;
     }
 

@@ -13,11 +13,11 @@ public class QuantitativeResultFormat
     public decimal MinValue { get; }
     public decimal MaxValue { get; }
     
-    public QuantitativeResultFormat(Regex regex, int precision, decimal minValue, decimal maxValue)
+    public QuantitativeResultFormat(Regex regex, int decimalPlaces, decimal minimum, decimal maximum)
     {
         Regex = regex;
-        Precision = precision;
-        MinValue = minValue;
-        MaxValue = maxValue;
+        Precision = decimalPlaces;
+        MinValue = minimum;
+        MaxValue = maximum;
     }
 }

@@ -3,6 +3,5 @@ namespace Solrilor.Soldatia.Protocol.BiosenCLine.Commands.Models.Constants;
 public enum TestType
 {
     Patient,
-    Control,
     Stat,
 }
