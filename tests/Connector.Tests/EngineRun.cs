@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using ELRETRA.DeviceConnector.Core.Client;
 using ELRETRA.DeviceConnector.Core.Commands;
 using ELRETRA.DeviceConnector.Core.Logs;
@@ -32,6 +33,11 @@ public sealed class EngineRun : IAsyncDisposable
     public string Url { get; }
 
     public HttpClient Http { get; } = new();
+
+    /// <summary>
+    /// The server's state, for what an administrator changes there (e.g. ending a backup restore).
+    /// </summary>
+    public TelrozoLinkServer.ServerState State => _server.Services.GetRequiredService<TelrozoLinkServer.ServerState>();
 
     public static async Task<EngineRun> StartServer(string stateJson)
     {

@@ -42,7 +42,7 @@ public class EngineTests
             .LastOrDefault(c => c!["connectedDevices"]!.AsArray().Count > 0));
         Assert.Equal("COM7", (string)reported!["connectedDevices"]![0]!["connection"]!);
         var status = await EngineRun.Until(() => Task.FromResult(connector.Service.GetStatus().ConnectedDevices.IsEmpty ? null : connector.Service.GetStatus()));
-        Assert.Equal(("COM7", "Diaspect 7"), (status.ConnectedDevices[0].ConnectionUniqueName, status.ConnectedDevices[0].DeviceName));
+        Assert.Equal("Diaspect 7", status.ConnectedDevices.Single().DeviceName);
 
         var upload = await EngineRun.Until(async () => (await run.Received())["logs"]?.AsArray().SingleOrDefault());
         Assert.Equal(("4", "ward-3-connector-logs-20240103.zip"), ((string)upload!["userId"]!, (string)upload["fileName"]!));
@@ -71,7 +71,7 @@ public class EngineTests
 
         var connector = run.StartConnector("ward-1");
         await connector.UntilStatus(ConnectorServerStatus.Disconnected);
-        await run.Http.PostAsync(run.Url + "/stub/backup/off", null);
+        run.State.BackupInProgress = false;
 
         await connector.UntilStatus(ConnectorServerStatus.Connected);
     }

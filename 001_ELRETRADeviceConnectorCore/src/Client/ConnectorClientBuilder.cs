@@ -17,8 +17,6 @@ namespace ELRETRA.DeviceConnector.Core.Client
         public const string MacHeader = "X-Connector-Mac";
         public const string PlatformHeader = "X-Connector-Platform";
 
-        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
-
         public static ConnectorClient Build(IPAddress localIp, Connector connector, ConnectorConfig config, IAuthorizationKeyProvider authorizationKeyProvider)
         {
             // The key is created (or read back) once, on the first connect.
@@ -34,7 +32,7 @@ namespace ELRETRA.DeviceConnector.Core.Client
                 handler.Proxy = new WebProxy(config.ProxyServerUrl, false, null, new NetworkCredential(config.ProxyUsername, config.ProxyPassword));
             }
 
-            var httpClient = new HttpClient(handler, disposeHandler: true) { Timeout = Timeout };
+            var httpClient = new HttpClient(handler, disposeHandler: true);
             httpClient.DefaultRequestHeaders.Add(KeyHeader, authorizationKeyProvider.Token);
             // Escaped, as device names may hold characters a header cannot carry.
             httpClient.DefaultRequestHeaders.Add(NameHeader, Uri.EscapeDataString(connector.GenerateName()));

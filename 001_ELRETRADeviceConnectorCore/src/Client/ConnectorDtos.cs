@@ -86,10 +86,7 @@ namespace ELRETRA.DeviceConnector.Core.Client
     /// </summary>
     public class SyncConnectorDevice
     {
-        public int DeviceId { get; set; }
-        public string ConnectionUniqueName { get; set; }
         public string DeviceName { get; set; }
-        public DeviceType DeviceType { get; set; }
     }
 
     /// <summary>

@@ -3,7 +3,6 @@
 // X-Connector-* headers) and the /api/self/login and /api/self/logout routes of the mobile app's
 // LoginWebClient. It answers from the state loaded from the JSON file named by --state (see
 // sample-state.json) and from what it receives; GET /stub/received lists what it received.
-// POST /stub/connectors/{name}/verify and POST /stub/backup/{on|off} do an administrator's part.
 using System.IO.Compression;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -25,6 +24,7 @@ public static class LinkServer
         var statePath = builder.Configuration["state"]
             ?? throw new ArgumentException("Name the state file: --state <file.json>");
         var state = new ServerState(JsonNode.Parse(File.ReadAllText(statePath))!.AsObject());
+        builder.Services.AddSingleton(state);
 
         var app = builder.Build();
         app.Use(async (context, next) =>
@@ -46,17 +46,6 @@ public static class LinkServer
         MapConnector(app.MapGroup("/api/connector"), state);
 
         app.MapGet("/stub/received", () => Json(state.Received()));
-        // What an administrator does on the real server: verify a connector, start or end a restore.
-        app.MapPost("/stub/connectors/{name}/verify", (string name) =>
-        {
-            state.Verify(name);
-            return Results.Ok();
-        });
-        app.MapPost("/stub/backup/{mode}", (string mode) =>
-        {
-            state.BackupInProgress = mode == "on";
-            return Results.Ok();
-        });
         return app;
     }
 
@@ -136,9 +125,11 @@ public static class LinkServer
         });
         // Configuration, comments, operators, patients, materials, unlock status and the pending
         // MiraVo ("sight/...") commands are read from the device's entry in the state file.
-        verified.MapGet("/devices/{id:int}/{**resource}", (int id, string resource) =>
-            state.DeviceResource(id, resource) is { } node ? Json(node)
-            : resource.StartsWith("sight/") ? Results.NoContent() : Results.NotFound());
+        foreach (var resource in ServerState.DeviceResources.Keys)
+        {
+            verified.MapGet($"/devices/{{id:int}}/{resource}", (int id) =>
+                state.DeviceResource(id, resource) is { } node ? Json(node) : Results.NoContent());
+        }
 
         verified.MapPost("/hl7/patients", (HttpContext context) => Recorded(state, "hl7Patients", context));
         verified.MapPost("/hl7/orders", (HttpContext context) => Recorded(state, "hl7Orders", context));

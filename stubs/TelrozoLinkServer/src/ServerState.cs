@@ -7,9 +7,10 @@ namespace TelrozoLinkServer;
 public class ServerState
 {
     /// <summary>
-    /// What a device GET answers when the device's entry in the state file does not hold it.
+    /// The device resources the connector reads, with what a GET answers when the device's entry in
+    /// the state file does not hold it (a MiraVo "sight/..." command: none, no content).
     /// </summary>
-    private static readonly Dictionary<string, string> DeviceResourceDefaults = new()
+    public static readonly Dictionary<string, string?> DeviceResources = new()
     {
         ["configuration"] = """{"configuration":{}}""",
         ["comments"] = """{"comments":[],"needUpdate":false,"needClearList":false}""",
@@ -20,6 +21,14 @@ public class ServerState
         ["materials/qc/quo"] = """{"qcMaterials":[],"needClearList":false}""",
         ["materials/test/quo"] = """{"testMaterials":[],"needClearList":false}""",
         ["unlock-status"] = """{"status":"Unlocked"}""",
+        ["sight/qcs"] = null,
+        ["sight/reference-ranges"] = null,
+        ["sight/clear-operators"] = null,
+        ["sight/clear-results"] = null,
+        ["sight/lockout-with-reason"] = null,
+        ["sight/reset-config"] = null,
+        ["sight/reset-reference-ranges"] = null,
+        ["sight/release-vendor-lockout"] = null,
     };
 
     /// <summary>
@@ -114,22 +123,6 @@ public class ServerState
         }
     }
 
-    public void Verify(string name)
-    {
-        lock (_lock)
-        {
-            var connector = Connector(name);
-            if (connector == null)
-            {
-                Connectors.Add(new JsonObject { ["name"] = name, ["verified"] = true });
-            }
-            else
-            {
-                connector["verified"] = true;
-            }
-        }
-    }
-
     public bool IsVerified(string name)
     {
         lock (_lock)
@@ -207,20 +200,20 @@ public class ServerState
     }
 
     /// <summary>
-    /// The patient results kept for the device, with their glucose, lactate and INR values.
+    /// The results and QC results kept for the device, with their glucose and lactate values.
     /// </summary>
     public JsonArray Tests(int deviceId)
     {
         lock (_lock)
         {
             var tests = new JsonArray();
-            foreach (var result in Kind("results").Where(r => (int?)r?["deviceId"] == deviceId))
+            foreach (var result in Kind("results").Concat(Kind("qcResults")).Where(r => (int?)r?["deviceId"] == deviceId))
             {
                 var value = result!["value"]!;
+                var biosen = value["biosenCLineValue"] ?? value["biosenCLine"];
                 var results = new JsonArray();
-                AddResult(results, "Glucose", value["biosenCLineValue"]?["glucoseValue"]);
-                AddResult(results, "Lactate", value["biosenCLineValue"]?["lactateValue"]);
-                AddResult(results, "INR", value["microInrValue"]?["inr"]);
+                AddResult(results, "Glucose", biosen?["glucoseValue"]);
+                AddResult(results, "Lactate", biosen?["lactateValue"]);
                 tests.Add(new JsonObject
                 {
                     ["testTime"] = value["completeTestDate"]?.DeepClone(),
@@ -277,7 +270,7 @@ public class ServerState
                 }
             }
 
-            if (node == null && DeviceResourceDefaults.TryGetValue(resource, out var json))
+            if (node == null && DeviceResources[resource] is { } json)
             {
                 node = JsonNode.Parse(json)!;
                 // Operator and patient limits depend on the device type.
@@ -337,19 +330,7 @@ public class ServerState
         var devices = new JsonArray();
         foreach (var device in reported?.AsArray() ?? new JsonArray())
         {
-            var entry = Devices[device?["id"]?.ToString() ?? string.Empty];
-            var connectorDevice = new JsonObject
-            {
-                ["deviceId"] = device?["id"]?.DeepClone(),
-                ["connectionUniqueName"] = device?["connection"]?.DeepClone(),
-                ["deviceName"] = entry?["name"]?.DeepClone(),
-            };
-            if (entry?["deviceType"] != null)
-            {
-                connectorDevice["deviceType"] = entry["deviceType"]!.DeepClone();
-            }
-
-            devices.Add(connectorDevice);
+            devices.Add(new JsonObject { ["deviceName"] = Devices[device?["id"]?.ToString() ?? string.Empty]?["name"]?.DeepClone() });
         }
 
         return devices;
