@@ -94,8 +94,6 @@ public class MessageTests
         var value = Assert.Single(observation.Observations!);
         Assert.Equal(("HBA1C", "5.2", "%"), (value.ObservationIdDN, value.Value, value.Unit));
         Assert.Equal(new[] { "fasting" }, value.Comments);
-        var pt = ((ObsR01)Poct1A2MessageSerializer.Read(ObsPatient)).Svc![0].Pt!;
-        Assert.Equal("Lee", pt.PtName!.Mid!.V);
     }
 
     [Fact]

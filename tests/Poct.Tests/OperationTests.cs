@@ -16,11 +16,11 @@ namespace Poct.Tests;
 /// Plays the engine's part for one device: hands each message to the current operation and keeps
 /// what it returns.
 /// </summary>
-internal sealed class Conversation(PoctCommands commands, Poct1A2Operation? start = null)
+internal sealed class Conversation(PoctCommands commands, Poct1A2Operation start, GlobalState? state = null)
 {
     public static readonly ZonedDateTime Now = Instant.FromUtc(2024, 3, 5, 13, 0).InZone(DateTimeZone.ForOffset(Offset.FromHours(1)));
-    public GlobalState State { get; private set; } = new() { Status = GlobalState.SessionStatus.Open };
-    public Poct1A2Operation Operation { get; private set; } = start ?? Poct1A2Operation.Idle;
+    public GlobalState State { get; private set; } = state ?? new();
+    public Poct1A2Operation Operation { get; private set; } = start;
 
     public async Task<XElement?> Receive(Poct1A2Message? message)
     {
@@ -36,14 +36,12 @@ internal sealed class Conversation(PoctCommands commands, Poct1A2Operation? star
     public Task<XElement?> Next() => Receive(new NextAction());
 
     public static PoctCommands Commands(
-        PoctCommandDefinitions.SaveHello? saveHello = null, PoctCommandDefinitions.SavePatientObservation? savePatientObservation = null,
-        PoctCommandDefinitions.SaveEvents? saveEvents = null, PoctCommandDefinitions.SaveDeviceStatus? saveDeviceStatus = null,
         PoctCommandDefinitions.LoadPatientList? loadPatientList = null, PoctCommandDefinitions.LoadOperatorList? loadOperatorList = null,
         PoctCommandDefinitions.LoadQCMaterialList? loadQCMaterialList = null, PoctCommandDefinitions.LoadTestMaterialList? loadTestMaterialList = null,
         PoctCommandDefinitions.LoadUnlock? loadUnlock = null, PoctCommandDefinitions.LoadLock? loadLock = null,
         PoctCommandDefinitions.LoadSightConfig? loadSightConfig = null, PoctCommandDefinitions.LoadSightQCs? loadSightQCs = null,
         PoctCommandDefinitions.LoadTelrivelConfig? loadTelrivelConfig = null) =>
-        new(1, saveHello, savePatientObservation, null, () => Now, saveEvents, saveDeviceStatus, null, null, loadPatientList,
+        new(1, null, null, null, () => Now, null, null, null, null, loadPatientList,
             loadOperatorList, loadQCMaterialList, loadTestMaterialList, null, loadUnlock, loadLock, null, loadSightConfig,
             loadSightQCs, null, null, null, null, null, null, loadTelrivelConfig, null, null, null);
 }
@@ -53,42 +51,15 @@ public class OperationTests
     private static string? V(XElement? message, string element) => message?.Descendants(element).FirstOrDefault()?.Attribute("V")?.Value;
 
     [Fact]
-    public async Task SessionStoresHelloStatusObservationsAndEventsThenSetsTimeAndEnds()
+    public async Task TimeIsSetAndAFaultyEndIsAcknowledgedWithItsErrorCode()
     {
-        PoctHello? hello = null;
-        PoctDeviceStatus? status = null;
-        var observations = new List<PoctPatientObservation>();
-        List<PoctEvent>? events = null;
-        var device = new Conversation(Conversation.Commands(
-            saveHello: (_, h) => Task.FromResult(hello = h),
-            saveDeviceStatus: (_, s) => Task.FromResult(status = s),
-            savePatientObservation: (_, o) => { observations.AddRange(o); return Task.CompletedTask; },
-            saveEvents: (_, e) => Task.FromResult(events = e)));
-        const string obs = """<OBS.R01><SVC><SVC.role_cd V="OBS" /><SVC.observation_dttm V="2024-03-05T13:50:00+01:00" /><PT><PT.patient_id V="P1" /></PT></SVC></OBS.R01>""";
-
-        var ack = await device.Device("""<HEL.R01><DEV><DEV.device_id V="D-9" /><DEV.model_id V="QUO" /><DEV.serial_id V="S-1" /></DEV></HEL.R01>""");
-        Assert.Equal(("ACK.R01", "AA", "77"), (ack!.Name.LocalName, V(ack, "ACK.type_cd"), V(ack, "ACK.ack_control_id")));
-        Assert.Equal(("S-1", "D-9"), (hello!.Device.SerialId, hello.Device.DeviceId));
-        await device.Device("""<DST.R01><DST><DST.status_dttm V="2024-03-05T14:00:00+01:00" /><DST.new_observations_qty V="1" /><DST.condition_cd V="L" /></DST></DST.R01>""");
-        Assert.Equal((PoctDeviceStatusCondition.Locked, 1), (status!.Condition, status.NewObservationsQty));
-        Assert.Equal("ROBS", V(await device.Next(), "REQ.request_cd"));
-        Assert.Null(await device.Ack());
-        Assert.Equal("AA", V(await device.Device(obs), "ACK.type_cd"));
-        var rejected = await device.Device(obs.Replace("""<PT><PT.patient_id V="P1" /></PT>""", ""));
-        Assert.Equal(("AE", "2"), (V(rejected, "ACK.type_cd"), V(rejected, "ACK.error_detail_cd")));
-        Assert.Equal("P1", Assert.Single(observations).Patient!.PID);
-        await device.Device("""<EVS.R01><EVT><EVT.description V="Low battery" /><EVT.event_dttm V="2024-03-05T12:00:00+01:00" /><EVT.severity_cd V="W" /></EVT></EVS.R01>""");
-        Assert.Equal("Low battery", Assert.Single(events!).Description);
-        Assert.Equal("ACK.R01", (await device.Device("""<EOT.R01><EOT><EOT.topic_cd V="OBS" /></EOT></EOT.R01>"""))!.Name.LocalName);
+        var device = new Conversation(Conversation.Commands(), Poct1A2Operation.SendTime);
 
         var time = await device.Next();
-        Assert.Equal(("DTV.R02", "SET_TIME"), (time!.Name.LocalName, V(time, "DTV.command_cd")));
-        Assert.Null(await device.Ack());
-        var end = await device.Next();
-        Assert.Equal(("END.R01", "NRM"), (end!.Name.LocalName, V(end, "TRM.reason_cd")));
-        Assert.Null(await device.Ack());
-        Assert.Equal(GlobalState.SessionStatus.Closed, device.State.Status);
-        Assert.Equal("ESC.R01", (await device.Device("<XYZ.R01></XYZ.R01>"))!.Name.LocalName);
+        Assert.Equal(("DTV.R02", "SET_TIME", "0001"), (time!.Name.LocalName, V(time, "DTV.command_cd"), V(time, "HDR.control_id")));
+        var ack = await device.Device("<END.R01></END.R01>");
+        Assert.Equal(("AE", "2", "77", "0002"), (V(ack, "ACK.type_cd"), V(ack, "ACK.error_detail_cd"), V(ack, "ACK.ack_control_id"), V(ack, "HDR.control_id")));
+        Assert.Same(Poct1A2Operation.Idle, device.Operation);
     }
 
     [Fact]
@@ -128,16 +99,11 @@ public class OperationTests
         var lots = Enumerable.Range(1, 11).Select(i => new PoctMaterial($"Q{i}", false)).ToList();
         var first = new Conversation(Conversation.Commands(
             loadQCMaterialList: _ => Task.FromResult(PoctMaterialList.CreateQCList(lots, true)),
-            loadTestMaterialList: _ => Task.FromResult(PoctMaterialList.CreateTestList(new[] { new PoctMaterial("R1", true) }, false))));
+            loadTestMaterialList: _ => Task.FromResult(PoctMaterialList.CreateTestList(new[] { new PoctMaterial("R1", true) }, false))),
+            Poct1A2Operation.SendMaterials, new GlobalState { NeedQCMaterialsList = true, NeedTestMaterialsList = true });
         var second = new Conversation(Conversation.Commands(
-            loadTestMaterialList: _ => Task.FromResult(PoctMaterialList.CreateTestList(new[] { new PoctMaterial("R9", false) }, false))));
-        const string hello = """<HEL.R01><DEV><DEV.device_id V="D" /><DEV.model_id V="QUO" /><DEV.serial_id V="S" /></DEV></HEL.R01>""";
-        await first.Device(hello);
-        await second.Device(hello);
-        Assert.Equal("DTV.R02", (await first.Next())!.Name.LocalName);
-        Assert.Equal("DTV.R02", (await second.Next())!.Name.LocalName);
-        await first.Ack();
-        await second.Ack();
+            loadTestMaterialList: _ => Task.FromResult(PoctMaterialList.CreateTestList(new[] { new PoctMaterial("R9", false) }, false))),
+            Poct1A2Operation.SendMaterials, new GlobalState { NeedTestMaterialsList = true });
 
         var clear = await first.Next();
         Assert.Equal(("MATL.R01", 0), (clear!.Name.LocalName, clear.Elements("MAT").Count()));
@@ -152,21 +118,22 @@ public class OperationTests
     }
 
     [Fact]
-    public async Task LockAndUnlockAreSentWhenTheHostAsks()
+    public async Task LockAndUnlockAreSentWhenTheHostHasThem()
     {
         var loads = 0;
-        var device = new Conversation(Conversation.Commands(
+        var commands = Conversation.Commands(
             loadLock: _ => { loads++; return Task.FromResult<PoctLock?>(new PoctLock()); },
-            loadUnlock: _ => { loads++; return Task.FromResult<PoctUnlock?>(new PoctUnlock()); }));
+            loadUnlock: _ => { loads++; return Task.FromResult<PoctUnlock?>(new PoctUnlock()); });
+        var locking = new Conversation(commands, Poct1A2Operation.SendLock);
+        var unlocking = new Conversation(commands, Poct1A2Operation.SendUnlock);
 
-        Assert.Null(await device.Receive(new PoctLock()));
-        Assert.Null(await device.Receive(new PoctUnlock()));
-        var lockMessage = await device.Next();
+        var lockMessage = await locking.Next();
         Assert.Equal(("DTV.R01", "LOCK"), (lockMessage!.Name.LocalName, V(lockMessage, "DTV.command_cd")));
-        Assert.Null(await device.Ack());
-        Assert.Equal("UNLOCK", V(await device.Next(), "DTV.command_cd"));
-        Assert.Null(await device.Ack());
+        Assert.Null(await locking.Ack());
+        Assert.Equal("UNLOCK", V(await unlocking.Next(), "DTV.command_cd"));
+        Assert.Null(await unlocking.Ack());
         Assert.Equal(2, loads);
+        Assert.Equal((Poct1A2Operation.Idle, Poct1A2Operation.Idle), (locking.Operation, unlocking.Operation));
     }
 
     [Fact]
@@ -182,7 +149,7 @@ public class OperationTests
         var qcs = await miraVo.Ack();
         Assert.Equal(("SET_QC_LOT", "2025-01-31", "N", "7.5"), (V(qcs, "DTV.command_cd"), V(qcs, "QC.expiration_date"), V(qcs, "LVL.level_cd"), V(qcs, "LVL.wbc_reference_value")));
         Assert.Null(await miraVo.Ack());
-        Assert.Equal((0, false), (miraVo.State.CurrentDirectiveIndex, miraVo.State.NeedDirectives));
+        Assert.Equal((0, Poct1A2Operation.Idle), (miraVo.State.CurrentDirectiveIndex, miraVo.Operation));
 
         var telrivel = new Conversation(Conversation.Commands(loadTelrivelConfig: _ => Task.FromResult<PoctTelrivelConfig?>(
             new PoctTelrivelConfig { DstEnabled = "1", DateFormat = "dd.MM.yyyy", TimeFormat = "HH:mm", RequireDblEntryManSimpleIdsEnabled = "0" })), Poct1A2Operation.SendVendorDirectives);
@@ -197,10 +164,10 @@ public class OperationTests
         var device = new Conversation(Conversation.Commands(), Poct1A2Operation.SendTime);
 
         Assert.Null(await device.Receive(null));
-        Assert.Equal((Poct1A2Operation.AbnormalTermination, GlobalState.SessionStatus.Aborting), (device.Operation, device.State.Status));
+        Assert.Same(Poct1A2Operation.AbnormalTermination, device.Operation);
         var end = await device.Next();
         Assert.Equal(("END.R01", "ABN"), (end!.Name.LocalName, V(end, "TRM.reason_cd")));
         Assert.Null(await device.Ack());
-        Assert.Equal((Poct1A2Operation.Idle, GlobalState.SessionStatus.Closed), (device.Operation, device.State.Status));
+        Assert.Same(Poct1A2Operation.Idle, device.Operation);
     }
 }

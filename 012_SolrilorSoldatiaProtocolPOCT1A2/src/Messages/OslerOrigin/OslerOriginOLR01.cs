@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
 

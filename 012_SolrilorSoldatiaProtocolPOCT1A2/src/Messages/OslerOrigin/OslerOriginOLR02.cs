@@ -1,6 +1,4 @@
-using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
-using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
 
 namespace Solrilor.Soldatia.Protocol.POCT1_A2.Messages.OslerOrigin;
 
