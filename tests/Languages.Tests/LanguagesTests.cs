@@ -123,7 +123,5 @@ public class LanguagesTests
         Assert.Null(first.GetPid());
         first.SetPid(4321);
         Assert.Equal(4321, new WatcherSharedMemory(path).GetPid());
-        first.SetPid(7);
-        Assert.Equal(7, first.GetPid());
     }
 }

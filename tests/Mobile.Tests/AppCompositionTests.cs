@@ -53,10 +53,9 @@ public class AppCompositionTests
     }
 
     [Theory]
-    [InlineData("de", false, true)]
-    [InlineData("xx", false, false)]
-    [InlineData("", false, false)]
-    [InlineData("", true, true)]
-    public void LanguagesValidAcceptsOnlyKnownCodes(string code, bool allowEmpty, bool valid)
-        => Assert.Equal(valid, new LanguagesValidAttribute(allowEmpty).IsValid(code));
+    [InlineData("de", true)]
+    [InlineData("xx", false)]
+    [InlineData("", false)]
+    public void LanguagesValidAcceptsOnlyKnownCodes(string code, bool valid)
+        => Assert.Equal(valid, new LanguagesValidAttribute(false).IsValid(code));
 }

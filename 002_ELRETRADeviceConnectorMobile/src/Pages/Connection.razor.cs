@@ -4,6 +4,7 @@ using ELRETRA.DeviceConnector.Mobile.Data.Settings;
 using ELRETRA.DeviceConnector.Mobile.Languages;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
+using MudBlazor;
 
 namespace ELRETRA.DeviceConnector.Mobile.Pages;
 
@@ -17,7 +18,7 @@ public partial class Connection
     [Inject] IJSRuntime jsRuntime { get; set; }
 
     ServerSettings _serverSettings = new ServerSettings { ProxySettings = new ServerProxySettings() };
-    bool _isValid;
+    MudForm _form;
 
     /// <summary>
     /// The same rule as on the login page: an absolute URI, else the translated message.
@@ -36,10 +37,13 @@ public partial class Connection
     }
 
     /// <summary>
-    /// Stores the settings and goes back to the page that opened this one.
+    /// Stores the settings, once every field is valid, and goes back to the page that opened this one.
     /// </summary>
     public async Task OnSave()
     {
+        await _form.ValidateAsync();
+        if (!_form.IsValid) return;
+
         await localStorage.Set(_serverSettings);
         await OnBackClicked();
     }

@@ -103,9 +103,7 @@ namespace Android.Runtime
 {
     public enum JniHandleOwnership
     {
-        DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2
+        DoNotTransfer = 0
     }
 }
 
@@ -121,9 +119,10 @@ namespace Android.Views
 {
     public sealed class Window : Java.Lang.Object
     {
-        public Android.Graphics.Color NavigationBarColor { get; private set; }
-
-        public void SetNavigationBarColor(Android.Graphics.Color color) => NavigationBarColor = color;
+        /// <summary>Off the phone there is no navigation bar to colour.</summary>
+        public void SetNavigationBarColor(Android.Graphics.Color color)
+        {
+        }
     }
 }
 
@@ -135,16 +134,10 @@ namespace Android.Bluetooth
     }
 
     /// <summary>
-    /// The phone's Bluetooth radio: on at start; Enable/Disable switch it as the user does in the system settings.
+    /// The phone's Bluetooth radio, switched on.
     /// </summary>
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
-        private volatile bool _enabled = true;
-
-        public bool IsEnabled => _enabled;
-
-        public bool Enable() => _enabled = true;
-
-        public bool Disable() => !(_enabled = false);
+        public bool IsEnabled => true;
     }
 }

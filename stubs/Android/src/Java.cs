@@ -3,13 +3,8 @@ namespace Java.Lang;
 
 public class Object : IDisposable
 {
-    public bool IsDisposed { get; private set; }
-
+    /// <summary>Releases the Java peer; off the phone there is none.</summary>
     public void Dispose()
     {
-        Dispose(true);
-        GC.SuppressFinalize(this);
     }
-
-    protected virtual void Dispose(bool disposing) => IsDisposed = true;
 }

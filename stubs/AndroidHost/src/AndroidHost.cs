@@ -100,12 +100,7 @@ public static class AndroidHost
     /// </summary>
     private static string WebViewScript(IEnumerable<(RootComponent Root, string Identifier)> roots)
     {
-        var components = JsonSerializer.Serialize(roots.Select(r => new
-        {
-            selector = r.Root.Selector,
-            identifier = r.Identifier,
-            parameters = r.Root.Parameters ?? new Dictionary<string, object?>()
-        }));
+        var components = JsonSerializer.Serialize(roots.Select(r => new { selector = r.Root.Selector, identifier = r.Identifier }));
         return $$"""
             (() => {
               const roots = {{components}};
@@ -115,7 +110,7 @@ public static class AndroidHost
               script.onload = async () => {
                 await Blazor.start();
                 for (const root of roots)
-                  await Blazor.rootComponents.add(document.querySelector(root.selector), root.identifier, root.parameters);
+                  await Blazor.rootComponents.add(document.querySelector(root.selector), root.identifier, {});
               };
               document.body.appendChild(script);
             })();

@@ -107,8 +107,7 @@ namespace Google.Apis.Sheets.v4
             {
                 public enum ValueInputOptionEnum
                 {
-                    RAW,
-                    USERENTERED
+                    RAW
                 }
 
                 public virtual ValueInputOptionEnum? ValueInputOption { get; set; }

@@ -23,33 +23,22 @@ public class RootComponent
     public string? Selector { get; set; }
 
     public Type? ComponentType { get; set; }
-
-    public IDictionary<string, object?>? Parameters { get; set; }
 }
 
 public class RootComponentsCollection : ObservableCollection<RootComponent>
 {
 }
 
-public interface IMauiBlazorWebViewBuilder
-{
-    IServiceCollection Services { get; }
-}
-
 /// <summary>
 /// The app's service registrations, from which the web view serves its components.
 /// </summary>
-public sealed class BlazorWebViewServices(IServiceCollection services) : IMauiBlazorWebViewBuilder
+public sealed class BlazorWebViewServices(IServiceCollection services)
 {
     public IServiceCollection Services { get; } = services;
 }
 
 public static class BlazorWebViewServiceCollectionExtensions
 {
-    public static IMauiBlazorWebViewBuilder AddMauiBlazorWebView(this IServiceCollection services)
-    {
-        var builder = new BlazorWebViewServices(services);
-        services.AddSingleton(builder);
-        return builder;
-    }
+    public static IServiceCollection AddMauiBlazorWebView(this IServiceCollection services)
+        => services.AddSingleton(new BlazorWebViewServices(services));
 }

@@ -70,7 +70,7 @@ public static class PeripheralsFile
     /// <summary>
     /// Reads a JSON array of <see cref="PeripheralDescription"/> (camelCase names, properties as "Read, Write").
     /// </summary>
-    public static List<PeripheralDescription> Load(string path) =>
+    private static List<PeripheralDescription> Load(string path) =>
         JsonSerializer.Deserialize<List<PeripheralDescription>>(File.ReadAllText(path), Options) ?? new();
 
     internal static List<PeripheralDescription> LoadFromEnvironment() =>

@@ -8,12 +8,6 @@ namespace Shiny;
 
 public enum AccessState
 {
-    Unknown,
-    NotSupported,
-    NotSetup,
-    Disabled,
-    Restricted,
-    Denied,
     Available
 }
 
