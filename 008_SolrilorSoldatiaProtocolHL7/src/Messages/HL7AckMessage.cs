@@ -26,10 +26,10 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             }
         }
 
-        public HL7AckMessage(Commands.Models.MessageHeader header, string acknowledgedControlId, MessageStatus status) : base(header)
+        public HL7AckMessage(MessageHeader header, string acknowledgedControlId, MessageStatus status) : base(header)
         {
             MessageAcknowledgment = new HL7MsaSegment(
-                new Commands.Models.MessageAcknowledgment(status, acknowledgedControlId)
+                new MessageAcknowledgment(status, acknowledgedControlId)
                 {
                     TextMessage = "Message accepted", ErrorCondition = "0"
                 });

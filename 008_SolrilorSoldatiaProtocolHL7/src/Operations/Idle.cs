@@ -496,32 +496,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                 }
 
                 var displayResponseMessage = await commands.LoadDisplayResponse.Run();
-                var dsrMessages = new List<HL7DsrMessage>();
-                // Numbering for the DSR batch starts at 1 on every load and is kept apart from
-                // state.CurrentMessageNumber, so this batch never advances the link's own counter.
-                var currentMessageNumber = 1;
-                for (var i = 0; i < displayResponseMessage.DisplayDatas.Count; i++)
-                {
-                    // The status counts up from 1 for each display data entry, and the last one is
-                    // forced to 0. For example, with three entries the statuses are 1, 2 and 0.
-                    var queryResponseStatus = i + 1;
-                    if (queryResponseStatus == displayResponseMessage.DisplayDatas.Count)
-                    {
-                        queryResponseStatus = 0;
-                    }
-
-                    // Every message in the batch carries the whole DisplayDatas list; only the
-                    // header number and the status differ between them.
-                    dsrMessages.Add(new HL7DsrMessage(
-                        state.HeaderOptions.GetHeader(
-                            currentMessageNumber,
-                            MessageType.DSR,
-                            EventType.Q03,
-                            MessageStructure.DSR_Q03,
-                            state.GetTime()), state.CurrentQuery,
-                        queryResponseStatus, displayResponseMessage.DisplayDatas));
-                    currentMessageNumber++;
-                }
 
                 // The loaded samples go back through the channel to SendSamples, which queues and
                 // sends them.

@@ -1,4 +1,5 @@
 using Solrilor.Soldatia.Core.ProtocolManagement;
+using Solrilor.Soldatia.Core.ProtocolManagement.Output;
 using Solrilor.Soldatia.Protocol.HL7.Commands;
 using Solrilor.Soldatia.Protocol.HL7.Messages;
 using Solrilor.Soldatia.Protocol.HL7.Messages.AbstractMessageEvents;
@@ -54,10 +55,10 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
             => message switch
             {
                 HL7AdrMessage adrMessage =>
-                    new ResponseResult(Core.ProtocolManagement.Output.ProtocolOutput.Empty,
+                    new ResponseResult(ProtocolOutput.Empty,
                         state.StartTimer(messagesChannel).AddPatients(adrMessage)).AsTask(),
                 HL7RtbZ76Message rtbMessage =>
-                    new ResponseResult(Core.ProtocolManagement.Output.ProtocolOutput.Empty,
+                    new ResponseResult(ProtocolOutput.Empty,
                         state.StartTimer(messagesChannel).AddPatients(rtbMessage)).AsTask(),
                 _ => base.ReceiveMessage(message, state, commands, messagesChannel)
             };

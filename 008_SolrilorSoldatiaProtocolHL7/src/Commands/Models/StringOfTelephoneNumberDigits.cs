@@ -1,4 +1,3 @@
-
 namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 
 public class StringOfTelephoneNumberDigits
