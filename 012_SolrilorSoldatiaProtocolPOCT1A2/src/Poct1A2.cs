@@ -26,6 +26,7 @@ public class Poct1A2 : IProtocol
     private readonly PoctCommands _commands;
     private Poct1A2Operation _currentOperation = Poct1A2Operation.Idle;
     private GlobalState _currentState = new();
+    private Poct1A2Message _lastSent = Poct1A2Message.Empty;
 
     public Poct1A2(PoctCommands commands)
     {
@@ -62,15 +63,20 @@ public class Poct1A2 : IProtocol
         _currentState = result.State;
 
         // The host has the floor once the device has told its status or ended its topic, and again
-        // when a topic of the host's ends without a reply: the next topic due goes on from there.
-        if (poctMessage is DstR01 or EotR01 || result.Response == Poct1A2Message.Empty && poctMessage is not NextAction)
+        // when the device answers the host without a reply due, unless the host asked the device
+        // for a topic of its own (REQ): the next topic due goes on from there.
+        if (poctMessage is DstR01 or EotR01 || result.Response == Poct1A2Message.Empty && poctMessage is not NextAction && _lastSent is not ReqR01)
         {
             await messagesWriter.WriteAsync(new ProtocolMessage(new NextAction()));
         }
 
-        return result.Response == Poct1A2Message.Empty
-            ? ProtocolOutput.Empty
-            : new ProtocolOutput(new ProtocolCommand(Encoding.UTF8.GetBytes(Poct1A2MessageSerializer.Write(result.Response))));
+        if (result.Response == Poct1A2Message.Empty)
+        {
+            return ProtocolOutput.Empty;
+        }
+
+        _lastSent = result.Response;
+        return new ProtocolOutput(new ProtocolCommand(Encoding.UTF8.GetBytes(Poct1A2MessageSerializer.Write(result.Response))));
     }
 
     /// <summary>

@@ -41,13 +41,18 @@ public class ProtocolTests
     }
 
     /// <summary>The device writes one message, in two pieces so the frame is cut from the link.</summary>
-    private async Task<XElement> Send(string body)
+    private void Write(string body)
     {
         var root = body[1..body.IndexOf('>')];
         var message = $"""<?xml version="1.0" encoding="utf-8"?>{"\r\n"}<{root}>{Hdr}{body[(root.Length + 2)..]}""";
         _transport.DeviceWrites(message[..20]);
         _transport.DeviceWrites(message[20..] + "\r\n");
-        return await Reply();
+    }
+
+    private Task<XElement> Send(string body)
+    {
+        Write(body);
+        return Reply();
     }
 
     /// <summary>The host's next message; the engine may send two in one piece.</summary>
@@ -72,6 +77,12 @@ public class ProtocolTests
         var ack = await Send("""<HEL.R01><DEV><DEV.device_id V="QL-9" /></DEV></HEL.R01>""");
         Assert.Equal(("ACK.R01", "AA", "5"), (ack.Name.LocalName, V(ack, "ACK.type_cd"), V(ack, "ACK.ack_control_id")));
         Assert.Equal("QL-9", Assert.Single(_hellos).Device.DeviceId);
+
+        // After a request the host waits for the device's topic: the device's ACK gets no reply.
+        ack = await Send("""<DST.R01><DST><DST.status_dttm V="2024-03-05T14:07:00+01:00" /><DST.new_observations_qty V="2" /><DST.condition_cd V="R" /></DST></DST.R01>""");
+        var request = await Reply();
+        Assert.Equal(("ACK.R01", "REQ.R01", "ROBS"), (ack.Name.LocalName, request.Name.LocalName, V(request, "REQ.request_cd")));
+        Write("""<ACK.R01><ACK><ACK.type_cd V="AA" /><ACK.ack_control_id V="3" /></ACK></ACK.R01>""");
 
         ack = await Send($"<OBS.R01>{Svc("HBA1C")}{Svc("GLU")}</OBS.R01>");
         Assert.Equal("AA", V(ack, "ACK.type_cd"));
