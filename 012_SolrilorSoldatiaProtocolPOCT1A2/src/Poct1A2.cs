@@ -33,7 +33,7 @@ public class Poct1A2 : IProtocol
         _commands = commands;
     }
 
-    public string Name { get; } = "POCT1-A2";
+    public string Name { get; } = "POCT1A2";
     public byte[] FrameStartMarker { get; } = Array.Empty<byte>();
     public byte[] FrameEndMarker { get; } = Array.Empty<byte>();
     public byte[] CommandBytes { get; } = Array.Empty<byte>();
