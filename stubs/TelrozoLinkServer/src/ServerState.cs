@@ -156,12 +156,34 @@ public class ServerState
         }
     }
 
+    /// <summary>
+    /// A device the connector reports connected while it is to be searched for is kept: from then on it is listed
+    /// under connectedDevices, with the reported connection's unique name and the search's transport.
+    /// </summary>
     public void UpdateConnections(string name, JsonObject connections)
     {
         lock (_lock)
         {
             _lastConnections[name] = connections;
             Record("connections", connections.DeepClone());
+            var connector = Connector(name)!;
+            foreach (var device in connections["connectedDevices"]?.AsArray() ?? new JsonArray())
+            {
+                foreach (var list in new[] { "searchDevices", "quickSearchDevices" })
+                {
+                    var searches = connector[list]?.AsArray();
+                    foreach (var search in searches?.Where(s => (int?)s?["deviceId"] == (int?)device?["id"]).ToList() ?? new())
+                    {
+                        searches!.Remove(search);
+                        ((JsonArray)(connector["connectedDevices"] ??= new JsonArray())).Add(new JsonObject
+                        {
+                            ["deviceId"] = search!["deviceId"]?.DeepClone(),
+                            ["connectionUniqueName"] = device!["connection"]?.DeepClone(),
+                            ["transport"] = search["transport"]?.DeepClone(),
+                        });
+                    }
+                }
+            }
         }
     }
 
