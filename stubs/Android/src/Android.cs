@@ -134,10 +134,10 @@ namespace Android.Bluetooth
     }
 
     /// <summary>
-    /// The phone's Bluetooth radio, switched on.
+    /// The phone's Bluetooth radio, switched on until the user (here the host) switches it off.
     /// </summary>
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
-        public bool IsEnabled => true;
+        public bool IsEnabled { get; set; } = true;
     }
 }

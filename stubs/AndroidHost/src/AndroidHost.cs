@@ -4,7 +4,8 @@
 // components to a browser with ASP.NET Core interactive-server Blazor, using the services the app registered (its
 // singletons are the app's own instances: one app for every browser tab, as on a phone). Options: --peripherals, the
 // phone's Bluetooth neighbourhood (a file read by the Shiny stand-in); --device-name and --advertising-id, the phone's
-// identity, from which the connector's name is made.
+// identity, from which the connector's name is made. POST /stub/bluetooth?enabled=false|true switches the phone's
+// Bluetooth off or on; POST /stub/range?peripheral=<id>&inRange=false|true takes a peripheral out of range or back.
 using System.Text.Json;
 using Android.Runtime;
 using ELRETRA.DeviceConnector.Mobile;
@@ -58,6 +59,18 @@ public static class AndroidHost
         app.MapBlazorHub();
         // The host page is named relative to the app's content; its wwwroot is served at the root.
         app.MapFallbackToFile(Path.GetRelativePath("wwwroot", webView.HostPage!));
+
+        // The phone's world, changed from outside: its Bluetooth adapter (polled by the app) and its peripherals' range.
+        var bluetooth = (Android.Bluetooth.BluetoothManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.BluetoothService)!;
+        app.MapPost("/stub/bluetooth", (bool enabled) => bluetooth.Adapter!.IsEnabled = enabled);
+        var ble = (BleManager)application.Services.GetRequiredService<IBleManager>();
+        app.MapPost("/stub/range", (string peripheral, bool inRange) =>
+        {
+            if (inRange)
+                ble.MoveIntoRange(peripheral);
+            else
+                ble.MoveOutOfRange(peripheral);
+        });
         return app;
     }
 

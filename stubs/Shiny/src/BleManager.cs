@@ -100,4 +100,13 @@ public class BleManager : IBleManager
         foreach (var peripheral in _peripherals.Where(p => p.Uuid.Equals(peripheralUuid, StringComparison.OrdinalIgnoreCase)))
             peripheral.LeaveRange();
     }
+
+    /// <summary>
+    /// The described peripheral comes back into radio range: it advertises again and can be connected.
+    /// </summary>
+    public void MoveIntoRange(string peripheralUuid)
+    {
+        foreach (var peripheral in _peripherals.Where(p => p.Uuid.Equals(peripheralUuid, StringComparison.OrdinalIgnoreCase)))
+            peripheral.EnterRange();
+    }
 }

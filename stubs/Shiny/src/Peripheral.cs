@@ -80,6 +80,8 @@ public class Peripheral : IPeripheral
         CancelConnection();
     }
 
+    internal void EnterRange() => _inRange = true;
+
     internal bool IsAdvertising(string[] serviceFilter) =>
         _inRange && _description.Advertising && !Connected
         && (serviceFilter.Length == 0 || _description.Services.Any(s => serviceFilter.Any(f => Key(f) == Key(s.Uuid))));
