@@ -83,7 +83,7 @@ public class AutoReconnectionService
             if (_autoReconnectingDevices.TryAdd(connection.Transport.GetUniqueName(), cancellationTokenSource))
             {
 #pragma warning disable CS4014
-                Task.Run(async () => await ProcessAutoConnect(connection, contextLogger, cancellationTokenSource.Token), cancellationTokenSource.Token);
+                Task.Run(async () => await ProcessAutoConnect(connection, contextLogger, cancellationTokenSource.Token));
 #pragma warning restore CS4014
             }
             else
