@@ -31,16 +31,19 @@ public static class DeviceDefinitionCollection
 
     public static void LoadDevicesFromAssemblies(params Assembly[] assemblies)
     {
-        // Each assembly replaces All instead of adding to it, so only the last assembly in the
-        // list remains loaded.
+        // Each assembly adds its definitions to those already in All.
+        var merged = new Dictionary<DeviceType, DeviceDefinition>(All);
         foreach (var dc in assemblies)
         {
             // Load all types which inherit DeviceDefinition.
-            All = dc.DefinedTypes.Where(x => typeof(DeviceDefinition).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract)
+            var loaded = dc.DefinedTypes.Where(x => typeof(DeviceDefinition).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract)
                 .Select(Activator.CreateInstance)
                 .Cast<DeviceDefinition>()
                 .ToDictionary(x => x.DeviceType, x => x);
+            foreach (var pair in loaded)
+                merged[pair.Key] = pair.Value;
         }
+        All = merged;
     }
 
     /// <summary>
