@@ -32,11 +32,11 @@ public class Connection : IEquatable<Connection>
 
     /// <summary>
     /// Equality and hashing use only Transport, so two devices on the same transport are one key.
-    /// other must not be null.
+    /// A null other is never equal.
     /// </summary>
     public bool Equals(Connection? other)
     {
-        return Transport == other.Transport;
+        return other is not null && Transport == other.Transport;
     }
 
     public override int GetHashCode()
@@ -45,8 +45,8 @@ public class Connection : IEquatable<Connection>
     }
 
     /// <summary>
-    /// Both operators call Equals on lhs, so lhs must not be null.
+    /// Both operators call Equals on lhs when lhs is not null; two nulls are equal.
     /// </summary>
-    public static bool operator ==(Connection lhs, Connection rhs) => lhs.Equals(rhs);
-    public static bool operator !=(Connection lhs, Connection rhs) => !(lhs.Equals(rhs));
+    public static bool operator ==(Connection lhs, Connection rhs) => lhs is null ? rhs is null : lhs.Equals(rhs);
+    public static bool operator !=(Connection lhs, Connection rhs) => !(lhs is null ? rhs is null : lhs.Equals(rhs));
 }
