@@ -263,6 +263,11 @@ namespace Solrilor.Soldatia.Core
         private async void ConnectionClosedWithRetryEvent(object? sender, EventArgs e)
         {
             ClearTransportEvents();
+            if (Options.HelloOnTransportReady)
+            {
+                Transport.TransportReady += SendHello;
+            }
+
             // Makes at most RetryCount attempts. The wait of Interval happens only after an
             // attempt that throws; an Open that returns without connecting is retried at once.
             for (int i = 0; i < Options.ReconnectOption.RetryCount; i++)
@@ -273,11 +278,6 @@ namespace Solrilor.Soldatia.Core
                     await Transport.Open(_cancellationTokenSource.Token).ConfigureAwait(false);
                     if (Transport.GetConnectionStatus())
                     {
-                        if (Options.HelloOnTransportReady)
-                        {
-                            Transport.TransportReady += SendHello;
-                        }
-
                         // Re-armed only on success, so a later loss starts a new round of retries.
                         Transport.ConnectionClosed += ConnectionClosedWithRetryEvent;
                         return;
@@ -290,6 +290,7 @@ namespace Solrilor.Soldatia.Core
                 }
             }
 
+            Transport.TransportReady -= SendHello;
             _logger.Error("Cannot reconnect device {id}:{device} on {transport}", DeviceId, Protocol.Name,
                 Transport.GetUniqueName());
             // After all attempts fail, the pipeline is cancelled and ConnectionClosed is raised,
