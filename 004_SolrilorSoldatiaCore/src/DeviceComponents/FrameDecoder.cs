@@ -81,6 +81,12 @@ public class FrameDecoder
                         // Consumed up to buffer.Start and examined to the end, so the next read
                         // waits for new bytes instead of returning the same partial frame.
                         _receiveReader.AdvanceTo(buffer.Start, buffer.End);
+
+                        // The writer has finished, so no further data will arrive.
+                        if (result.IsCompleted)
+                        {
+                            break;
+                        }
                     }
                     catch
                     {
