@@ -5,6 +5,7 @@ using Solrilor.Soldatia.Core.Connection;
 using Solrilor.Soldatia.Core.DeviceComponents;
 using Solrilor.Soldatia.Core.Options;
 using Solrilor.Soldatia.Core.ProtocolManagement;
+using Solrilor.Soldatia.Core.ProtocolManagement.Checker;
 using Solrilor.Soldatia.Core.ProtocolManagement.Frame;
 using Solrilor.Soldatia.Core.ProtocolManagement.Output;
 using Solrilor.Soldatia.Tests.Support;
@@ -65,7 +66,9 @@ public class DeviceConversationTests
     {
         var transport = new LoopbackTransport("COM9");
         var protocol = new TestProtocol();
-        var management = new TestConnectionManagement(new ConfigurationConnection(7, transport, protocol, new DeviceOptions(true)));
+        // The device is found by either of the checker's models, here the first.
+        var checker = new ProtocolDataChecker(new[] { "1H|", "9Q|" });
+        var management = new TestConnectionManagement(new ConfigurationConnection(7, transport, protocol, new DeviceOptions(true), checker));
         var listener = new ConnectionListener("host", management, new TestLogger());
         _ = listener.Start();
 

@@ -79,7 +79,7 @@ public class ProtocolDataChecker
     }
 
     /// <summary>
-    /// True only once every valid model has been seen, across this and earlier messages. An
+    /// True once any valid model has been seen, across this and earlier messages. An
     /// invalid-model match runs both callbacks, but only when the valid check fails.
     /// </summary>
     internal bool Check(ProtocolMessage message, Action? invalidModelAction = null)
@@ -134,8 +134,7 @@ public class ProtocolDataChecker
             }
         }
 
-        // All models must have been seen. With no models All returns true, so every message then
-        // counts as a match.
-        return _valid.All(x => x);
+        // Any one model seen is enough. With no models every message counts as a match.
+        return _valid.Length == 0 || _valid.Any(x => x);
     }
 }
