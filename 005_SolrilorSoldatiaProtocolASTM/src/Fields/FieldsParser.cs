@@ -19,9 +19,9 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
 
             if (DateTime.TryParseExact(field, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out DateTime result))
             {
-                // InZoneStrictly throws when the local time is skipped or repeated by a
-                // daylight-saving change in the given zone, instead of returning null.
-                return LocalDateTime.FromDateTime(result).InZoneStrictly(dateTimeZone);
+                // InZoneLeniently maps a local time that is repeated by a daylight-saving change
+                // to its earlier instant, and shifts a skipped local time forward by the gap.
+                return LocalDateTime.FromDateTime(result).InZoneLeniently(dateTimeZone);
             }
 
             return null;
