@@ -40,8 +40,8 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
 
         public static AstmRecord? CreateRecord(in ReadOnlySpan<byte> data, Encoding? encoding = null)
         {
-            // Anything shorter than 7 bytes cannot hold a record once the frame bytes are trimmed.
-            if (data.Length < 7)
+            // Anything shorter than 8 bytes cannot hold a record once the frame bytes are trimmed.
+            if (data.Length < 8)
                 return null;
 
 
@@ -54,7 +54,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
 
             var record = encoding.GetString(span);
 
-            // An input of exactly 7 bytes leaves a single byte, which can still decode to an empty
+            // An input of exactly 9 bytes leaves a single byte, which can still decode to an empty
             // string in some encodings.
             if (record.Length < 1)
                 return null;
