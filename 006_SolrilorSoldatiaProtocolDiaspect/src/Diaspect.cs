@@ -42,7 +42,7 @@ public class Diaspect : IProtocol
   /// <summary>
   /// Keeps the first seven bytes as they are. After that, a byte from 1 to 7 is a count: that many
   /// following bytes are appended, and every other byte is dropped. For example, a trailing 02 'A'
-  /// 'B' appends "AB". Unused slots at the end of the returned array stay zero.
+  /// 'B' appends "AB". The returned array holds only the kept bytes.
   /// </summary>
   private byte[] GetOnlyCountedData(ReadOnlySpan<byte> span)
   {
@@ -65,6 +65,7 @@ public class Diaspect : IProtocol
       }
     }
 
+    Array.Resize(ref result, nextBufferStart);
     return result;
   }
 

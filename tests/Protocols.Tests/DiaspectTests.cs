@@ -19,8 +19,8 @@ public class DiaspectTests
     [Fact]
     public async Task Diaspect_result_frame_saves_the_hemoglobin_in_three_units()
     {
-        var saved = new TaskCompletionSource<Diaspect.Commands.Models.TestResult>();
-        using var s = new Session(new Diaspect.Diaspect(new DiaspectCommands(1, (_, r) => { saved.TrySetResult(r); return Task.CompletedTask; }, () => Now)));
+        var saved = System.Threading.Channels.Channel.CreateUnbounded<Diaspect.Commands.Models.TestResult>();
+        using var s = new Session(new Diaspect.Diaspect(new DiaspectCommands(1, (_, r) => saved.Writer.WriteAsync(r).AsTask(), () => Now)));
 
         // Four CRs and three raw bytes, then counted groups (count byte, that many bytes), LF.
         s.Send(new byte[] { 13, 13, 13, 13, (byte)'A', (byte)'1', (byte)',' }
@@ -28,8 +28,14 @@ public class DiaspectTests
             .Concat(new byte[] { 13, 5 }).Concat(Encoding.ASCII.GetBytes("0087,"))
             .Concat(new byte[] { 2, (byte)'0', (byte)'0', 10 }).ToArray());
 
-        var result = await saved.Task.WaitAsync(Wait);
+        var result = await saved.Reader.ReadAsync().AsTask().WaitAsync(Wait);
         Assert.Equal(("14.0", "140", "8.7", Now), (result.HemoglobinGdl, result.HemoglobinGl, result.HemoglobinMMol, result.LocalDateTime));
+
+        // The mmol value as the last field ends with its own digits.
+        s.Send(new byte[] { 13, 13, 13, 13, (byte)'A', (byte)'1', (byte)',' }
+            .Concat(new byte[] { 5 }).Concat(Encoding.ASCII.GetBytes("0140,"))
+            .Concat(new byte[] { 4 }).Concat(Encoding.ASCII.GetBytes("0087")).Append((byte)10).ToArray());
+        Assert.Equal("8.7", (await saved.Reader.ReadAsync().AsTask().WaitAsync(Wait)).HemoglobinMMol);
         await s.ExpectSilence();
     }
 
