@@ -28,11 +28,11 @@ internal class SetConfigRequest : Message, IRequestable
     internal static SetConfigRequest SetCurrentTime(LocalDateTime dateTime)
     {
         byte[] array = new byte[16];
-        // GetBytes on an int gives little-endian bytes, so the low year byte goes first; 2024
-        // (0x07E8) gives E8 07.
+        // GetBytes on an int gives little-endian bytes, so they are reversed to send the high year
+        // byte first; 2024 (0x07E8) gives 07 E8.
         var yearBytes = BitConverter.GetBytes(dateTime.Year);
-        array[2] = yearBytes[0];
-        array[3] = yearBytes[1];
+        array[2] = yearBytes[1];
+        array[3] = yearBytes[0];
         array[4] = Convert.ToByte(dateTime.Month);
         array[5]= Convert.ToByte(dateTime.Day);
         array[6]= Convert.ToByte(dateTime.Hour);
