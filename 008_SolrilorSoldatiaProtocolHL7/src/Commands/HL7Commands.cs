@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Solrilor.Soldatia.Core.ProtocolManagement.Command;
 
 namespace Solrilor.Soldatia.Protocol.HL7.Commands;
@@ -61,8 +62,8 @@ public class HL7Commands
         // through the null-conditional and returns a completed task, so invoking the command does
         // nothing rather than throwing.
         // A missing load handler therefore yields null (default) instead of a message.
-        LoadDisplayResponse = new LoadCommand<DisplayResponseMessage>(deviceId, (devId) => loadDisplayResponse?.Invoke(devId));
-        LoadObservationResults = new LoadCommand<UnsolicitedObservation>(deviceId, (devId) => loadObservationResults?.Invoke(devId));
+        LoadDisplayResponse = new LoadCommand<DisplayResponseMessage>(deviceId, (devId) => loadDisplayResponse?.Invoke(devId) ?? Task.FromResult<DisplayResponseMessage>(default));
+        LoadObservationResults = new LoadCommand<UnsolicitedObservation>(deviceId, (devId) => loadObservationResults?.Invoke(devId) ?? Task.FromResult<UnsolicitedObservation>(default));
 
         // The lambdas capture the handler parameters once; replacing a handler later means
         // building a new HL7Commands instance.
