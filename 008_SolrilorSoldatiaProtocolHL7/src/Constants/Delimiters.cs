@@ -3,14 +3,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Constants;
 internal static class Delimiters
 {
     /// <summary>
-    /// These are the conventional encoding characters. The escape constant shares its character
-    /// with the subcomponent constant.
+    /// These are the conventional encoding characters.
     /// </summary>
     public const char FieldDelimiter = '|';
     public const char ComponentDelimiter = '^';
     public const char SubComponentDelimiter = '&';
     public const char RepetitionDelimiter = '~';
-    public const char EscapeDelimiter = '&';
+    public const char EscapeDelimiter = '\\';
 
     /// <summary>
     /// MLLP frame: start block (VT), end block (FS) and the carriage return that closes the frame and each segment.
