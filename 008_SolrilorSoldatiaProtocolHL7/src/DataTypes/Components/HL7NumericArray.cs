@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 
 public class HL7NumericArray
@@ -24,6 +26,6 @@ public class HL7NumericArray
 
 	public override string ToString()
 	{
-		return _value?.ToString() ?? string.Empty;
+		return _value == null ? string.Empty : string.Join("^", _value.Select(v => v.ToString(CultureInfo.InvariantCulture)));
 	}
 }
