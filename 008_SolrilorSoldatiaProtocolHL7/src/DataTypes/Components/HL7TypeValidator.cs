@@ -23,7 +23,9 @@ public abstract class HL7TypeValidator
 				x.Metadata.Len is not { } len ||
 				(x.RawMessage.Length >= len.Start.Value && x.RawMessage.Length < len.End.Value)
 					? null
-					: $"{x.Name}-{x.Metadata.Seq} message is longer than allowed len")
+					: x.RawMessage.Length < len.Start.Value
+						? $"{x.Name}-{x.Metadata.Seq} message is shorter than allowed len"
+						: $"{x.Name}-{x.Metadata.Seq} message is longer than allowed len")
 			.ToArray();
 		var validationErrors = rules?.Select(x => x(type)).ToArray() ?? Array.Empty<string>();
 		
