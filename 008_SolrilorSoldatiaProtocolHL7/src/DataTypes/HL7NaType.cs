@@ -1,3 +1,4 @@
+using System.Globalization;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 
@@ -48,9 +49,9 @@ public class HL7NaType : HL7Type, IHL7TypeValue<HL7NumericArray>
             // positions can shift.
             Value = message.Split('^', '~').Select(s =>
             {
-                // decimal.TryParse uses the current culture here, so a decimal comma or point is
-                // read according to the machine's settings.
-                if (!decimal.TryParse(s, out var d))
+                // decimal.TryParse uses the invariant culture here, so a point is always read as the
+                // decimal separator regardless of the machine's settings.
+                if (!decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out var d))
                     return (decimal?)null;
 
                 return d;
