@@ -61,7 +61,7 @@ public class HL7XcnType : HL7Type, IHL7TypeValue<ExtendedCompositeIdNumberAndNam
 	public HL7CweType NameContext { get; } = new(16, HL7TypeOpt.Optional, isNested: true);
 
 	[Obsolete("Withdrawn as of v2.7")]
-	public HL7UnkType NameValidityRange { get; }
+	public HL7UnkType NameValidityRange { get; } = new(17, HL7TypeOpt.Optional, isNested: true);
 
 	public HL7IdType NameAssemblyOrder { get; } = new(18, HL7TypeOpt.Optional, isNested: true);
 
@@ -85,7 +85,6 @@ public class HL7XcnType : HL7Type, IHL7TypeValue<ExtendedCompositeIdNumberAndNam
 	public HL7XcnType(int sequence, HL7TypeOpt opt = HL7TypeOpt.Optional, bool isNested = false, bool repeatable = false, Range? len = null, HL7TypeCLen? cLen = null, HL7XcnValidator? validator = null)
 	    : base(sequence, opt, isNested, repeatable, len, cLen, validator ?? new HL7XcnValidator())
 	{
-	    NameValidityRange = new(17, HL7TypeOpt.Optional, isNested: true);
 	}
 
 	/// <summary>
