@@ -45,7 +45,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators
             },
             x =>
             {
-                return ((x.SecondAlternateCodingSystemOid.HasValue == false) && (x.AlternateIdentifier.HasValue == true) && ((x.NameOfAlternateCodingSystem.HasValue == false) && (x.AlternateValueSetOid.HasValue == false))) ? $"{x.SecondAlternateCodingSystemOid.GetIdentifier(x.Name)} This component is required when CNE.4 is populated and neither CNE.6 nor CNE.18 is populated." : "";
+                return ((x.SecondAlternateCodingSystemOid.HasValue == false) && (x.SecondAlternateIdentifier.HasValue == true) && ((x.NameOfSecondAlternateCodingSystem.HasValue == false) && (x.SecondAlternateValueSetOid.HasValue == false))) ? $"{x.SecondAlternateCodingSystemOid.GetIdentifier(x.Name)} This component is required when CNE.10 is populated and neither CNE.12 nor CNE.21 is populated." : "";
             },
             x =>
             {
