@@ -10,9 +10,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators
         {
             x =>
             {
-                // Fires when either the CP value itself or ToValue is present while RangeUnits is
+                // Fires when either FromValue or ToValue is present while RangeUnits is
                 // empty.
-                return (((x.HasValue == true) || (x.ToValue.HasValue)) && (x.RangeUnits.HasValue == false)) ? "RangeUnits component is required if FromValue and/or ToValue are present" : "";
+                return (((x.FromValue.HasValue == true) || (x.ToValue.HasValue)) && (x.RangeUnits.HasValue == false)) ? "RangeUnits component is required if FromValue and/or ToValue are present" : "";
             }
         };
 
