@@ -9,14 +9,14 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators
         {
             x =>
             {
-                // Passes only when day and hour are present. Month must be 1–12 if given, day 1–31
-                // and only alongside a month, hour 0–23, minutes 0–59, and seconds 0–59 only
+                // Month must be 1–12 if given, day 1–31 and only alongside a month, hour 0–23
+                // and only alongside a day, minutes 0–59, and seconds 0–59 only
                 // alongside minutes.
                 if ( (x.Value?.Date?.Month == null || (x.Value.Date.Month <= 12 && x.Value.Date.Month > 0))
                 && (x.Value?.Date?.Day == null || (x.Value.Date.Month != null && x.Value.Date.Day <= 31 && x.Value.Date.Day > 0))
-                && (x.Value?.Date?.Day != null && x.Value.Time?.Hour <= 23 && x.Value.Time?.Hour >= 0) 
-                && (x.Value.Time.Minutes == null || (x.Value.Time.Minutes <= 59 && x.Value.Time.Minutes >= 0))
-                && (x.Value.Time.Seconds == null || (x.Value.Time.Minutes != null && x.Value.Time.Seconds <= 59 && x.Value.Time.Seconds >= 0)))
+                && (x.Value?.Time?.Hour == null || (x.Value.Date?.Day != null && x.Value.Time.Hour <= 23 && x.Value.Time.Hour >= 0)) 
+                && (x.Value?.Time?.Minutes == null || (x.Value.Time.Minutes <= 59 && x.Value.Time.Minutes >= 0))
+                && (x.Value?.Time?.Seconds == null || (x.Value.Time.Minutes != null && x.Value.Time.Seconds <= 59 && x.Value.Time.Seconds >= 0)))
                     return "";
 
                 // Any failed range check gives this single generic message.
