@@ -9,8 +9,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators
         {
             x =>
             {
-                // Fires when the namespace is set but neither universal component is set.
-                return (x.NamespaceId.HasValue == true && x.UniversalId.HasValue == false && x.UniversalIdType.HasValue == false) ? "If the third component is present, then the second must also be present (although in " +
+                // Fires when the universal ID type is set but the universal ID is not.
+                return (x.UniversalIdType.HasValue == true && x.UniversalId.HasValue == false) ? "If the third component is present, then the second must also be present (although in " +
                     "this case the first is optional)" : "";
             },
             x =>
