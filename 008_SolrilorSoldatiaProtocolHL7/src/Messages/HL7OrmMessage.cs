@@ -58,7 +58,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                         In1Segments.Add(In1);
                         break;
                     case HL7OrcSegment Common:
-                        orderIndex++;
+                        orderIndex = GeneralOrderOrders.Count;
                         OrderCommon = Common;
                         break;
                     case HL7ObrSegment ObservationRequest:
