@@ -56,6 +56,12 @@ public class MessageTests
         Assert.Equal(@"Sample A\F\B hemolysed", result.ObservationResults[1].ObservationValue);
 
         AssertWrittenBack(lines, oru.Segments);
+
+        // A second patient's order takes that patient's results.
+        var two = Assert.IsType<HL7OruMessage>(Parse(Frame(lines[0], lines[1], lines[2], lines[3],
+            "PID|2||678^^^HOSP^MR||Roe^Ann", "OBR|1|ORD-78||GLU^Glucose^LN", "OBX|1|NM|GLU^Glucose^LN||7.2|mmol/L||||||F")));
+        Assert.Equal(new[] { "5.6", "7.2" }, two.UnsolicitedObservation!.PatientObservationRequests
+            .Select(r => Assert.Single(Assert.Single(r.PatientObservationResults).ObservationResults!).ObservationValue));
     }
 
     [Fact]

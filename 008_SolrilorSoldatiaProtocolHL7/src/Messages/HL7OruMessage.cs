@@ -38,6 +38,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
 
                         UnsolicitedObservation.PatientObservationRequests.Add(new PatientObservationRequestOru(new List<PatientObservationResultOru>()) { PatientIdentification = pidSegment.Value });
                         parentPoIndex++;
+                        parentROIndex = -1;
                         hl7Segments.Add(pidSegment);
                         break;
                     case HL7ObrSegment obrSegment:
@@ -53,8 +54,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                             ObservationResults = new List<ObservationResult>(),
                             Specimens = new List<Specimen>()
                         });
-                        // This index runs across all patients and is never reset on a new PID.
-                        // After a second PID it can point past the new patient's result list.
+                        // This index is reset on each new PID, so it always points at the
+                        // current patient's last order.
                         parentROIndex++;
                         hl7Segments.Add(obrSegment);
                         break;
