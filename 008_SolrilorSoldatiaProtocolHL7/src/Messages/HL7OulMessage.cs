@@ -56,6 +56,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         /// </summary>
         public HL7OulMessage(in ReadOnlySpan<byte> header, IEnumerable<byte[]> segments) : base(in header)
         {
+            Specimens = new List<OulSpecimen>();
             var collectedSegments = new List<byte[]>();
             // Unknown means nothing is being collected, so CreateSegments ignores the buffer.
             var messageType = Constants.MessageType.Unknown;
@@ -164,8 +165,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                     Patient = new OulPatient(segments);
                     break;
                 case Constants.MessageType.SPM:
-                    // Specimens is not set by this constructor before the first SPM. It stays null
-                    // if the message has no SPM at all.
+                    // Specimens starts as an empty list in the byte constructor, so a message
+                    // without SPM segments keeps an empty list.
                     Specimens ??= new List<OulSpecimen>();
                     Specimens.Add(new OulSpecimen(segments));
                     break;
