@@ -108,6 +108,7 @@ internal class OmlOrder
 internal class OmlOrderObservationRequest
 {
     public HL7ObrSegment ObservationRequest { get; }
+    public List<HL7NteSegment>? NotesAndCommentsForObservationRequest { get; private set; }
     public List<OmlOrderObservationRequestObservation>? Observations { get; private set; }
     public List<OmlOrderObservationRequestSpecimen>? Specimens { get; private set; }
     
@@ -134,6 +135,9 @@ internal class OmlOrderObservationRequest
                 case HL7ObrSegment obrSegment:
                     ObservationRequest = obrSegment;
                     break;
+                case HL7NteSegment nteSegment when flag == MessageType.Unknown:
+                    (NotesAndCommentsForObservationRequest ??= new()).Add(nteSegment);
+                    break;
                 // Inside a specimen group an OBX belongs to the SPM, so it stays in the buffer
                 // rather than starting an observation group. For example, SPM, OBX, SAC stays one
                 // specimen group.
@@ -141,8 +145,8 @@ internal class OmlOrderObservationRequest
                     buffer.Add(segment);
                     break;
                 case HL7ObxSegment:
-                    // With flag still Unknown, segments gathered before the first OBX or SPM, such
-                    // as notes after the OBR, are discarded.
+                    // With flag still Unknown, segments other than notes gathered before the first
+                    // OBX or SPM are discarded.
                     CreateSegments(flag, buffer);
                     buffer.Clear();
                     flag = MessageType.OBX;
@@ -194,6 +198,7 @@ internal class OmlOrderObservationRequest
     {
         StringBuilder sb = new();
         sb.Append(ObservationRequest.GetStringFrame());
+        NotesAndCommentsForObservationRequest?.ForEach( n => sb.Append(n.GetStringFrame()));
         Observations?.ForEach( o => sb.Append(o.GetStringFrames()));
         Specimens?.ForEach( s => sb.Append(s.GetStringFrames()));
         return sb.ToString();
