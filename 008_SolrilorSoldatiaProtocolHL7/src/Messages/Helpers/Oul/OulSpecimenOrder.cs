@@ -39,8 +39,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
             // Unknown means no group is open, so CreateSegments ignores whatever sits in the
             // buffer.
             var flag = MessageType.Unknown;
-            foreach (var segment in segments)
+            for (var i = 0; i < segments.Count; i++)
             {
+                var segment = segments[i];
                 var r = HL7Segment.Create(segment);
 
                 if (r is HL7ObrSegment obrSegment)
@@ -87,9 +88,11 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
                 }
                 else if (r is HL7ObxSegment)
                 {
-                    // An OBX while the ORC group is open is the order document and stays in that
-                    // group; otherwise each OBX starts its own result.
-                    if (flag == MessageType.ORC)
+                    // An OBX directly followed by a TXA while the ORC group is open is the order
+                    // document and stays in that group; otherwise each OBX starts its own result.
+                    if (flag == MessageType.ORC
+                        && i + 1 < segments.Count
+                        && HL7Segment.Create(segments[i + 1]) is HL7TxaSegment)
                     {
                         tuple.Add(segment);
                     }
