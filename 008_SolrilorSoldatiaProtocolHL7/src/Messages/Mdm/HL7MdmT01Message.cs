@@ -128,7 +128,7 @@ internal class HL7MdmT01Message : HL7Message
     {
         var sb = new StringBuilder();
 
-        // Vertical tab that opens an MLLP block; no closing bytes are added here.
+        // Vertical tab that opens an MLLP block; the closing bytes are added at the end.
         sb.Append('\u000B');
 
         sb.Append(Header.GetStringFrame());
@@ -141,6 +141,9 @@ internal class HL7MdmT01Message : HL7Message
         sb.Append(DocumentNotification.GetStringFrame());
 
         ConsentSegments?.ForEach(c => sb.Append(c.GetStringFrame()));
+
+        // File separator and carriage return that close the MLLP block.
+        sb.Append("\u001C\r");
 
         return new ProtocolOutput(
             new ProtocolCommand(Encoding.UTF8.GetBytes(sb.ToString())));
