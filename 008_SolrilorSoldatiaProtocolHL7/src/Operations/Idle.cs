@@ -123,6 +123,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                     // The load is started without awaiting so the handler can reply at once. Its
                     // result comes back later through messagesChannel rather than through this
                     // response.
+                    state.SetQuery((HL7QryMessage)message);
                     _ = Task.Run(async () =>
                     {
                         await LoadSamplesTask(commands, messagesChannel, state).ConfigureAwait(false);
