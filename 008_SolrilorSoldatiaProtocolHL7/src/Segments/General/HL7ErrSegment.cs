@@ -65,10 +65,9 @@ internal sealed class HL7ErrSegment : HL7Segment
     public HL7ErrSegment(in ReadOnlySpan<byte> err)
     {
         Parse(err);
-        // A missing HL7ErrorCode falls back to a new empty code, and the second argument is always
-        // an empty string. Severity is never read back from the parsed field, so a parsed Error
-        // loses the wire severity.
-        Value = new(HL7ErrorCode.Value ?? new(), string.Empty)
+        // A missing HL7ErrorCode falls back to a new empty code, and the second argument is the
+        // parsed severity, or an empty string when it is missing.
+        Value = new(HL7ErrorCode.Value ?? new(), (string)Severity ?? string.Empty)
         {
             ErrorCodeAndLocation = (string)ErrorCodeAndLocation,
             ErrorLocation = (MessageLocation)ErrorLocation,
