@@ -4,13 +4,19 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments.Query;
 
 internal class HL7QrfSegment : HL7Segment
 {
+    private static readonly string[] DateFormats =
+    {
+        "yyyyMMddHHmmss", "yyyyMMddHHmm", "yyyyMMddHH", "yyyyMMdd", "yyyyMM", "yyyy",
+        "yyyyMMddHHmmsszzz", "yyyyMMddHHmmzzz", "yyyyMMddHHzzz", "yyyyMMddzzz", "yyyyMMzzz", "yyyyzzz"
+    };
+
     public HL7QrfSegment(in ReadOnlySpan<byte> filter)
     {
         string[] properties = GetProperties<HL7QrfSegment>(this, filter);
         // A failed parse is ignored and leaves the value at DateTimeOffset's default, which
         // GetStringFrame then writes back out as that default.
-        DateTimeOffset.TryParseExact(properties[2], "yyyyMMddHHmmss",null,DateTimeStyles.None,out DateTimeOffset startDate);
-        DateTimeOffset.TryParseExact(properties[3], "yyyyMMddHHmmss", null, DateTimeStyles.None, out DateTimeOffset endDate);
+        DateTimeOffset.TryParseExact(properties[2], DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeOffset startDate);
+        DateTimeOffset.TryParseExact(properties[3], DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeOffset endDate);
         this.StartDate = startDate;
         this.EndDate = endDate;
     }
