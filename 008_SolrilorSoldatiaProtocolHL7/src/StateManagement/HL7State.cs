@@ -358,6 +358,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.StateManagement
 
             lock (_changeLock)
             {
+                if (_samplesToSend.IsEmpty)
+                {
+                    Logger.Verbose("HL7 No more samples to send");
+                    sample = null;
+                    return this;
+                }
+
                 _samplesToSend = _samplesToSend.Dequeue(out sample);
 
                 Logger.Verbose("HL7 got sample to send {@Sample}", sample);
@@ -381,6 +388,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.StateManagement
 
             lock (_changeLock)
             {
+                if (_resultsToSend.IsEmpty)
+                {
+                    Logger.Verbose("HL7 No more results to send");
+                    result = null;
+                    return this;
+                }
+
                 _resultsToSend = _resultsToSend.Dequeue(out result);
 
                 Logger.Verbose("HL7 got result to send {@Sample}", result);
