@@ -44,9 +44,22 @@ namespace Solrilor.Soldatia.Protocol.HL7.StateManagement
         /// </summary>
         private async Task HandleTimeout()
         {
-            await _messagesChannel!.WriteAsync(new ProtocolMessage(new Timeout()));
-            _timer.Elapsed -= _handler;
-            _timer.Stop();
+            System.Timers.ElapsedEventHandler? handler;
+            ChannelWriter<ProtocolMessage>? channel;
+            lock (_timerLock)
+            {
+                handler = _handler;
+                channel = _messagesChannel;
+            }
+            await channel!.WriteAsync(new ProtocolMessage(new Timeout()));
+            lock (_timerLock)
+            {
+                if (ReferenceEquals(_handler, handler))
+                {
+                    _timer.Elapsed -= _handler;
+                    _timer.Stop();
+                }
+            }
         }
 
         public void Stop()
