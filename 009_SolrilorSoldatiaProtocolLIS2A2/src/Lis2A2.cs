@@ -387,7 +387,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
                     {
                         var zonedDateTime =
                             NodaTime.LocalDateTime.FromDateTime(result.Date.DateTime)
-                                .InZoneStrictly(currentDate.Zone);
+                                .InZoneLeniently(currentDate.Zone);
                         // A hematocrit result does not become an observation of its own. It is
                         // stored on the observation just before it. If there is none, it is
                         // recorded as a normal observation.
@@ -412,7 +412,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
                     case Lis2Result { Status: "F", } result:
                     {
                         var zonedDateTime =
-                            NodaTime.LocalDateTime.FromDateTime(result.Date.DateTime).InZoneStrictly(currentDate.Zone);
+                            NodaTime.LocalDateTime.FromDateTime(result.Date.DateTime).InZoneLeniently(currentDate.Zone);
                         newQCObservation = new Models.QCObservation(zonedDateTime,
                             qcLotNumber,
                             result.OperatorId,
