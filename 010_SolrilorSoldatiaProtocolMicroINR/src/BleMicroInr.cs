@@ -50,14 +50,13 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
                 return Task.FromResult(ProtocolOutput.Empty);
             }
 
-            // Saving runs in the background and the caller always gets an empty output at once;
-            // failures inside this task are not reported back.
-            Task.Run(async () =>
+            // Saving runs on a background task; the caller gets an empty output once it completes,
+            // and failures inside this task are reported through the returned task.
+            return Task.Run(async () =>
             {
                 await FinalizeResponses(message.RawInput);
+                return ProtocolOutput.Empty;
             });
-
-            return Task.FromResult(ProtocolOutput.Empty);
         }
 
         private async Task FinalizeResponses(ReadOnlyMemory<byte> data)
