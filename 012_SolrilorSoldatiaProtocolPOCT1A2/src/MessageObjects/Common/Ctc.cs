@@ -32,7 +32,7 @@ public class Ctc
     /// <summary>
     /// The element name here wins over the type's own XmlRoot during nested serialization.
     /// </summary>
-    [XmlElement(ElementName = "CTC.ver_repetition")]
+    [XmlElement(ElementName = "CTC.cal_ver_repetition")]
     public CtcCalVerRepetition CalVerRepetition { get; init; }
 
     /// <summary>
