@@ -33,12 +33,13 @@ internal class SendOslerOrders : Poct1A2Operation
 
         // A needed clear is checked first so the first entry goes out as OLR01; later entries go
         // as OLR02. The list is written back after TakeNext so the next ACK continues from the
-        // following entry. A NextAction with an empty list and no clear matches no arm for it and
-        // falls through to the escape arm.
+        // following entry. A NextAction with an empty list and no clear ends the exchange without
+        // sending anything.
         return message switch
         {
             NextAction when needClear => new ResponseResult(SendOslerOrders, StateManagement.OslerOriginResponses.GetOLR01(globalState, commands.LoadCurrentDateTime(), oslerOrderList.Patient, oslerOrderList.TakeNext()), globalState.SendAndContinueWithOslerOrderListSet(oslerOrderList)),
             NextAction when !isEmpty => new ResponseResult(SendOslerOrders, OslerOriginResponses.GetOLR02(globalState, commands.LoadCurrentDateTime(), oslerOrderList.Patient, oslerOrderList.TakeNext()), globalState.SendAndContinueWithOslerOrderListSet(oslerOrderList)),
+            NextAction => new ResponseResult(Idle, Poct1A2Message.Empty, globalState.EndAndOslerOrdersNotNeeded()),
 
             AckR01 when !isEmpty => new ResponseResult(SendOslerOrders, OslerOriginResponses.GetOLR02(globalState, commands.LoadCurrentDateTime(), oslerOrderList.Patient, oslerOrderList.TakeNext()), globalState.SendAndContinueWithOslerOrderListSet(oslerOrderList)),
             AckR01 when isEmpty => new ResponseResult(Idle, Responses.GetEot(globalState, "OSLER.ORIGIN.OL_LST", commands.LoadCurrentDateTime()), globalState.EndAndOslerOrdersNotNeeded()),
