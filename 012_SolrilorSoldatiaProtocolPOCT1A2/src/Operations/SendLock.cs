@@ -38,8 +38,8 @@ internal class SendLock : Poct1A2Operation
 
         switch (message)
         {
-            // A NextAction with no lock available skips this case and falls to the escape branch,
-            // ending the session.
+            // A NextAction with no lock available skips this case and ends the session quietly
+            // below.
             case NextAction when lockMessage != null:
                 resultMessage = new ResponseResult(
                     SendLock,
@@ -50,6 +50,7 @@ internal class SendLock : Poct1A2Operation
             // Acknowledgement and escape both end the session quietly, with no reply sent.
             case AckR01:
             case EscR01:
+            case NextAction:
                 resultMessage = new ResponseResult(
                     Idle,
                     Poct1A2Message.Empty,
