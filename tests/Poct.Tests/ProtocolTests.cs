@@ -94,9 +94,14 @@ public class ProtocolTests
         Assert.Equal(2, _observations.Count);
 
         await _device.SendMessage(new ProtocolMessage(new PoctLock()));
+        await _device.SendMessage(new ProtocolMessage(new PoctUnlock()));
         ack = await Send("""<EOT.R01><EOT><EOT.topic_cd V="OBS" /></EOT></EOT.R01>""");
         Assert.Equal("ACK.R01", ack.Name.LocalName);
         var directive = await Reply();
         Assert.Equal(("DTV.R01", "LOCK"), (directive.Name.LocalName, V(directive, "DTV.command_cd")));
+
+        // Without an unlock to load, the unlock topic sends nothing and the session goes on.
+        var next = await Send("""<ACK.R01><ACK><ACK.type_cd V="AA" /><ACK.ack_control_id V="4" /></ACK></ACK.R01>""");
+        Assert.Equal(("DTV.R02", "SET_TIME"), (next.Name.LocalName, V(next, "DTV.command_cd")));
     }
 }

@@ -31,6 +31,10 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                         currentDateTime: commands.LoadCurrentDateTime(),
                         dateTimeName: "UNLOCK"),
                     state: globalState.SendAndContinue()),
+                NextAction => new ResponseResult(
+                    nextState: Idle,
+                    response: Poct1A2Message.Empty,
+                    state: globalState.End()),
                 AckR01 or EscR01 => new ResponseResult(
                     nextState: Idle,
                     response: Poct1A2Message.Empty,
