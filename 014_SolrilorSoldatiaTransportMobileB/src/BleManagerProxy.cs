@@ -45,7 +45,7 @@ public class BleManagerProxy : IBleManager
             var configToUse = config ?? new ScanConfig();
             // A config with null ServiceUuids never compares equal, so an unfiltered request
             // always restarts the scan.
-            if (MobileBleScannerExtension.ScrambledEquals(_currentScanConfig, configToUse))
+            if (IsScanning && MobileBleScannerExtension.ScrambledEquals(_currentScanConfig, configToUse))
                 return;
             if (IsScanning)
                 _scanner.Stop();

@@ -98,6 +98,11 @@ public class BleConversationTests
             Assert.Equal(new[] { "TM123456" }, serials);
             Assert.Equal(("14.5", "145", "0"), (results.Single().HemoglobinGdl, results.Single().HemoglobinGl, results.Single().HemoglobinMMol));
         });
+
+        // A scan stopped with Bluetooth starts again with the next search for the same devices.
+        proxy.StopScan();
+        _ = new MobileBleScanningSearch(proxy, BleConfiguration.DiaspectBleConfiguration.BleConfig, _logger);
+        Assert.True(proxy.IsScanning);
     }
 
     [Fact]
