@@ -32,7 +32,7 @@ namespace Solrilor.Languages.GoogleSheetsApi
             var moduleName = "";
             this.Languages = new List<string>();
             LanguageDict = new List<TableLanguage>();
-            foreach (IList<object> row in valueRange.Values)
+            foreach (IList<object> row in valueRange.Values ?? new List<IList<object>>())
             {
                 if (first == 0)
                 {
