@@ -41,10 +41,15 @@ namespace Solrilor.Languages.GoogleSheetsApi
                 stream.WriteLine("[" + sections.TableName + "]");
                 foreach (var key in sections.Language)
                 {
-                    // Values are written between quotes without escaping.
-                    stream.WriteLine(key.Key + " = " + "\"" + key.Value[index] + "\"");
+                    // Values are written between quotes with TOML escaping.
+                    stream.WriteLine(key.Key + " = " + "\"" + EscapeTomlString(key.Value[index]) + "\"");
                 }
             }
+        }
+
+        private static string EscapeTomlString(string value)
+        {
+            return (value ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
         }
 
         public static List<TableLanguage> ReadToml(string filePath)
