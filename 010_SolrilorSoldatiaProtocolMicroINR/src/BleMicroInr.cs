@@ -75,7 +75,7 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
                 _deviceInfoSent = true;
             }
 
-            // The zone may be null when no loader is set; the test time is always placed strictly
+            // The zone may be null when no loader is set; the test time is always placed leniently
             // in it.
             var zone = _commands.LoadCurrentZone?.Invoke();
             
@@ -85,7 +85,7 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
             {
                 var qCResult = new MicroInrQCResult(
                     firstResponse.InrValue,
-                    firstResponse.DateTime.InZoneStrictly(zone), 
+                    firstResponse.DateTime.InZoneLeniently(zone), 
                     thirdResponse.Pid,
                     string.Empty
                 );
@@ -97,7 +97,7 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
                 var patientResult = new MicroInrPatientResult(
                     firstResponse.InrValue,
                     0,
-                    firstResponse.DateTime.InZoneStrictly(zone),
+                    firstResponse.DateTime.InZoneLeniently(zone),
                     thirdResponse.Pid,
                     string.Empty
                 );
@@ -106,7 +106,7 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
             }
             else if (firstResponse.HasError && _commands.SaveError != null)
             {
-                var error = new MicroInrError(firstResponse.ErrorCode, firstResponse.DateTime.InZoneStrictly(zone));
+                var error = new MicroInrError(firstResponse.ErrorCode, firstResponse.DateTime.InZoneLeniently(zone));
                 await _commands.SaveError.Run(error);
             }
         }

@@ -32,8 +32,8 @@ public class QCTestResult
         HemoglobinGdl = response.ValueGdl;
         HemoglobinGl = response.ValueGl;
         QCPassed = response.QCStatus;
-        // InZoneStrictly throws when the stored local time is skipped or ambiguous in the zone,
-        // such as during daylight-saving changes.
-        DateTime = response.Time.InZoneStrictly(zone);
+        // InZoneLeniently maps a local time repeated by a daylight-saving change to its earlier
+        // instant, and shifts a skipped local time forward by the gap.
+        DateTime = response.Time.InZoneLeniently(zone);
     }
 }

@@ -26,7 +26,7 @@ public class TestResult
         HemoglobinMMol = response.ValueMmol;
         HemoglobinGdl = response.ValueGdl;
         HemoglobinGl = response.ValueGl;
-        // Stored results carry device local time; a gap or overlap in the zone makes this throw.
-        DateTime = response.Time.InZoneStrictly(zone);
+        // Stored results carry device local time; a gap or overlap in the zone is resolved leniently.
+        DateTime = response.Time.InZoneLeniently(zone);
     }
 }
