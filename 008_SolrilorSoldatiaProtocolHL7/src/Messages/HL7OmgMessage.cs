@@ -37,9 +37,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                         PidSegment = Pid;
                         break;
                     case HL7OrcSegment Common:
-                        // Each ORC starts a new order, so orderIndex counts ORCs seen, starting at
-                        // -1 so the first ORC gives index 0.
-                        orderIndex++;
+                        // Each ORC starts a new order at the next free index, so an ORC left
+                        // without its OBR does not shift the orders after it.
+                        orderIndex = OmgOrders.Count;
                         OrderCommon = Common;
                         break;
                     case HL7ObrSegment ObservationRequest:
