@@ -139,6 +139,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
 
             CommonOrders?.ForEach(s => sb.Append(s.GetStringFrames()));
             this.Financials.ForEach(f => sb.Append(f.GetStringFrames()));
+            sb.Append('\u001C');
+            sb.Append('\r');
             return new ProtocolOutput(new ProtocolCommand(Encoding.UTF8.GetBytes(sb.ToString())));
         }
 

@@ -104,7 +104,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         }
 
         /// <summary>
-        /// Unlike the other messages, this frame ends without ETX and CR.
+        /// Like the other messages, this frame ends with ETX and CR.
         /// </summary>
         public ProtocolOutput GetOutput()
         {
@@ -122,6 +122,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             {
                 sb.Append(ContinuationPointer.GetStringFrame());
             }
+            sb.Append(Constants.Delimiters.ETX);
+            sb.Append(Constants.Delimiters.CR);
             return new ProtocolOutput(new ProtocolCommand(Encoding.UTF8.GetBytes(sb.ToString())));
         }
 
