@@ -15,17 +15,17 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
         {
             // Kept in the state across calls so later AckR01 turns keep draining the same list; it
             // is reloaded only when it has been emptied and a new NextAction arrives.
-            var _receivedMaterials = globalState.MaterialList;
+            var receivedMaterials = globalState.MaterialList;
             PoctMaterialList qcMaterials = null;
             // Loading happens only on NextAction with nothing left to send, so an AckR01
             // mid-transfer never refetches and restarts the list.
-            if (message is NextAction && _receivedMaterials.IsEmpty && globalState.NeedQCMaterialsList)
+            if (message is NextAction && receivedMaterials.IsEmpty && globalState.NeedQCMaterialsList)
             {
                 qcMaterials = await commands.LoadQCMaterials.Run();
             }
 
             PoctMaterialList testMaterials = null;
-            if (message is NextAction && _receivedMaterials.IsEmpty && globalState.NeedTestMaterialsList)
+            if (message is NextAction && receivedMaterials.IsEmpty && globalState.NeedTestMaterialsList)
             {
                 testMaterials = await commands.LoadTestMaterials.Run();
             }
@@ -34,46 +34,46 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
             // loaded the previous (empty) list stays, which ends in an empty MATL02 below.
             if (qcMaterials != null)
             {
-                _receivedMaterials = qcMaterials.Merge(testMaterials);
+                receivedMaterials = qcMaterials.Merge(testMaterials);
             }
             else if (testMaterials != null)
             {
-                _receivedMaterials = testMaterials;
+                receivedMaterials = testMaterials;
             }
 
             // Arm order matters: the clear-list case must be tested before the non-empty case, or
             // a list needing a clear would be sent without the empty MATL01 first.
             return message switch
             {
-                NextAction when _receivedMaterials.ClearListNeeded => new ResponseResult(
+                NextAction when receivedMaterials.ClearListNeeded => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl01(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
-                NextAction when !_receivedMaterials.IsEmpty => new ResponseResult(
+                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
+                NextAction when !receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
-                        materials: _receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
-                NextAction when _receivedMaterials.IsEmpty => new ResponseResult(
+                        materials: receivedMaterials.TakeNext()),
+                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
+                NextAction when receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
-                AckR01 when !_receivedMaterials.IsEmpty => new ResponseResult(
+                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
+                AckR01 when !receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
-                        materials: _receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinueWithMaterialListSet(_receivedMaterials)),
-                AckR01 when _receivedMaterials.IsEmpty => new ResponseResult(
+                        materials: receivedMaterials.TakeNext()),
+                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
+                AckR01 when receivedMaterials.IsEmpty => new ResponseResult(
                     nextState: Idle,
                     response: Responses.GetEot(
                         state: globalState,
