@@ -5,8 +5,8 @@ using Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 namespace Solrilor.Soldatia.Protocol.HL7.DataTypes;
 
 /// <summary>
-/// Charge code and date field. Component 1 is the invocation event, which is required and 1 to 2
-/// long. Component 2 is the date and time.
+/// Charge code and date field. Component 1 is the invocation event, which is required and one
+/// character long (a length range excludes its end). Component 2 is the date and time.
 /// </summary>
 public class HL7CcdType : HL7Type, IHL7TypeValue<ChargeCodeAndDate>
 {

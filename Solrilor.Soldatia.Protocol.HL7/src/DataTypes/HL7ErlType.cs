@@ -18,7 +18,7 @@ public class HL7ErlType : HL7Type, IHL7TypeValue<MessageLocation>
     public static implicit operator MessageLocation?(HL7ErlType t) => t.Value;
     
     /// <summary>
-    /// Segment ids are limited to 3 to 4 characters.
+    /// Segment ids are three characters long; the range 3..4 excludes its end.
     /// </summary>
     public HL7StType SegmentId { get; } = new(1, HL7TypeOpt.Required, isNested: true, len: 3..4);
     public HL7SiType SegmentSequence { get; } = new (2, HL7TypeOpt.Required, isNested: true);

@@ -16,7 +16,7 @@ internal sealed class HL7BlgSegment : HL7Segment
     public ThisValueType? Value { get; }
     public HL7CcdType WhenToCharge { get; } = new(1, HL7TypeOpt.Optional);
     /// <summary>
-    /// ChargeType accepts two or three characters, given as the range 2..3.
+    /// ChargeType accepts two characters, given as the range 2..3, whose end is excluded.
     /// </summary>
     public HL7IdType ChargeType { get; } = new(2, HL7TypeOpt.Optional, len: 2..3);
     public HL7CxType AccountId { get; } = new(3, HL7TypeOpt.Optional);

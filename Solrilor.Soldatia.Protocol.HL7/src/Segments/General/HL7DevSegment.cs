@@ -15,7 +15,7 @@ internal sealed class HL7DevSegment : HL7Segment
     public override int MaxSequence => 17;
     public ThisValueType? Value { get; }
     /// <summary>
-    /// ActionCode accepts two or three characters and is the only required DEV field.
+    /// ActionCode accepts two characters (2..3 excludes its end) and is the only required DEV field.
     /// </summary>
     public HL7IdType ActionCode { get; } = new(1, HL7TypeOpt.Required, len: 2..3);
     /// <summary>

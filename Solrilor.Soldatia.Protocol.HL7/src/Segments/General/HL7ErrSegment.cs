@@ -22,7 +22,7 @@ internal sealed class HL7ErrSegment : HL7Segment
     public HL7ErlType ErrorLocation { get; } = new(2, HL7TypeOpt.Optional, repeatable: true);
     public HL7CweType HL7ErrorCode { get; } = new(3, HL7TypeOpt.Required);
     /// <summary>
-    /// Severity is required and accepts one or two characters.
+    /// Severity is required and accepts one character (1..2 excludes its end).
     /// </summary>
     public HL7IdType Severity { get; } = new(4, HL7TypeOpt.Required, len: 1..2);
     public HL7CweType ApplicationErrorCode { get; } = new(5, HL7TypeOpt.Optional);

@@ -37,7 +37,7 @@ internal sealed class HL7ConSegment : HL7Segment
     public HL7DtmType ConsentEffectiveDateTime { get; } = new(14, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
     public HL7DtmType ConsentEndDateTime { get; } = new(15, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false);
     /// <summary>
-    /// The indicator fields accept codes only 1 to 2 characters long.
+    /// The indicator fields accept codes only one character long (1..2 excludes its end).
     /// </summary>
     public HL7IdType SubjectCompetenceIndicator { get; } = new(16, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);
     public HL7IdType TranslatorAssistanceIndicator { get; } = new(17, DataTypes.Components.HL7TypeOpt.Optional, isNested: false, repeatable: false, 1..2);

@@ -189,8 +189,8 @@ internal sealed class HL7ObrSegment : HL7Segment
         // and still carry their proper types.
         CollectionVolume = new( 9, DataTypes.Components.HL7TypeOpt.BackwardsCompatibility );
         CollectorIdentifier = new( 10, DataTypes.Components.HL7TypeOpt.BackwardsCompatibility );
-        // The maxLenComponent ranges are small code lengths, for example 1 to 2 for this action
-        // code and 2 to 4 for the diagnostic section in field 24.
+        // The maxLenComponent ranges are small code lengths, ends excluded, for example one
+        // character for this action code and two or three for the diagnostic section in field 24.
         SpecimenActionCode = new( 11, DataTypes.Components.HL7TypeOpt.Optional, len: new Range( 1, 2 ) );
         DangerCode = new( 12, DataTypes.Components.HL7TypeOpt.Optional );
         // Field 13 takes a component length of 300; fields 18 to 21 take 199 and field 37 takes
