@@ -51,17 +51,17 @@ public class PoctCommentList : EventAction
         {
             return Array.Empty<PoctComment>();
         }
-        PoctComment[] returnMaterials;
+        PoctComment[] returnComments;
         if (_commentsToRemove.Any())
         {
-            returnMaterials =_commentsToRemove.Take(MAX_OBJECTS_PER_MESSAGE).ToArray();
+            returnComments =_commentsToRemove.Take(MAX_OBJECTS_PER_MESSAGE).ToArray();
             // Each Skip wraps the remaining query again, so every call enumerates the source from
             // the start.
             _commentsToRemove = _commentsToRemove.Skip(MAX_OBJECTS_PER_MESSAGE);
         }
         else
         {
-            returnMaterials=_commentsToInsert.Take(MAX_OBJECTS_PER_MESSAGE).ToArray();
+            returnComments=_commentsToInsert.Take(MAX_OBJECTS_PER_MESSAGE).ToArray();
             _commentsToInsert = _commentsToInsert.Skip(MAX_OBJECTS_PER_MESSAGE);
         }
         // IsEmpty is set on the call that returns the last batch, so the caller should stop once
@@ -70,6 +70,6 @@ public class PoctCommentList : EventAction
         {
             IsEmpty = true;
         }
-        return returnMaterials;
+        return returnComments;
     }
 }

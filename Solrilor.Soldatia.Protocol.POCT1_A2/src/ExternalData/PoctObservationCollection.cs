@@ -216,7 +216,7 @@ public static class PoctObservationCollection
     /// <summary>
     /// Unrecognised or missing role codes become Unknown, so new device roles do not break parsing.
     /// </summary>
-    public static PoctObservationServiceRole GetServiceRole(string? statusCode) => statusCode switch
+    public static PoctObservationServiceRole GetServiceRole(string? roleCode) => roleCode switch
     {
         "OBS" => PoctObservationServiceRole.Observation,
         "LQC" => PoctObservationServiceRole.LiquidQC,
@@ -231,7 +231,7 @@ public static class PoctObservationCollection
     /// A missing or unrecognised reason is treated as New, not Unknown; only RES and EDT are
     /// distinguished.
     /// </summary>
-    public static PoctObservationServiceReason GetServiceReason(string? statusCode) => statusCode switch
+    public static PoctObservationServiceReason GetServiceReason(string? reasonCode) => reasonCode switch
     {
         "RES" => PoctObservationServiceReason.Resend,
         "EDT" => PoctObservationServiceReason.Edited,

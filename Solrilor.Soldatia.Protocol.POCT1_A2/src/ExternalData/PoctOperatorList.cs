@@ -165,10 +165,10 @@ public class PoctOperatorList : EventAction
         }
         else
         {
-            var poctOperators = _operatorsIncrementalBatches![_currentBatchIndex];
+            var update = _operatorsIncrementalBatches![_currentBatchIndex];
 
-            batch = poctOperators.Operators;
-            updateActionCd = poctOperators.UpdateAction;
+            batch = update.Operators;
+            updateActionCd = update.UpdateAction;
         }
 
         // Advancing after the read means each batch is handed out exactly once.

@@ -15,17 +15,17 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
         {
             // Kept in the state across calls so later AckR01 turns keep draining the same list; it
             // is reloaded only when it has been emptied and a new NextAction arrives.
-            var receivedMaterials = globalState.MaterialList;
+            var materialList = globalState.MaterialList;
             PoctMaterialList qcMaterials = null;
             // Loading happens only on NextAction with nothing left to send, so an AckR01
             // mid-transfer never refetches and restarts the list.
-            if (message is NextAction && receivedMaterials.IsEmpty && globalState.NeedQCMaterialsList)
+            if (message is NextAction && materialList.IsEmpty && globalState.NeedQCMaterialsList)
             {
                 qcMaterials = await commands.LoadQCMaterials.Run();
             }
 
             PoctMaterialList testMaterials = null;
-            if (message is NextAction && receivedMaterials.IsEmpty && globalState.NeedTestMaterialsList)
+            if (message is NextAction && materialList.IsEmpty && globalState.NeedTestMaterialsList)
             {
                 testMaterials = await commands.LoadTestMaterials.Run();
             }
@@ -34,50 +34,50 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
             // loaded the previous (empty) list stays, which ends in an empty MATL02 below.
             if (qcMaterials != null)
             {
-                receivedMaterials = qcMaterials.Merge(testMaterials);
+                materialList = qcMaterials.Merge(testMaterials);
             }
             else if (testMaterials != null)
             {
-                receivedMaterials = testMaterials;
+                materialList = testMaterials;
             }
 
             // Arm order matters: the clear-list case must be tested before the non-empty case, or
             // a list needing a clear would be sent without the empty MATL01 first.
             return message switch
             {
-                NextAction when receivedMaterials.ClearListNeeded => new ResponseResult(
+                NextAction when materialList.ClearListNeeded => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl01(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
-                NextAction when !receivedMaterials.IsEmpty => new ResponseResult(
+                    state: globalState.SendAndContinueWithMaterialListSet(materialList)),
+                NextAction when !materialList.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
-                        materials: receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
-                NextAction when receivedMaterials.IsEmpty => new ResponseResult(
+                        materials: materialList.TakeNext()),
+                    state: globalState.SendAndContinueWithMaterialListSet(materialList)),
+                NextAction when materialList.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
                         materials: Array.Empty<PoctMaterial>()),
-                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
-                AckR01 when !receivedMaterials.IsEmpty => new ResponseResult(
+                    state: globalState.SendAndContinueWithMaterialListSet(materialList)),
+                AckR01 when !materialList.IsEmpty => new ResponseResult(
                     nextState: SendMaterials,
                     response: Responses.GetMatl02(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
-                        materials: receivedMaterials.TakeNext()),
-                    state: globalState.SendAndContinueWithMaterialListSet(receivedMaterials)),
-                AckR01 when receivedMaterials.IsEmpty => new ResponseResult(
+                        materials: materialList.TakeNext()),
+                    state: globalState.SendAndContinueWithMaterialListSet(materialList)),
+                AckR01 when materialList.IsEmpty => new ResponseResult(
                     nextState: Idle,
                     response: Responses.GetEot(
                         state: globalState,
-                        what: "MATL",
+                        topic: "MATL",
                         currentDateTime: commands.LoadCurrentDateTime()),
                     state: globalState.EndAndMaterialsNotNeeded()),
                 EscR01 =>

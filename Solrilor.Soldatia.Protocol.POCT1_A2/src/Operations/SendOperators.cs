@@ -101,7 +101,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                     nextState: Idle,
                     response: Responses.GetEot(
                         state: globalState,
-                        what: "OPL",
+                        topic: "OPL",
                         currentDateTime: commands.LoadCurrentDateTime()),
                     state: globalState.EndAndOperatorsNotNeeded());
             }

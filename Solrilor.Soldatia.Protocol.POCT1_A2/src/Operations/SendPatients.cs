@@ -99,7 +99,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                     nextState: Idle,
                     response: Responses.GetEot(
                         state: globalState,
-                        what: "PTL",
+                        topic: "PTL",
                         currentDateTime: commands.LoadCurrentDateTime()),
                     state: globalState.EndAndPatientsNotNeeded());
             }

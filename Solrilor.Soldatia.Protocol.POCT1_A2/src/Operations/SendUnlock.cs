@@ -29,7 +29,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.Operations
                     response: Responses.GetDtvR01(
                         state: globalState,
                         currentDateTime: commands.LoadCurrentDateTime(),
-                        dateTimeName: "UNLOCK"),
+                        commandCode: "UNLOCK"),
                     state: globalState.SendAndContinue()),
                 NextAction => new ResponseResult(
                     nextState: Idle,

@@ -92,12 +92,12 @@ public static class Responses
         /// Sends a directive whose command code is passed through unchanged, with no check against
         /// known commands.
         /// </summary>
-        internal static DtvR01 GetDtvR01(GlobalState state, ZonedDateTime currentDateTime, string dateTimeName)
+        internal static DtvR01 GetDtvR01(GlobalState state, ZonedDateTime currentDateTime, string commandCode)
         {
             return new DtvR01
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
-                Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = dateTimeName } }
+                Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = commandCode } }
             };
         }
 
@@ -124,12 +124,12 @@ public static class Responses
         /// <summary>
         /// Ends a topic. The topic name and time are handed to Eot as given.
         /// </summary>
-        internal static EotR01 GetEot(GlobalState state, string what, ZonedDateTime currentDateTime)
+        internal static EotR01 GetEot(GlobalState state, string topic, ZonedDateTime currentDateTime)
         {
             return new EotR01
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
-                Eot = new Eot(currentDateTime, what)
+                Eot = new Eot(currentDateTime, topic)
             };
         }
 

@@ -6,7 +6,7 @@ using Solrilor.Soldatia.Protocol.POCT1_A2.ExternalData.MiraVo;
 using Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.Common;
 using Solrilor.Soldatia.Protocol.POCT1_A2.Messages.MiraVo;
 using NodaTime;
-using HL7LvlSight = Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.MiraVo.LvlSight;
+using LvlSight = Solrilor.Soldatia.Protocol.POCT1_A2.MessageObjects.MiraVo.LvlSight;
 
 namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
 {
@@ -165,9 +165,9 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
                     QCName = new MessageObjects.MiraVo.QCName { V = qc.Name },
                     QCExpirationDate = new MessageObjects.MiraVo.QCExpirationDate { V = qc.ExpirationDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) },
                     QCLotNumber = new MessageObjects.MiraVo.QCLotNumber { V = qc.LotNumber },
-                    Lvl = new List<HL7LvlSight>
+                    Lvl = new List<LvlSight>
                     {
-                        qc.LowLevel == null ? null : new HL7LvlSight
+                        qc.LowLevel == null ? null : new LvlSight
                         {
                             LVLLevelCd = new MessageObjects.MiraVo.LvlLevelCd { V = "L" },
                             LVLBasoPercentReferenceValue = new MessageObjects.MiraVo.LvlBasoPercentReferenceValue { V = qc.LowLevel.BasoPercentReferenceValue.ToString(CultureInfo.InvariantCulture) },
@@ -190,7 +190,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
                             LVLRdwReferenceValue = new MessageObjects.MiraVo.LvlRdwReferenceValue { V = qc.LowLevel.RdwReferenceValue.ToString(CultureInfo.InvariantCulture) },
                             LVLWbcReferenceValue = new MessageObjects.MiraVo.LvlWbcReferenceValue { V = qc.LowLevel.WbcReferenceValue.ToString(CultureInfo.InvariantCulture) },
                         },
-                        qc.NormalLevel == null ? null : new HL7LvlSight
+                        qc.NormalLevel == null ? null : new LvlSight
                         {
                             LVLLevelCd = new MessageObjects.MiraVo.LvlLevelCd { V = "N" },
                             LVLBasoPercentReferenceValue = new MessageObjects.MiraVo.LvlBasoPercentReferenceValue { V = qc.NormalLevel.BasoPercentReferenceValue.ToString(CultureInfo.InvariantCulture) },
@@ -213,7 +213,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
                             LVLRdwReferenceValue = new MessageObjects.MiraVo.LvlRdwReferenceValue { V = qc.NormalLevel.RdwReferenceValue.ToString(CultureInfo.InvariantCulture) },
                             LVLWbcReferenceValue = new MessageObjects.MiraVo.LvlWbcReferenceValue { V = qc.NormalLevel.WbcReferenceValue.ToString(CultureInfo.InvariantCulture) },
                         },
-                        qc.HighLevel == null ? null : new HL7LvlSight
+                        qc.HighLevel == null ? null : new LvlSight
                         {
                             LVLLevelCd = new MessageObjects.MiraVo.LvlLevelCd { V = "H" },
                             LVLBasoPercentReferenceValue = new MessageObjects.MiraVo.LvlBasoPercentReferenceValue { V = qc.HighLevel.BasoPercentReferenceValue.ToString(CultureInfo.InvariantCulture) },

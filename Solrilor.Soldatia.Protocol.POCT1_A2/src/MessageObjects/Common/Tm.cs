@@ -23,9 +23,9 @@ public class Tm
     /// <summary>
     /// Time is formatted like the header time, e.g. 2024-03-05T14:07:09+01:00.
     /// </summary>
-    public Tm(ZonedDateTime curentDateTime)
+    public Tm(ZonedDateTime currentDateTime)
     {
-        TmDttm = new TmDttm(){ V = curentDateTime.ToString("yyyy-MM-ddTHH:mm:sso<+HH:mm>", CultureInfo.InvariantCulture)};
+        TmDttm = new TmDttm(){ V = currentDateTime.ToString("yyyy-MM-ddTHH:mm:sso<+HH:mm>", CultureInfo.InvariantCulture)};
     }
 
     [XmlElement(ElementName = "TM.accy")]

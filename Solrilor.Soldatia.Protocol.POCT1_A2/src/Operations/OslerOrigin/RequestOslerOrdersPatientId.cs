@@ -23,14 +23,14 @@ internal class RequestOslerOrdersPatientId : Poct1A2Operation
         // below; a missing patient segment saves a null PID instead of throwing.
         if (message is OslerOriginOLIDR01 idResponse)
         {
-            var patientList = new PoctOslerOriginOrderListPatientId
+            var query = new PoctOslerOriginOrderListPatientId
             {
                 Patient = new PoctPatient
                 {
                     PID = idResponse.Pt?.PtPatientId?.V
                 }
             };
-            await commands.SaveOslerOriginOrderListForPatientQuery.Run(patientList);
+            await commands.SaveOslerOriginOrderListForPatientQuery.Run(query);
         }
 
 

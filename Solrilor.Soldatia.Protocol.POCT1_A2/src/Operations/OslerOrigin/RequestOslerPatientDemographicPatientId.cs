@@ -23,14 +23,14 @@ internal class RequestOslerPatientDemographicPatientId : Poct1A2Operation
         // missing patient segment yields a null PID.
         if (message is OslerOriginPDIDR01 idResponse)
         {
-            var patientList = new PoctOslerOriginPatientDemographicPatientId
+            var query = new PoctOslerOriginPatientDemographicPatientId
             {
                 Patient = new PoctPatient
                 {
                     PID = idResponse.Pt?.PtPatientId?.V
                 }
             };
-            await commands.SaveOslerOriginPatientDemographicsQuery.Run(patientList);
+            await commands.SaveOslerOriginPatientDemographicsQuery.Run(query);
         }
 
         // The device's EOT or ESC ends this exchange and moves on to sending patients; an
