@@ -12,8 +12,7 @@ public class PoctConfig
     /// </summary>
     public bool GetValueOrDefaultAndCompare(string valueSearched, string key, string defaultValue)
     {
-        var result = GetValueOrDefault(key, defaultValue);
-        return string.Equals(result, valueSearched);
+        return string.Equals(GetValueOrDefault(key, defaultValue), valueSearched);
     }
     /// <summary>
     /// ConfigValues must be set before this is called.

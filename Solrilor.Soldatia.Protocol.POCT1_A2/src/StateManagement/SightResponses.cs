@@ -80,7 +80,7 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
                 return null;
             }
 
-            var result = new DtvSight
+            return new DtvSight
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = "SET_CONFIGURATION" } },
@@ -91,8 +91,6 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
                     CfgDisplayUnitsCd = new CfgDisplayUnitsCd { V = config.Units },
                 }
             };
-
-            return result;
         }
 
         /// <summary>
@@ -301,13 +299,11 @@ namespace Solrilor.Soldatia.Protocol.POCT1_A2.StateManagement
         /// </summary>
         private static DtvSight GetBaseDirective(string directiveCommand, GlobalState state, ZonedDateTime currentDateTime)
         {
-            var result = new DtvSight
+            return new DtvSight
             {
                 Hdr = new Hdr(currentDateTime, state.CurrentMessageNumber),
                 Dtv = new Dtv { DtvCommandCd = new DtvCommandCd { V = directiveCommand } },
             };
-
-            return result;
         }
     }
 }
