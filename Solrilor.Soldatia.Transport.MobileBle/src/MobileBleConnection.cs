@@ -45,7 +45,7 @@ public class MobileBleConnection : ITransport
     private readonly BleConnectionConfiguration _configuration;
 
     private readonly List<BleCharacteristicInfo> _discoveredCharacteristics = new();
-    private readonly List<IDisposable> _notifySubsciptions = new();
+    private readonly List<IDisposable> _notifySubscriptions = new();
 
     private IPeripheral? _device;
     private BleCharacteristicInfo? _readCharacteristic;
@@ -255,11 +255,11 @@ public class MobileBleConnection : ITransport
         foreach (var (service, characteristics) in _configuration.Services)
             foreach (var (characteristicUuid, _) in characteristics)
             {
-                var serviceUUID = service.ToUUID();
-                var characteristicUUID = characteristicUuid.ToUUID();
+                var serviceUuidText = service.ToUUID();
+                var characteristicUuidText = characteristicUuid.ToUUID();
 
                 var discoveredCharacteristic = await _device!
-                    .GetCharacteristicAsync(serviceUUID, characteristicUUID, token)
+                    .GetCharacteristicAsync(serviceUuidText, characteristicUuidText, token)
                     .ToObservable()
                     .Timeout(TimeSpan.FromSeconds(5))
                     .ToTask()
@@ -268,12 +268,12 @@ public class MobileBleConnection : ITransport
                 if (discoveredCharacteristic is null)
                 {
                     throw new IOException(
-                        $"Cannot find required characteristic {characteristicUUID} in service {serviceUUID}");
+                        $"Cannot find required characteristic {characteristicUuidText} in service {serviceUuidText}");
                 }
                 else
                 {
-                    _logger.Debug("-> Discovered characteristic {0} on service {1}", characteristicUUID,
-                        serviceUUID);
+                    _logger.Debug("-> Discovered characteristic {0} on service {1}", characteristicUuidText,
+                        serviceUuidText);
                     _discoveredCharacteristics.Add(discoveredCharacteristic);
                 }
             }
@@ -378,7 +378,7 @@ public class MobileBleConnection : ITransport
                 }
             });
 
-        _notifySubsciptions.Add(subscription);
+        _notifySubscriptions.Add(subscription);
     }
 
     /// <summary>
@@ -408,18 +408,18 @@ public class MobileBleConnection : ITransport
     /// </summary>
     private void CleanUp()
     {
-        foreach (var subsciption in _notifySubsciptions.ToList())
+        foreach (var subscription in _notifySubscriptions.ToList())
         {
             try
             {
-                subsciption?.Dispose();
+                subscription?.Dispose();
             }
             catch
             {
             }
         }
 
-        _notifySubsciptions.Clear();
+        _notifySubscriptions.Clear();
         _readCharacteristic = null;
         _writeCharacteristic = null;
         _discoveredCharacteristics?.Clear();

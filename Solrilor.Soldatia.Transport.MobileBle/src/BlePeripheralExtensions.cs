@@ -5,7 +5,7 @@ using Shiny.BluetoothLE;
 
 namespace Solrilor.Soldatia.Transport.MobileBle;
 
-internal static class BlePheripheralExtensions
+internal static class BlePeripheralExtensions
 {
     /// <summary>
     /// Throws FormatException if the string is not a valid Guid.
