@@ -30,14 +30,14 @@ namespace Solrilor.Languages.Core
             foreach (var table in model.Keys)
             {
                 // Every top-level item must be a table; a bare key at the root throws here.
-                var t = model[table] as TomlTable 
+                var tableModel = model[table] as TomlTable 
                     ?? throw new InvalidCastException(
-                        $"Could not cast object of type {model[table].GetType()} to Tomlable");
-                entries.Add(table, new Dictionary<string, string>(t.Keys.Count));
-                foreach (var translation in t.Keys)
+                        $"Could not cast object of type {model[table].GetType()} to TomlTable");
+                entries.Add(table, new Dictionary<string, string>(tableModel.Keys.Count));
+                foreach (var translation in tableModel.Keys)
                 {
                     // Non-string values become null rather than failing.
-                    var entry = t[translation] as string;
+                    var entry = tableModel[translation] as string;
                     entries[table].Add(translation, entry);
                 }
             }

@@ -50,16 +50,16 @@ namespace Solrilor.Languages.GoogleSheetsApi
                 .ToArray()
                 .Select(x => x[..^5])
                 .ToArray();
-            List<string> cutureName = new List<string>();
+            List<string> languageNames = new List<string>();
             foreach(var file in fileNames)
             {
                 // The file name must match a culture name exactly, or the lookup yields null and
                 // reading EnglishName throws.
                 var name = Array.Find(System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures), x => x.Name == file)
                     .EnglishName;
-                cutureName.Add(name);
+                languageNames.Add(name);
             }
-            RangeData data = new RangeData(cutureName);
+            RangeData data = new RangeData(languageNames);
             var parsedLanguages = new List<TableLanguage>();
 
             // Merges pairwise into one accumulated list: file 0 is read first, then each following

@@ -75,10 +75,10 @@ namespace Solrilor.Languages.GoogleSheetsApi
                     // formulas.
                     var valueInputOption = ValueInputOptionEnum.RAW;
                     var value = new ValueRange();
-                    var Header = new List<object>();
-                    Header.Add("Key");
-                    Header.AddRange(item.Value.Languages);
-                    value.Values = new List<IList<object>> { Header };
+                    var header = new List<object>();
+                    header.Add("Key");
+                    header.AddRange(item.Value.Languages);
+                    value.Values = new List<IList<object>> { header };
                     foreach (var translationLanguage in item.Value.LanguageDict)
                     {
                         var module = new List<object>() { translationLanguage.TableName };
@@ -93,9 +93,9 @@ namespace Solrilor.Languages.GoogleSheetsApi
                     }
                     var request = _service.Spreadsheets.Values.Update(value, sheetId, range);
                     request.ValueInputOption = valueInputOption;
-                    var reponse = await request.ExecuteAsync();
+                    var response = await request.ExecuteAsync();
                     // A null response ends the whole fill, leaving later modules unwritten.
-                    if (reponse == null)
+                    if (response == null)
                         return;
                 }
             }

@@ -36,13 +36,13 @@ namespace Solrilor.Languages.GoogleSheetsApi
         {
             var index = data.Languages.IndexOf(desiredLanguage) - 1;
             using StreamWriter stream = new(filePath);
-            foreach (var sections in data.LanguageDict)
+            foreach (var section in data.LanguageDict)
             {
-                stream.WriteLine("[" + sections.TableName + "]");
-                foreach (var key in sections.Language)
+                stream.WriteLine("[" + section.TableName + "]");
+                foreach (var entry in section.Language)
                 {
                     // Values are written between quotes with TOML escaping.
-                    stream.WriteLine(key.Key + " = " + "\"" + EscapeTomlString(key.Value[index]) + "\"");
+                    stream.WriteLine(entry.Key + " = " + "\"" + EscapeTomlString(entry.Value[index]) + "\"");
                 }
             }
         }
@@ -93,14 +93,14 @@ namespace Solrilor.Languages.GoogleSheetsApi
                 }
                 mergedLanguage = new TableLanguage();
                 mergedLanguage.TableName = firstLanguage[i].TableName;
-                foreach (var value in firstLanguage[i].Language)
+                foreach (var entry in firstLanguage[i].Language)
                 {
                     var newValue = new List<string>();
-                    newValue.AddRange(value.Value);
+                    newValue.AddRange(entry.Value);
                     // A key missing from the second table gives a null list here and AddRange
                     // throws.
-                    newValue.AddRange(secondLanguage[i].Language.FirstOrDefault(x => x.Key == value.Key).Value);
-                    mergedLanguage.AddNewEntry(value.Key, newValue);
+                    newValue.AddRange(secondLanguage[i].Language.FirstOrDefault(x => x.Key == entry.Key).Value);
+                    mergedLanguage.AddNewEntry(entry.Key, newValue);
                 }
             }
             languages.Add(mergedLanguage);

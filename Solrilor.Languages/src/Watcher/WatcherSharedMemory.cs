@@ -20,11 +20,11 @@ namespace Solrilor.Languages.Watcher
             _filePath = filePath;
             // Named mutexes reject path separators, so colons and slashes are stripped; for
             // example "C:\tmp\mem" becomes "Ctmpmem" and "/tmp/mem" becomes "tmpmem".
-            string pathHash = filePath
+            string mutexName = filePath
                 .Replace(":", "")
                 .Replace("\\", "")
                 .Replace("/", "");
-            _watcherMutex = new Mutex(false, pathHash);
+            _watcherMutex = new Mutex(false, mutexName);
             Initialize(filePath);
         }
 

@@ -27,10 +27,10 @@ namespace Solrilor.Languages.Core.Generation
         {
             // Get executing assembly. Find the embedded resource templates.
             var assembly = Assembly.GetExecutingAssembly();
-            var resourceName = assembly.GetName().Name;
+            var assemblyName = assembly.GetName().Name;
             string source;
             var stream = assembly
-                .GetManifestResourceStream($"{resourceName}.Core.Templates.{templateName}.sbntxt");
+                .GetManifestResourceStream($"{assemblyName}.Core.Templates.{templateName}.sbntxt");
             using (StreamReader reader = new StreamReader(stream))
             {
                 source = reader.ReadToEnd();

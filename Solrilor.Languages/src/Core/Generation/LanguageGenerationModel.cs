@@ -48,9 +48,9 @@ namespace Solrilor.Languages.Core.Generation
 
             // The first file is the reference: only its sections and keys are generated, and keys
             // that exist only in other files are ignored.
-            var enFile = sourceFiles.First();
+            var referenceFile = sourceFiles.First();
 
-            foreach (var section in enFile.Entries)
+            foreach (var section in referenceFile.Entries)
             {
                 var entries = new Dictionary<string, Dictionary<string, string>>(section.Value.Count);
 
@@ -77,11 +77,11 @@ namespace Solrilor.Languages.Core.Generation
         {
             // For "Acme.Web" this gives namespace "Acme.Web.Languages", class "WebTranslation" and
             // property "webTranslation".
-            string rootClientNamespace = rootNamespace.Split('.').Last();
+            string namespaceLastSegment = rootNamespace.Split('.').Last();
 
             Namespace = $"{rootNamespace}.Languages";
-            ClassName = $"{rootClientNamespace}Translation";
-            ClientPropertyName = $"{rootClientNamespace.ToLower()}Translation";
+            ClassName = $"{namespaceLastSegment}Translation";
+            ClientPropertyName = $"{namespaceLastSegment.ToLower()}Translation";
             Sections = new List<LanguageGenerationSection>();
             LanguagesStoreType = languagesStoreType;
             UseServerInterceptor = useServerInterceptor;
