@@ -50,11 +50,11 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
                 // Splits on the first '.' only, so "3.12" gives "3" and then "03", while "10.5"
                 // gives "10" unchanged. A version with no '.' makes IndexOf return -1, and
                 // Substring then throws ArgumentOutOfRangeException.
-                int startIndex = ConnectorVersion.IndexOf('.');
-                string mainVersion = ConnectorVersion.Substring(0, startIndex);
+                int dotIndex = ConnectorVersion.IndexOf('.');
+                string mainVersion = ConnectorVersion.Substring(0, dotIndex);
                 // Only a one-character major part gets padded, so the result has at least two
                 // characters. A leading '.' leaves an empty part, which becomes "0".
-                if (startIndex > 1)
+                if (dotIndex > 1)
                 {
                     return mainVersion;
                 }
@@ -70,9 +70,9 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
             get
             {
                 // Everything after the first '.' is kept, dots included: "3.12.4" gives "12.4".
-                // With no '.', startIndex is -1 and the whole string comes back.
-                int startIndex = ConnectorVersion.IndexOf('.');
-                return ConnectorVersion.Substring(startIndex + 1, ConnectorVersion.Length - startIndex - 1);
+                // With no '.', dotIndex is -1 and the whole string comes back.
+                int dotIndex = ConnectorVersion.IndexOf('.');
+                return ConnectorVersion.Substring(dotIndex + 1, ConnectorVersion.Length - dotIndex - 1);
             }
         }
 

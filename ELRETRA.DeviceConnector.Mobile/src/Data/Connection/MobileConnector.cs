@@ -13,12 +13,12 @@ public class MobileConnector : Connector
     /// </summary>
     public override string GenerateName()
     {
-        var androidId = AdvertisingId.Current;
+        var advertisingId = AdvertisingId.Current;
 
         if (!string.IsNullOrEmpty(_cachedGeneratedName))
             return _cachedGeneratedName;
 
-        _cachedGeneratedName = DeviceInfo.Current.Name + "-" + androidId;
+        _cachedGeneratedName = DeviceInfo.Current.Name + "-" + advertisingId;
 
         return _cachedGeneratedName;
     }

@@ -162,14 +162,12 @@ public class MobileInstrumentFactory : IInstrumentFactory
                     case ProtocolType.MICRO_INR_BLE_US:
                         {
                             var bleParameters = TransportConfiguration.Deserialize<BleConfiguration>(transport.Configuration.ToString()!)!;
-                            var connection = new MobileBlePairedParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger);
-                            return connection.Transport;
+                            return new MobileBlePairedParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger).Transport;
                         }
                     case ProtocolType.DIASPECT_TM_2_0:
                         {
                             var bleParameters = TransportConfiguration.Deserialize<BleConfiguration>(transport.Configuration.ToString()!)!;
-                            var connection = new MobileBleScanningParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger);
-                            return connection.Transport;
+                            return new MobileBleScanningParser(_bleManager, connectionUniqueName, bleParameters.BleConfig, logger).Transport;
                         }
                 }
                 break;

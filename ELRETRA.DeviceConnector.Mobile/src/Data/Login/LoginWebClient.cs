@@ -17,11 +17,11 @@ public class LoginWebClient
         if (config == null)
             throw new ArgumentNullException(nameof(config));
 
-        if (!Uri.TryCreate(config.Address, UriKind.Absolute, out var webSuffix))
+        if (!Uri.TryCreate(config.Address, UriKind.Absolute, out var baseAddress))
             throw new ArgumentException("Invalid address format!");
 
         _webClient = GetHttpClient(config.ProxySettings);
-        _webClient.BaseAddress = webSuffix;
+        _webClient.BaseAddress = baseAddress;
     }
 
     public async Task<UserLoginStatus> Login(LoginModel model)
