@@ -18,8 +18,8 @@ using Xunit;
 namespace Solrilor.Soldatia.Tests;
 
 /// <summary>
-/// The 014 BLE transport on described peripherals (Shiny stand-in), joined with the protocols the way 002's
-/// MobileInstrumentFactory and 001's ConnectorService join them, run by a ConnectionListener.
+/// The Solrilor.Soldatia.Transport.MobileBle BLE transport on described peripherals (Shiny stand-in), joined with the protocols the way ELRETRA.DeviceConnector.Mobile's
+/// MobileInstrumentFactory and ELRETRA.DeviceConnector.Core's ConnectorService join them, run by a ConnectionListener.
 /// </summary>
 public class BleConversationTests
 {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Poct.Tests;
 
 /// <summary>
-/// A POCT1-A2 device conversation through the protocol class in the 004 engine, over the loopback transport.
+/// A POCT1-A2 device conversation through the protocol class in the Solrilor.Soldatia.Core engine, over the loopback transport.
 /// </summary>
 public class ProtocolTests
 {

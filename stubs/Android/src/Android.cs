@@ -1,4 +1,4 @@
-// Stand-in for the Android platform types 002 uses (Mono.Android): application and activity, the system Bluetooth
+// Stand-in for the Android platform types ELRETRA.DeviceConnector.Mobile uses (Mono.Android): application and activity, the system Bluetooth
 // service, and the attributes and enums Android reads from the manifest. One process plays one phone.
 using Android.Bluetooth;
 

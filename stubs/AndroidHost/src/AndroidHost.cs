@@ -1,4 +1,4 @@
-// Stand-in for Android's part in running the mobile app (002), as no Android device is here. Like Android it creates
+// Stand-in for Android's part in running the mobile app (ELRETRA.DeviceConnector.Mobile), as no Android device is here. Like Android it creates
 // the [Application] class, which builds the app through MauiProgram.CreateMauiApp(), and starts the launcher activity,
 // which shows the app's window. It then plays that window's BlazorWebView: it serves the web view's host page and root
 // components to a browser with ASP.NET Core interactive-server Blazor, using the services the app registered (its

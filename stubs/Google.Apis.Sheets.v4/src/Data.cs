@@ -1,5 +1,5 @@
 // Stand-in for the data classes of Google.Apis.Sheets.v4 (the Google Sheets API client, not served here):
-// only the members Solrilor.Languages (015) uses.
+// only the members Solrilor.Languages uses.
 using System.Collections.Generic;
 
 namespace Google.Apis.Sheets.v4.Data

@@ -1,5 +1,5 @@
 // Stand-in for Google.Apis.Sheets.v4 (the Google Sheets API client, not served here): only the members
-// Solrilor.Languages (015) calls. Each spreadsheet is kept in the local file <dir>/<spreadsheetId>.json,
+// Solrilor.Languages calls. Each spreadsheet is kept in the local file <dir>/<spreadsheetId>.json,
 // where <dir> is the environment variable GOOGLE_SHEETS_DIR or else <temp>/google-sheets, so an upload
 // and a later download meet. The file maps each sheet title to its rows of cells, e.g.
 // {"Mobile": [["Key", "English"], ["Client"], ["LogIn", "Log in"]]}; a spreadsheet with an empty

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.AspNetCore.Components.WebView.Maui (not served): the members 002 uses. A BlazorWebView names
+// Stand-in for Microsoft.AspNetCore.Components.WebView.Maui (not served): the members ELRETRA.DeviceConnector.Mobile uses. A BlazorWebView names
 // its host page and the root components to put into it; whoever plays the web view (stubs/AndroidHost) serves them
 // with the services the app registered.
 using System.Collections.ObjectModel;

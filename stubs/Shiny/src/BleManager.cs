@@ -1,5 +1,5 @@
 // Stand-in for Shiny.BluetoothLE 3.x (not served here): a BLE adapter whose peripherals are described by a run or a
-// test (PeripheralDescription) instead of radio. Only the members 014 calls.
+// test (PeripheralDescription) instead of radio. Only the members Solrilor.Soldatia.Transport.MobileBle calls.
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 

@@ -1,4 +1,4 @@
-// Stand-in for Shiny.Core 3.x (not served here): the members that 014 and 002 call.
+// Stand-in for Shiny.Core 3.x (not served here): the members that Solrilor.Soldatia.Transport.MobileBle and ELRETRA.DeviceConnector.Mobile call.
 using System.Reactive.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;

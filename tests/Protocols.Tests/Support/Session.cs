@@ -7,7 +7,7 @@ using Xunit;
 namespace Solrilor.Soldatia.Tests.Support;
 
 /// <summary>
-/// One protocol running in the 004 engine (Device) over the loopback transport; the test plays the device.
+/// One protocol running in the Solrilor.Soldatia.Core engine (Device) over the loopback transport; the test plays the device.
 /// </summary>
 public sealed class Session : IDisposable
 {
