@@ -147,7 +147,7 @@ public abstract class DeviceDefinition : ICloneable
         bool inlinedPrimaryFirst = false, 
         bool twoLevelQcMaterialsLimits = false, 
         MaterialGroup materialGroup = default, 
-        QCMaterialLevel[] qcModes = null, 
+        QCMaterialLevel[] qcMaterialsLevels = null, 
         Dictionary<Unit, Dictionary<QCMaterialLevel, QcMaterialPredefinedLimit>> qcMaterialsPredefinedLimits = null, 
         int qcMaterialMaxLotLength = 0, 
         int testMaterialMaxLotLength = 0,
@@ -171,7 +171,7 @@ public abstract class DeviceDefinition : ICloneable
         InlinedPrimaryFirst = inlinedPrimaryFirst;
         TwoLevelQcMaterialsLimits = twoLevelQcMaterialsLimits;
         MaterialGroup = materialGroup;
-        QcMaterialsLevels = qcModes;
+        QcMaterialsLevels = qcMaterialsLevels;
         QcMaterialsPredefinedLimits = qcMaterialsPredefinedLimits;
         QcMaterialMaxLotLength = qcMaterialMaxLotLength;
         TestMaterialMaxLotLength = testMaterialMaxLotLength;

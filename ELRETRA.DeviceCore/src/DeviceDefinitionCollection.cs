@@ -33,10 +33,10 @@ public static class DeviceDefinitionCollection
     {
         // Each assembly adds its definitions to those already in All.
         var merged = new Dictionary<DeviceType, DeviceDefinition>(All);
-        foreach (var dc in assemblies)
+        foreach (var assembly in assemblies)
         {
             // Load all types which inherit DeviceDefinition.
-            var loaded = dc.DefinedTypes.Where(x => typeof(DeviceDefinition).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract)
+            var loaded = assembly.DefinedTypes.Where(x => typeof(DeviceDefinition).IsAssignableFrom(x) && !x.IsInterface && !x.IsAbstract)
                 .Select(Activator.CreateInstance)
                 .Cast<DeviceDefinition>()
                 .ToDictionary(x => x.DeviceType, x => x);

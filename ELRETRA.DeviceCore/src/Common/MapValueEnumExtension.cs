@@ -16,19 +16,19 @@ public static class MapValueEnumExtension
     {
         var type = typeof(T);
         var key = (type, value);
-        if (_cache.TryGetValue(key, out var enumValue))
+        if (_cache.TryGetValue(key, out var cachedMapValue))
         {
-            return enumValue;
+            return cachedMapValue;
         }
 
         // A member without MapValue maps to an empty string, and that result is cached too. A
         // value that is not a named member would make GetMember return an empty array and throw
         // here.
-        var fi = type.GetMember(value.ToString())[0].GetCustomAttribute<MapValueAttribute>();
+        var mapValueAttribute = type.GetMember(value.ToString())[0].GetCustomAttribute<MapValueAttribute>();
         var mapValue = string.Empty;
-        if (fi?.Value != null)
+        if (mapValueAttribute?.Value != null)
         {
-            mapValue = (string)fi.Value;
+            mapValue = (string)mapValueAttribute.Value;
         }
 
         _cache.TryAdd(key, mapValue);

@@ -127,8 +127,8 @@ public static class MaterialGroupCollection
     /// </summary>
     public static bool IsInGroup(MaterialGroup group, DeviceType type)
     {
-        var isValid = _materialGroupCollection.GetValueOrDefault(group);
-        return isValid != null && isValid.Contains(type);
+        var groupDevices = _materialGroupCollection.GetValueOrDefault(group);
+        return groupDevices != null && groupDevices.Contains(type);
     }
     
     /// <summary>

@@ -11,6 +11,6 @@ public abstract class TransportConfiguration
     /// Deserialization needs the concrete type T, since the JSON carries no type discriminator
     /// here.
     /// </summary>
-    public static T Deserialize<T>(string obj) where T : TransportConfiguration
-        => JsonConvert.DeserializeObject<T>(obj);
+    public static T Deserialize<T>(string json) where T : TransportConfiguration
+        => JsonConvert.DeserializeObject<T>(json);
 }
