@@ -44,7 +44,7 @@ public class ProtocolDefinition
     {
         // Every ProtocolType needs an entry here, or a definition using it throws on construction.
         // The four MicroINR variants share one command set.
-        ProtocolCapabilities protocolCapabilities = protocolType switch
+        return protocolType switch
         {
             ProtocolType.DIASPECT_TM => new ProtocolCapabilitiesBuilder(typeof(DiaspectCommandDefinitions)).Build(),
             ProtocolType.DIASPECT_TM_2_0 => new ProtocolCapabilitiesBuilder(typeof(DiaspectEnhancedCommandDefinitions)).Build(),
@@ -59,7 +59,5 @@ public class ProtocolDefinition
             ProtocolType.ASTM => new ProtocolCapabilitiesBuilder(typeof(AstmCommandDefinitions)).Build(),
             _ => throw new SwitchExpressionException(protocolType)
         };
-
-        return protocolCapabilities;
     }
 }
