@@ -571,9 +571,9 @@ public class ConnectorService
                     var observationResultOrus = new List<PatientObservationResultOru>(testResults.Count);
                     int setId = 1;
 
-                    foreach (IGrouping<(string TestName, string LotNumber), LisTestResult> testGroupByTestNameAndSpecimenPosition in testResults)
+                    foreach (IGrouping<(string TestName, string LotNumber), LisTestResult> testGroupByTestNameAndLotNumber in testResults)
                     {
-                        LisTestResult testResultInfo = testGroupByTestNameAndSpecimenPosition.First();
+                        LisTestResult testResultInfo = testGroupByTestNameAndLotNumber.First();
 
                         observationResultOrus.Add(new PatientObservationResultOru(new ObservationRequest
                         (new CodedWithExceptions
@@ -591,7 +591,7 @@ public class ConnectorService
                         {
                             // OBX and specimen set ids restart at 1 inside each test/lot group.
                             // For example, three results of one group get "1", "2", "3".
-                            ObservationResults = testGroupByTestNameAndSpecimenPosition.Select((r, i) => new ObservationResult(new CodedWithExceptions { Identifier = r.TestName }, "F")
+                            ObservationResults = testGroupByTestNameAndLotNumber.Select((r, i) => new ObservationResult(new CodedWithExceptions { Identifier = r.TestName }, "F")
                             {
                                 SetId = (i + 1).ToString(),
                                 ValueType = "NM",
@@ -600,7 +600,7 @@ public class ConnectorService
                                 Units = new CodedWithExceptions { Identifier = r.Unit.GetMapValue() },
                                 InterpretationCodes = new CodedWithExceptions { Identifier = r.InstrumentFlag }
                             }).ToList(),
-                            Specimens = testGroupByTestNameAndSpecimenPosition.Select((r, i) => new Specimen(
+                            Specimens = testGroupByTestNameAndLotNumber.Select((r, i) => new Specimen(
                                     new CodedWithExceptions
                                     {
                                         // required in hl7 2.4 but was not required in hl7 2.5.1
@@ -666,16 +666,16 @@ public class ConnectorService
 
                 foreach (IGrouping<(string TestName, string LotNumber), LisQCTestResult> testGroup in testGroups)
                 {
-                    LisQCTestResult patientInfo = testGroup.First();
+                    LisQCTestResult firstQcResult = testGroup.First();
 
                     patientObservationResultOrus.Add(new PatientObservationResultOru(new ObservationRequest
                     (new CodedWithExceptions
                     {
-                        Identifier = patientInfo.TestName
+                        Identifier = firstQcResult.TestName
                     })
                     {
                         SetId = setId.ToString(),
-                        SpecimenSource = patientInfo.LotNumber
+                        SpecimenSource = firstQcResult.LotNumber
                     })
                     {
                         ObservationResults = testGroup.Select((r, i) => new ObservationResult(new CodedWithExceptions { Identifier = r.TestName }, "F")

@@ -101,7 +101,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 var analysisParameter = result.AnalysisParameterID?.ParameterName;
                 if (!string.IsNullOrEmpty(analysisParameter))
                 {
-                    var testValue = new PoctH100iValueResult
+                    var parameterResult = new PoctH100iValueResult
                     {
                         Value = result.DataValue,
                         DelutionRatio = int.TryParse(result.AnalysisParameterID!.DilutionRatio, out var ratio) ? ratio : null,
@@ -111,67 +111,67 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                     switch (analysisParameter)
                     {
                         case "WBC":
-                            h100iValue.Wbc = testValue;
+                            h100iValue.Wbc = parameterResult;
                             continue;
                         case "RBC":
-                            h100iValue.Rbc = testValue;
+                            h100iValue.Rbc = parameterResult;
                             continue;
                         case "HGB":
-                            h100iValue.Hgb = testValue;
+                            h100iValue.Hgb = parameterResult;
                             continue;
                         case "HCT":
-                            h100iValue.Hct = testValue;
+                            h100iValue.Hct = parameterResult;
                             continue;
                         case "MCV":
-                            h100iValue.Mcv = testValue;
+                            h100iValue.Mcv = parameterResult;
                             continue;
                         case "MCH":
-                            h100iValue.Mch = testValue;
+                            h100iValue.Mch = parameterResult;
                             continue;
                         case "MCHC":
-                            h100iValue.Mchc = testValue;
+                            h100iValue.Mchc = parameterResult;
                             continue;
                         case "PLT":
-                            h100iValue.Plt = testValue;
+                            h100iValue.Plt = parameterResult;
                             continue;
                         case "LYM%":
-                            h100iValue.LyM_Percent = testValue;
+                            h100iValue.LyM_Percent = parameterResult;
                             continue;
                         case "MXD%":
-                            h100iValue.MxD_Percent = testValue;
+                            h100iValue.MxD_Percent = parameterResult;
                             continue;
                         case "NEUT%":
-                            h100iValue.NeuT_Percent = testValue;
+                            h100iValue.NeuT_Percent = parameterResult;
                             continue;
                         case "LYM#":
-                            h100iValue.Lym = testValue;
+                            h100iValue.Lym = parameterResult;
                             continue;
                         case "MXD#":
-                            h100iValue.Mxd = testValue;
+                            h100iValue.Mxd = parameterResult;
                             continue;
                         case "NEUT#":
-                            h100iValue.Neut = testValue;
+                            h100iValue.Neut = parameterResult;
                             continue;
                         case "RDW-SD":
-                            h100iValue.RdW_SD = testValue;
+                            h100iValue.RdW_SD = parameterResult;
                             continue;
                         case "RDW-CV":
-                            h100iValue.RdW_CV = testValue;
+                            h100iValue.RdW_CV = parameterResult;
                             continue;
                         case "PDW":
-                            h100iValue.Pdw = testValue;
+                            h100iValue.Pdw = parameterResult;
                             continue;
                         case "MPV":
-                            h100iValue.Mpv = testValue;
+                            h100iValue.Mpv = parameterResult;
                             continue;
                         case "P-LCR":
-                            h100iValue.P_LCR = testValue;
+                            h100iValue.P_LCR = parameterResult;
                             continue;
                         case "W-SMV":
-                            h100iValue.W_SMV = testValue;
+                            h100iValue.W_SMV = parameterResult;
                             continue;
                         case "W-LMV":
-                            h100iValue.W_LMV = testValue;
+                            h100iValue.W_LMV = parameterResult;
                             continue;
                     }
                 }

@@ -53,7 +53,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                     var comparableTest = new BiosenCLineComparableTest(instant, x.SampleAssignment, result.GlucoseValue, result.LactateValue, specimenType);
                     // A test whose time falls in the last two minutes is always sent again, even
                     // if it matches the cache; only older repeats are skipped as already sent.
-                    if (!IsSameDateTime(clock.GetCurrentInstant(), instant) && testComparerCollection.TestWasSentByDevice(deviceId, comparableTest))
+                    if (!IsWithinLastTwoMinutes(clock.GetCurrentInstant(), instant) && testComparerCollection.TestWasSentByDevice(deviceId, comparableTest))
                     {
                         return;
                     }
@@ -101,7 +101,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                     var comparableTest = new BiosenCLineComparableTest(instant, x.SampleAssignment, result.GlucoseValue, result.LactateValue, specimenType);
                     // Same two-minute rule as for patient results: a recent QC result is never
                     // dropped as a duplicate.
-                    if (!IsSameDateTime(clock.GetCurrentInstant(), instant) && testComparerCollection.TestWasSentByDevice(deviceId, comparableTest))
+                    if (!IsWithinLastTwoMinutes(clock.GetCurrentInstant(), instant) && testComparerCollection.TestWasSentByDevice(deviceId, comparableTest))
                     {
                         return;
                     }
@@ -232,7 +232,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
         /// Равенство даты/времени
         /// Запись будет считаться идентичной, если она была вставлена в течении 2 минут
         /// </summary>
-        private static bool IsSameDateTime(Instant now, Instant testTime)
+        private static bool IsWithinLastTwoMinutes(Instant now, Instant testTime)
         {
             // The window is open at the start and closed at now: a test time in the future or
             // exactly two minutes old does not count.

@@ -95,17 +95,17 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 List<ReceivedOrder> receivedOrders = new List<ReceivedOrder>();
                 // One ReceivedOrder is built per order group, and each keeps its own control code,
                 // status and location.
-                foreach (GeneralOrderOrder gco in orm.GeneralOrderOrders)
+                foreach (GeneralOrderOrder order in orm.GeneralOrderOrders)
                 {
-                    string orderControl = gco.CommonOrder.OrderControl;
-                    string? orderStatus = gco.CommonOrder.OrderStatus;
-                    string? location = gco.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
+                    string orderControl = order.CommonOrder.OrderControl;
+                    string? orderStatus = order.CommonOrder.OrderStatus;
+                    string? location = order.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
                     // The placer order number from the common order is tried first, then the one
                     // from the observation request.
-                    string? originOrderLisId = GetOrderLisId(gco.CommonOrder, gco.OrderDetails?.ObservationRequest);
+                    string? originOrderLisId = GetOrderLisId(order.CommonOrder, order.OrderDetails?.ObservationRequest);
                     // For ORM, the observation request sits under OrderDetails. Its universal
                     // service identifier becomes the result type.
-                    string orderTestRequestLisId = gco.OrderDetails?.ObservationRequest.UniversalServiceIdentifier.Identifier!;
+                    string orderTestRequestLisId = order.OrderDetails?.ObservationRequest.UniversalServiceIdentifier.Identifier!;
                     receivedOrders.Add(new ReceivedOrder
                     {
                         OrderControlRaw = orderControl,
@@ -185,15 +185,15 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 {
                     List<ReceivedOrder> receivedOrders = new List<ReceivedOrder>();
                     // OML nests the observation request one level deeper, under
-                    // gco.ObservationRequest.ObservationRequest.
-                    foreach (OrderOml gco in oml.Orders)
+                    // order.ObservationRequest.ObservationRequest.
+                    foreach (OrderOml order in oml.Orders)
                     {
-                        string orderControl = gco.CommonOrder.OrderControl;
-                        string? orderStatus = gco.CommonOrder.OrderStatus;
-                        string? location = gco.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
-                        string? originOrderLisId = GetOrderLisId(gco.CommonOrder, gco.ObservationRequest?.ObservationRequest);
+                        string orderControl = order.CommonOrder.OrderControl;
+                        string? orderStatus = order.CommonOrder.OrderStatus;
+                        string? location = order.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
+                        string? originOrderLisId = GetOrderLisId(order.CommonOrder, order.ObservationRequest?.ObservationRequest);
                         // When an OML order has no observation request, the result type is null.
-                        string? orderTestRequestLisId = gco.ObservationRequest?.ObservationRequest.UniversalServiceIdentifier.Identifier;
+                        string? orderTestRequestLisId = order.ObservationRequest?.ObservationRequest.UniversalServiceIdentifier.Identifier;
                         receivedOrders.Add(new ReceivedOrder
                         {
                             OrderControlRaw = orderControl,
@@ -274,18 +274,18 @@ namespace ELRETRA.DeviceConnector.Core.Commands
         {
             // Only the first '^' component is kept, so "A^B^C" gives the Pid "A". A missing field
             // gives null.
-            string? patientIdentifierList = tableData.Fields.ElementAtOrDefault(0)?.Value != null ? tableData.Fields[0].Value.Split('^').FirstOrDefault() : null;
+            string? pid = tableData.Fields.ElementAtOrDefault(0)?.Value != null ? tableData.Fields[0].Value.Split('^').FirstOrDefault() : null;
             // The first component of the name field is taken as the surname. For "A^B^C", the
             // surname is "A".
-            string? patientName = tableData.Fields.ElementAtOrDefault(1)?.Value?.Split('^').FirstOrDefault();
+            string? surname = tableData.Fields.ElementAtOrDefault(1)?.Value?.Split('^').FirstOrDefault();
             // For the given name, the second name component is read from the parsed Components,
             // not by splitting Value. For "A^B^C", the given name is "B".
-            string? second = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(1)?.Value;
+            string? givenName = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(1)?.Value;
             string? birthDateRaw = tableData.Fields.ElementAtOrDefault(3)?.Value != null ? tableData.Fields[3].Value : null;
             string? sexRaw = tableData.Fields.ElementAtOrDefault(4)?.Value != null ? tableData.Fields[4].Value : null;
 
             // The middle name is the third name component. For "A^B^C", the middle name is "C".
-            string? middle = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(2)?.Value;
+            string? middleName = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(2)?.Value;
 
             // The birth date must be exactly in yyyyMMdd form with invariant culture. Any other
             // text leaves BirthDate null.
@@ -293,10 +293,10 @@ namespace ELRETRA.DeviceConnector.Core.Commands
 
             return new ReceivedPatient
             {
-                Pid = patientIdentifierList,
-                Surname = patientName,
-                Name = second,
-                MiddleName = middle,
+                Pid = pid,
+                Surname = surname,
+                Name = givenName,
+                MiddleName = middleName,
                 BirthDate = parsedBirthDate.Success ? parsedBirthDate.Value : null,
                 Sex = sexRaw,
             };
@@ -306,7 +306,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
         /// The placer order number from ORC wins over the one from OBR. The result is null only
         /// when both are missing.
         /// </summary>
-        private static string? GetOrderLisId(CommonOrder ocr, ObservationRequest? obr)
-            => ocr.PlacerOrderNumber?.Identifier ?? obr?.PlacerOrderNumber?.Identifier;
+        private static string? GetOrderLisId(CommonOrder orc, ObservationRequest? obr)
+            => orc.PlacerOrderNumber?.Identifier ?? obr?.PlacerOrderNumber?.Identifier;
     }
 }

@@ -142,9 +142,9 @@ public static class Lis2A2CommandsMapper
 
         // Deleted operators are left out, so the device only receives active ones along with their
         // expiry dates.
-        async Task<UpdateOperators> GetOperators(int device)
+        async Task<UpdateOperators> GetOperators(int deviceId)
         {
-            var response = await client.GetOperatorsAsync(device);
+            var response = await client.GetOperatorsAsync(deviceId);
             return new UpdateOperators(response.Operators
                 .Where(x => !x.Deleted)
                 .Select(x => new Operator(x.Id, x.Name, x.LastName, x.ExpireDate)).ToList(), response.NeedUpdate);
@@ -181,7 +181,7 @@ public static class Lis2A2CommandsMapper
         }
 
         // Events are accepted and discarded; the task completes without contacting the service.
-        Task SaveEvents(int c, DeviceEventCollection? __) => Task.CompletedTask;
+        Task SaveEvents(int deviceId, DeviceEventCollection? __) => Task.CompletedTask;
 
         // Current time is taken in the zone configured for this device, or the source's default
         // zone when none is set.

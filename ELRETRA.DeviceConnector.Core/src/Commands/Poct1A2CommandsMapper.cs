@@ -75,7 +75,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
 
         #region Operators and Patients Truncate
         private const int OPERATOR_TRUNCATE_NAME_KEY = 0;
-        private const int PATIENT_TRUNCAT_NAME_KEY = 1;
+        private const int PATIENT_TRUNCATE_NAME_KEY = 1;
         private const int OPERATOR_TRUNCATE_FIRST_NAME_KEY = 2; 
         private const int OPERATOR_TRUNCATE_LAST_NAME_KEY = 3;
         private const int OPERATOR_TRUNCATE_DEFAULT_VALUE = 25;
@@ -131,7 +131,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 new()
                 {
                     { OPERATOR_TRUNCATE_NAME_KEY, 20 },
-                    { PATIENT_TRUNCAT_NAME_KEY, 20 },
+                    { PATIENT_TRUNCATE_NAME_KEY, 20 },
                     { OPERATOR_TRUNCATE_FIRST_NAME_KEY, 20 },
                     { OPERATOR_TRUNCATE_LAST_NAME_KEY, 40 }
                 }
@@ -141,7 +141,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 new()
                 {
                     { OPERATOR_TRUNCATE_NAME_KEY, 40 },
-                    { PATIENT_TRUNCAT_NAME_KEY, 40 }
+                    { PATIENT_TRUNCATE_NAME_KEY, 40 }
                 }
             }
         };
@@ -183,7 +183,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                 out var truncateConstraints))
                         {
                             truncateConstraints
-                                .TryGetValue(PATIENT_TRUNCAT_NAME_KEY, out patientNameTruncateValue);
+                                .TryGetValue(PATIENT_TRUNCATE_NAME_KEY, out patientNameTruncateValue);
                         }
 
                         // Deferred LINQ: Any() below runs this projection once, and the list
@@ -934,11 +934,11 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                             // battery". Names are tried in Enum.GetNames order, so a shorter name
                             // that is contained in a longer one can win.
                             var alertMessage = Enum.GetNames(typeof(AlertMessage))
-                                .Where(alertMeessage => alertMeessage.StartsWith("Device"))
-                                .FirstOrDefault(alertMessage =>
+                                .Where(name => name.StartsWith("Device"))
+                                .FirstOrDefault(name =>
                                 {
                                     return deviceEvent.Description.Replace(" ", "")
-                                        .Contains(alertMessage.Replace("Device", ""), StringComparison.OrdinalIgnoreCase);
+                                        .Contains(name.Replace("Device", ""), StringComparison.OrdinalIgnoreCase);
                                 });
 
                             return new DeviceAlert
@@ -1005,7 +1005,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                 out var truncateConstraints))
                         {
                             truncateConstraints
-                                .TryGetValue(PATIENT_TRUNCAT_NAME_KEY, out patientNameTruncateValue);
+                                .TryGetValue(PATIENT_TRUNCATE_NAME_KEY, out patientNameTruncateValue);
                         }
 
                         var patients = result.Patients?
@@ -1556,15 +1556,15 @@ namespace ELRETRA.DeviceConnector.Core.Commands
             }
 
             // The number of spaces string.Join will insert between the remaining parts.
-            var operatorNameRelationalValue = nonEmptyNameParams.Length - 1;
-            var charactersPerNameVar = (truncateTo - operatorNameRelationalValue) / nonEmptyNameParams.Length;
+            var separatorCount = nonEmptyNameParams.Length - 1;
+            var charactersPerNameVar = (truncateTo - separatorCount) / nonEmptyNameParams.Length;
             charactersPerName = charactersPerNameVar;
 
             var names = nonEmptyNameParams.Select(n => n.Truncate(charactersPerNameVar));
-            var operatorName = string.Join(' ', names);
+            var joinedName = string.Join(' ', names);
             // The joined string is non-empty here because at least one part survived the filter.
-            return !string.IsNullOrEmpty(operatorName)
-                ? operatorName
+            return !string.IsNullOrEmpty(joinedName)
+                ? joinedName
                 : null;
 
         }

@@ -67,7 +67,7 @@ namespace ELRETRA.DeviceConnector.Core.Logs
         /// Puts the range in order and collapses a single day: (20240105, 20240103) becomes
         /// (20240103, 20240105), and (20240103, 20240103) becomes (20240103, null).
         /// </summary>
-        private (LocalDate FormattedDateFrom, LocalDate? FormattedDateTo) FixDateRange(LocalDate dateFrom, LocalDate? dateTo)
+        private (LocalDate DateFrom, LocalDate? DateTo) FixDateRange(LocalDate dateFrom, LocalDate? dateTo)
         {
             if (dateTo is not null)
             {
@@ -94,11 +94,11 @@ namespace ELRETRA.DeviceConnector.Core.Logs
                     .Select(filePath => new
                     {
                         FilePath = filePath,
-                        FormattedDate = GetDateFromPath(filePath)
+                        Date = GetDateFromPath(filePath)
                     })
-                    .Where(f => f.FormattedDate is not null &&
-                        dateFrom <= f.FormattedDate &&
-                        f.FormattedDate <= dateTo)
+                    .Where(f => f.Date is not null &&
+                        dateFrom <= f.Date &&
+                        f.Date <= dateTo)
                     .Select(f => f.FilePath)
                     .ToArray();
                 return filePaths;
