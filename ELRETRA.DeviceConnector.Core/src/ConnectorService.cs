@@ -564,7 +564,6 @@ public class ConnectorService
                     // becomes one observation request whose SetId runs 1, 2, ... within that
                     // patient.
                     List<IGrouping<(string TestName, string LotNumber), LisTestResult>> testResults = testGroup
-                        .Select(r => r)
                         .GroupBy(r => (r.TestName, r.LotNumber))
                         .ToList();
 

@@ -104,7 +104,7 @@ public class AutoReconnectionService
             return Enumerable.Empty<string>().ToList();
         }
             
-        var uniqueNames = autoReconnectDevices.ConvertAll(x => x.ConnectionUniqueName).ToList();
+        var uniqueNames = autoReconnectDevices.ConvertAll(x => x.ConnectionUniqueName);
 
         var stoppedDevices = _autoReconnectingDevices
             .Where(x => !uniqueNames.Contains(x.Key))

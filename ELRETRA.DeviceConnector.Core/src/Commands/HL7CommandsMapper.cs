@@ -64,10 +64,6 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 await client.ReceivePatientsFromLisAndHisAsync(new List<ReceivedPatient>() { receivedPatient }, PatientHl7UpdateReason.Register, invokerId);
             });
 
-            // The updated-patient handler is passed on in the filtered form, the same as the
-            // transfer, discharge and register handlers.
-            var saveUpdatedPatientFunc = saveUpdatedPatientFuncFiltered;
-
             var requestPatientResponseFuncFiltered = protocolCapabilities.GetFilteredCapability<Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRequestedPatients>(async (invokerId, patient) =>
             {
                 // Select is lazy, so each query response is converted only when the client
@@ -168,17 +164,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.LoadDisplayResponse loadDisplayResponseFunc = null;
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.LoadObservationResults loadObservationResultsFunc = null;
 
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveTransferedPatient saveTransferedPatientFunc = saveTransferedPatientFuncFiltered;
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveDischargedPatient saveDischargedPatientFunc = saveDischargedPatientFuncFiltered;
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRegisteredPatient saveRegisteredPatientFunc = saveRegisteredPatientFuncFiltered;
-
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveObservationResults saveObservationResultsFunc = null;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRequestedPatients requestedPatientFunc = requestPatientResponseFuncFiltered;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveTabularPatientList saveTabularPatientListFunc = tabularPatientListFuncFiltered;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveGeneralOrder saveGeneralOrderFunc = saveGeneralOrderFuncFiltered;
 
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveOul saveOulFunc = null;
             var saveOmlFuncFiltered = protocolCapabilities.GetFilteredCapability<Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveOml>(async (_, oml) =>
@@ -216,29 +202,27 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                         await client.SaveOrdersFromHl7Async(request);
                     }
                 });
-            var saveOmlFunc = saveOmlFuncFiltered;
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveDft saveDftFunc = null;
 
             // The arguments are positional, so their order must match the HL7Commands constructor.
             // Swapping two delegates of the same kind would still compile.
-            HL7Commands commands = new HL7Commands(
+            return new HL7Commands(
                 deviceId,
                 loadDisplayResponseFunc,
                 loadObservationResultsFunc,
-                saveTransferedPatientFunc,
-                saveDischargedPatientFunc,
-                saveRegisteredPatientFunc,
-                saveUpdatedPatientFunc,
+                saveTransferedPatientFuncFiltered,
+                saveDischargedPatientFuncFiltered,
+                saveRegisteredPatientFuncFiltered,
+                saveUpdatedPatientFuncFiltered,
                 saveObservationResultsFunc,
-                requestedPatientFunc,
-                saveTabularPatientListFunc,
+                requestPatientResponseFuncFiltered,
+                tabularPatientListFuncFiltered,
                 saveOulFunc,
-                saveOmlFunc,
+                saveOmlFuncFiltered,
                 saveDftFunc,
                 timeoutCommand,
-                saveGeneralOrderFunc,
+                saveGeneralOrderFuncFiltered,
                 saveOmgFuncFiltered);
-            return commands;
         }
 
         /// <summary>

@@ -716,7 +716,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
             
             // The order is positional. The null slots mark commands this mapper does not offer
             // through PoctCommands, though some of them are still registered in CommandActions.
-            var poct1A2Commands = new PoctCommands(
+            return new PoctCommands(
                 deviceIdOuter,
                 protocolCapabilities.GetFilteredCapability<SaveHello>(
                     new SaveHello(async (deviceId, x) =>
@@ -1326,8 +1326,6 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 null, // SaveOslerOriginPatientDemographicsQuery
                 null // LoadOslerOriginOrderListForPatient
             );
-
-            return poct1A2Commands;
         }
         
         /// <summary>

@@ -90,7 +90,7 @@ namespace ELRETRA.DeviceConnector.Core.Logs
             // exact log file name.
             if (dateTo is not null)
             {
-                var filePaths = Directory.GetFiles(_logsDirectory)
+                return Directory.GetFiles(_logsDirectory)
                     .Select(filePath => new
                     {
                         FilePath = filePath,
@@ -101,7 +101,6 @@ namespace ELRETRA.DeviceConnector.Core.Logs
                         f.Date <= dateTo)
                     .Select(f => f.FilePath)
                     .ToArray();
-                return filePaths;
             }
             else
             {
