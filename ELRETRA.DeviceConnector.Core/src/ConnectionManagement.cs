@@ -93,7 +93,7 @@ namespace ELRETRA.DeviceConnector.Core
                     _logger.Error("Device Connector is not verified! Please, ask an TELROZO Link administrator for verification");
                     break;
                 }
-                catch (ApiException ex) when (ex.StatusCode == 512)
+                catch (ApiException ex) when (ex.StatusCode == ConnectorService.BACKUP_IN_PROGRESS_CODE)
                 {
                     _logger.Error("The system cannot be used because it is in the process of being restored from a backup. Wait until the process ends");
                     retryCount--;
