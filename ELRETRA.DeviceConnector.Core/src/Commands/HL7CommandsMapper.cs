@@ -64,10 +64,6 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 await client.ReceivePatientsFromLisAndHisAsync(new List<ReceivedPatient>() { receivedPatient }, PatientHl7UpdateReason.Register, invokerId);
             });
 
-            // The updated-patient handler is passed on in the filtered form, the same as the
-            // transfer, discharge and register handlers.
-            var saveUpdatedPatientFunc = saveUpdatedPatientFuncFiltered;
-
             var requestPatientResponseFuncFiltered = protocolCapabilities.GetFilteredCapability<Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRequestedPatients>(async (invokerId, patient) =>
             {
                 // Select is lazy, so each query response is converted only when the client
@@ -95,17 +91,17 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 List<ReceivedOrder> receivedOrders = new List<ReceivedOrder>();
                 // One ReceivedOrder is built per order group, and each keeps its own control code,
                 // status and location.
-                foreach (GeneralOrderOrder gco in orm.GeneralOrderOrders)
+                foreach (GeneralOrderOrder order in orm.GeneralOrderOrders)
                 {
-                    string orderControl = gco.CommonOrder.OrderControl;
-                    string? orderStatus = gco.CommonOrder.OrderStatus;
-                    string? location = gco.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
+                    string orderControl = order.CommonOrder.OrderControl;
+                    string? orderStatus = order.CommonOrder.OrderStatus;
+                    string? location = order.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
                     // The placer order number from the common order is tried first, then the one
                     // from the observation request.
-                    string? originOrderLisId = GetOrderLisId(gco.CommonOrder, gco.OrderDetails?.ObservationRequest);
+                    string? originOrderLisId = GetOrderLisId(order.CommonOrder, order.OrderDetails?.ObservationRequest);
                     // For ORM, the observation request sits under OrderDetails. Its universal
                     // service identifier becomes the result type.
-                    string orderTestRequestLisId = gco.OrderDetails?.ObservationRequest.UniversalServiceIdentifier.Identifier!;
+                    string orderTestRequestLisId = order.OrderDetails?.ObservationRequest.UniversalServiceIdentifier.Identifier!;
                     receivedOrders.Add(new ReceivedOrder
                     {
                         OrderControlRaw = orderControl,
@@ -168,32 +164,22 @@ namespace ELRETRA.DeviceConnector.Core.Commands
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.LoadDisplayResponse loadDisplayResponseFunc = null;
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.LoadObservationResults loadObservationResultsFunc = null;
 
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveTransferedPatient saveTransferedPatientFunc = saveTransferedPatientFuncFiltered;
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveDischargedPatient saveDischargedPatientFunc = saveDischargedPatientFuncFiltered;
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRegisteredPatient saveRegisteredPatientFunc = saveRegisteredPatientFuncFiltered;
-
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveObservationResults saveObservationResultsFunc = null;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveRequestedPatients requestedPatientFunc = requestPatientResponseFuncFiltered;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveTabularPatientList saveTabularPatientListFunc = tabularPatientListFuncFiltered;
-
-            Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveGeneralOrder saveGeneralOrderFunc = saveGeneralOrderFuncFiltered;
 
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveOul saveOulFunc = null;
             var saveOmlFuncFiltered = protocolCapabilities.GetFilteredCapability<Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveOml>(async (_, oml) =>
                 {
                     List<ReceivedOrder> receivedOrders = new List<ReceivedOrder>();
                     // OML nests the observation request one level deeper, under
-                    // gco.ObservationRequest.ObservationRequest.
-                    foreach (OrderOml gco in oml.Orders)
+                    // order.ObservationRequest.ObservationRequest.
+                    foreach (OrderOml order in oml.Orders)
                     {
-                        string orderControl = gco.CommonOrder.OrderControl;
-                        string? orderStatus = gco.CommonOrder.OrderStatus;
-                        string? location = gco.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
-                        string? originOrderLisId = GetOrderLisId(gco.CommonOrder, gco.ObservationRequest?.ObservationRequest);
+                        string orderControl = order.CommonOrder.OrderControl;
+                        string? orderStatus = order.CommonOrder.OrderStatus;
+                        string? location = order.CommonOrder.EnterersLocation?.ComprehensiveLocationIdentifier?.Identifier;
+                        string? originOrderLisId = GetOrderLisId(order.CommonOrder, order.ObservationRequest?.ObservationRequest);
                         // When an OML order has no observation request, the result type is null.
-                        string? orderTestRequestLisId = gco.ObservationRequest?.ObservationRequest.UniversalServiceIdentifier.Identifier;
+                        string? orderTestRequestLisId = order.ObservationRequest?.ObservationRequest.UniversalServiceIdentifier.Identifier;
                         receivedOrders.Add(new ReceivedOrder
                         {
                             OrderControlRaw = orderControl,
@@ -216,29 +202,27 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                         await client.SaveOrdersFromHl7Async(request);
                     }
                 });
-            var saveOmlFunc = saveOmlFuncFiltered;
             Solrilor.Soldatia.Protocol.HL7.Commands.HL7CommandDefinitions.SaveDft saveDftFunc = null;
 
             // The arguments are positional, so their order must match the HL7Commands constructor.
             // Swapping two delegates of the same kind would still compile.
-            HL7Commands commands = new HL7Commands(
+            return new HL7Commands(
                 deviceId,
                 loadDisplayResponseFunc,
                 loadObservationResultsFunc,
-                saveTransferedPatientFunc,
-                saveDischargedPatientFunc,
-                saveRegisteredPatientFunc,
-                saveUpdatedPatientFunc,
+                saveTransferedPatientFuncFiltered,
+                saveDischargedPatientFuncFiltered,
+                saveRegisteredPatientFuncFiltered,
+                saveUpdatedPatientFuncFiltered,
                 saveObservationResultsFunc,
-                requestedPatientFunc,
-                saveTabularPatientListFunc,
+                requestPatientResponseFuncFiltered,
+                tabularPatientListFuncFiltered,
                 saveOulFunc,
-                saveOmlFunc,
+                saveOmlFuncFiltered,
                 saveDftFunc,
                 timeoutCommand,
-                saveGeneralOrderFunc,
+                saveGeneralOrderFuncFiltered,
                 saveOmgFuncFiltered);
-            return commands;
         }
 
         /// <summary>
@@ -274,18 +258,18 @@ namespace ELRETRA.DeviceConnector.Core.Commands
         {
             // Only the first '^' component is kept, so "A^B^C" gives the Pid "A". A missing field
             // gives null.
-            string? patientIdentifierList = tableData.Fields.ElementAtOrDefault(0)?.Value != null ? tableData.Fields[0].Value.Split('^').FirstOrDefault() : null;
+            string? pid = tableData.Fields.ElementAtOrDefault(0)?.Value != null ? tableData.Fields[0].Value.Split('^').FirstOrDefault() : null;
             // The first component of the name field is taken as the surname. For "A^B^C", the
             // surname is "A".
-            string? patientName = tableData.Fields.ElementAtOrDefault(1)?.Value?.Split('^').FirstOrDefault();
+            string? surname = tableData.Fields.ElementAtOrDefault(1)?.Value?.Split('^').FirstOrDefault();
             // For the given name, the second name component is read from the parsed Components,
             // not by splitting Value. For "A^B^C", the given name is "B".
-            string? second = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(1)?.Value;
+            string? givenName = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(1)?.Value;
             string? birthDateRaw = tableData.Fields.ElementAtOrDefault(3)?.Value != null ? tableData.Fields[3].Value : null;
             string? sexRaw = tableData.Fields.ElementAtOrDefault(4)?.Value != null ? tableData.Fields[4].Value : null;
 
             // The middle name is the third name component. For "A^B^C", the middle name is "C".
-            string? middle = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(2)?.Value;
+            string? middleName = tableData.Fields.ElementAtOrDefault(1)?.Components?.ElementAtOrDefault(2)?.Value;
 
             // The birth date must be exactly in yyyyMMdd form with invariant culture. Any other
             // text leaves BirthDate null.
@@ -293,10 +277,10 @@ namespace ELRETRA.DeviceConnector.Core.Commands
 
             return new ReceivedPatient
             {
-                Pid = patientIdentifierList,
-                Surname = patientName,
-                Name = second,
-                MiddleName = middle,
+                Pid = pid,
+                Surname = surname,
+                Name = givenName,
+                MiddleName = middleName,
                 BirthDate = parsedBirthDate.Success ? parsedBirthDate.Value : null,
                 Sex = sexRaw,
             };
@@ -306,7 +290,7 @@ namespace ELRETRA.DeviceConnector.Core.Commands
         /// The placer order number from ORC wins over the one from OBR. The result is null only
         /// when both are missing.
         /// </summary>
-        private static string? GetOrderLisId(CommonOrder ocr, ObservationRequest? obr)
-            => ocr.PlacerOrderNumber?.Identifier ?? obr?.PlacerOrderNumber?.Identifier;
+        private static string? GetOrderLisId(CommonOrder orc, ObservationRequest? obr)
+            => orc.PlacerOrderNumber?.Identifier ?? obr?.PlacerOrderNumber?.Identifier;
     }
 }
