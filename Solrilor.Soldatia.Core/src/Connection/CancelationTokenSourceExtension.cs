@@ -8,11 +8,11 @@ public static class CancelationTokenSourceExtension
     /// Returns false instead of throwing when Cancel fails, for example on a disposed source or a
     /// throwing callback.
     /// </summary>
-    public static bool TryCancel(this CancellationTokenSource token)
+    public static bool TryCancel(this CancellationTokenSource source)
     {
         try
         {
-            token.Cancel();
+            source.Cancel();
             return true;
         }
         catch

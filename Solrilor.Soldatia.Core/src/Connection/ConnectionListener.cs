@@ -285,9 +285,9 @@ public class ConnectionListener
     {
         while (!token.IsCancellationRequested)
         {
-            if (_openingQueue.TryDequeue(out Connection device))
+            if (_openingQueue.TryDequeue(out Connection connection))
             {
-                _ = Task.Run(async () => await TryStart(device), token).ConfigureAwait(false);
+                _ = Task.Run(async () => await TryStart(connection), token).ConfigureAwait(false);
             }
             else
             {
@@ -302,10 +302,10 @@ public class ConnectionListener
     {
         while (!token.IsCancellationRequested)
         {
-            if (_closingQueue.TryDequeue(out Connection device))
+            if (_closingQueue.TryDequeue(out Connection connection))
             {
                 // Closes are awaited one at a time, so they never overlap within this loop.
-                await TryClose(device).ConfigureAwait(false);
+                await TryClose(connection).ConfigureAwait(false);
             }
             else
             {

@@ -98,9 +98,7 @@ public class FrameExtraction
     /// </summary>
     private Frame SliceBuffer(ref ReadOnlySequence<byte> buffer, int startPosition, int endPosition)
     {
-        var sliceSeq = buffer.Slice(startPosition, endPosition - startPosition + 1);
-
-        var frame = new Frame(sliceSeq);
+        var frame = new Frame(buffer.Slice(startPosition, endPosition - startPosition + 1));
         buffer = buffer.Slice(endPosition + 1);
 
         return frame;

@@ -124,8 +124,8 @@ public class ProtocolDataChecker
 
                     // The length is just data.Length; the slice is compared with the model at
                     // offset j.
-                    var valid = inputSpan.Slice(j, (data.Length + j) - (j));
-                    if (data.SequenceEqual(valid))
+                    var window = inputSpan.Slice(j, (data.Length + j) - (j));
+                    if (data.SequenceEqual(window))
                     {
                         _valid[i] = true;
                         break;

@@ -13,10 +13,10 @@ public class Checksum
     {
         // Drops 7 bytes of framing from the count. For a 10-byte frame this gives 3, and the slice
         // below takes bytes 1 to 5.
-        var part2CountBytes = frame.Length - 7;//STX+ETX+2BCC = 4 + SOH+1(None) = 5
-        // Starts after the first byte and takes part2CountBytes+2 bytes, which must end on ETB or
+        var textLength = frame.Length - 7;//STX+ETX+2BCC = 4 + SOH+1(None) = 5
+        // Starts after the first byte and takes textLength+2 bytes, which must end on ETB or
         // ETX.
-        var checksumFramePart = frame.Slice(1, part2CountBytes+2);//ignore the first SOH.
+        var checksumFramePart = frame.Slice(1, textLength+2);//ignore the first SOH.
         Value = CalculateChecksum(checksumFramePart);
         (Character1, Character2) = CalculateCharacterRepresentation(Value);
     }
