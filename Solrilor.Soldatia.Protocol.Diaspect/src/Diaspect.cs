@@ -76,11 +76,11 @@ public class Diaspect : IProtocol
     return countedData.Split(',');
   }
 
-  private TestResult GetResult(string hemoglobinFiled, string mmolField, ZonedDateTime? localDateTime)
+  private TestResult GetResult(string hemoglobinField, string mmolField, ZonedDateTime? localDateTime)
   {
-    var hemoglobinGl = RemoveLeadingZeros(hemoglobinFiled, 1);
-    var hemoglobinGdl = RemoveLeadingZeros(hemoglobinFiled, 0);
-    return new TestResult(RemoveLeadingZeros(mmolField, 1), hemoglobinGl, hemoglobinGdl, localDateTime);
+    var hemoglobinGdl = RemoveLeadingZeros(hemoglobinField, 1);
+    var hemoglobinGl = RemoveLeadingZeros(hemoglobinField, 0);
+    return new TestResult(RemoveLeadingZeros(mmolField, 1), hemoglobinGdl, hemoglobinGl, localDateTime);
   }
 
   /// <summary>
@@ -88,12 +88,12 @@ public class Diaspect : IProtocol
   /// For example, "01234" with 1 gives "123.4", with 0 gives "1234", and "00005" with 1 gives
   /// "0.5". An empty value or "00000" gives null.
   /// </summary>
-  private string? RemoveLeadingZeros(string value, int decimalSeparator)
+  private string? RemoveLeadingZeros(string value, int decimalPlaces)
   {
     if (string.IsNullOrEmpty(value) || value.Equals("00000"))
       return null;
 
-    var insert = value.Insert(value.Length - decimalSeparator, ".").TrimStart('0');
+    var insert = value.Insert(value.Length - decimalPlaces, ".").TrimStart('0');
     // Restores the zero before the point when all the integer digits were stripped.
     if (insert.StartsWith('.'))
       insert = "0" + insert;
