@@ -103,11 +103,11 @@ public class DiaspectEnhanced : IProtocol
     private CustomFrameValidationResult ValidateFrame(ReadOnlySequence<byte> data, out Range range)
     {
         range = ..(int)data.Length;
-        var c1 = data.Length == 16 && FrameCheck(data);
-        var c2 = data.Length > 16 && OldProtocolFrameCheck(data);
+        var isEnhancedFrame = data.Length == 16 && FrameCheck(data);
+        var isOldProtocolFrame = data.Length > 16 && OldProtocolFrameCheck(data);
         // Buffers of 0–2 bytes count as complete so Bluetooth keep-alive bytes pass through.
-        var c3 = data.Length <= 2;
-        if ( c1 || c2 || c3)
+        var isBluetoothKeepAlive = data.Length <= 2;
+        if ( isEnhancedFrame || isOldProtocolFrame || isBluetoothKeepAlive)
         {
             return CustomFrameValidationResult.FullFrame;
         }

@@ -13,11 +13,11 @@ internal class CurrentDataResponse : Message
     public CurrentDataResponse(in ReadOnlySpan<byte> data)
     {
         // A raw 95 gives "9.5" in g/dL and "95" in the g/L field.
-        var bg = (float) data[8];
-        var ketones = (float) data[9];
-        ValueGdl = (bg / 10).ToString(NumberFormatInfo.InvariantInfo);
-        ValueGl = bg.ToString(NumberFormatInfo.InvariantInfo);
-        ValueMmol = (ketones / 10).ToString(NumberFormatInfo.InvariantInfo);
+        var hemoglobinGl = (float) data[8];
+        var hemoglobinMmolTenths = (float) data[9];
+        ValueGdl = (hemoglobinGl / 10).ToString(NumberFormatInfo.InvariantInfo);
+        ValueGl = hemoglobinGl.ToString(NumberFormatInfo.InvariantInfo);
+        ValueMmol = (hemoglobinMmolTenths / 10).ToString(NumberFormatInfo.InvariantInfo);
 
         // BitArray reads bits from the lowest bit up, so bit 0 is QCStatus.
         var statuses = new BitArray(data.Slice(10, 1).ToArray());

@@ -26,11 +26,11 @@ internal class MemoryDataResponse : Message
             var year = BitConverter.ToUInt16(yearBytes);
             Time = new LocalDateTime(year, data[3], data[4], data[5], data[6], data[7]);
 
-            var bg = (float) data[8];
-            var ketones = (float) data[9];
-            ValueGdl = (bg / 10).ToString(NumberFormatInfo.InvariantInfo);
-            ValueGl = bg.ToString(NumberFormatInfo.InvariantInfo);
-            ValueMmol = (ketones / 10).ToString(NumberFormatInfo.InvariantInfo);
+            var hemoglobinGl = (float) data[8];
+            var hemoglobinMmolTenths = (float) data[9];
+            ValueGdl = (hemoglobinGl / 10).ToString(NumberFormatInfo.InvariantInfo);
+            ValueGl = hemoglobinGl.ToString(NumberFormatInfo.InvariantInfo);
+            ValueMmol = (hemoglobinMmolTenths / 10).ToString(NumberFormatInfo.InvariantInfo);
             // Always true, because a formatted number is never empty, even when it is zero.
             HasValue = !String.IsNullOrEmpty(ValueGl) || !String.IsNullOrEmpty(ValueGdl) || !String.IsNullOrEmpty(ValueMmol);
 

@@ -13,11 +13,11 @@ internal class SetConfigRequest : Message, IRequestable
     /// Byte 0 equals 96 plus the payload length: 8 for time, 7 for the QC reminder, and 2 for the
     /// rest.
     /// </summary>
-    private SetConfigRequest(int dataBits, Constants.ConfigId id, byte[] data)
+    private SetConfigRequest(int payloadLength, Constants.ConfigId id, byte[] data)
     {
         // The caller fills bytes 2 onward; this constructor writes the header and checksum into
         // the same array.
-        data[0] = (byte)(96 + dataBits);
+        data[0] = (byte)(96 + payloadLength);
         data[1] = (byte)id;
 
         data[15] = CountChecksum(data);

@@ -55,8 +55,8 @@ internal abstract class Message
         if (data.IsEmpty) return true;
         // last byte is checksum
         var checksum = data[15];
-        var data2Count = CountChecksum(data.ToArray());
-        return data2Count == checksum;
+        var computedChecksum = CountChecksum(data.ToArray());
+        return computedChecksum == checksum;
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Commands;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.StateManagement;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.MessagesStructure;
-using ToMessage = Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages.CurrentDataResponse;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Commands.Models;
 using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages;
 using NodaTime;
@@ -18,7 +17,7 @@ internal class GetCurrentResult :Operation
     {
         // Already-transferred or empty results are not saved; they end in the empty result and
         // Idle.
-        if (message is ToMessage { Transferred: false, IsEmpty: false } response)
+        if (message is CurrentDataResponse { Transferred: false, IsEmpty: false } response)
         {
             // Current results get the full current date-time, while memory results get only its
             // zone.

@@ -111,8 +111,8 @@ public class Config
         {
             return false;
         }
-        var spltDays = days.Split(',', StringSplitOptions.RemoveEmptyEntries);
-        if (spltDays.Length == 0)
+        var dayNames = days.Split(',', StringSplitOptions.RemoveEmptyEntries);
+        if (dayNames.Length == 0)
         {
             return false;
         }
@@ -120,12 +120,11 @@ public class Config
         // Unparseable day names are skipped, so a list with no valid day still returns true with a
         // mask of 0.
         prewarn = 0x0;
-        foreach (var d in spltDays)
+        foreach (var d in dayNames)
         {
             if (Enum.TryParse<DayOfWeek>(d, out var day))
             {
-                var val = GetDayBit(day);
-                prewarn |= val;
+                prewarn |= GetDayBit(day);
             }
         }
 
