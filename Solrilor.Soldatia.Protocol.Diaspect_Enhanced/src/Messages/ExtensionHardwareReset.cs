@@ -17,8 +17,7 @@ internal class ExtensionHardwareReset : Message, IRequestable
         array[0] = 209;
         array[1] = 1; //RESET
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

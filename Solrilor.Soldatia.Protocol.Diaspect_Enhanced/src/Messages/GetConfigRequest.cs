@@ -17,8 +17,7 @@ internal class GetConfigRequest : Message, IRequestable
         array[0] = 81;
         array[1] = (byte)id;
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

@@ -17,8 +17,7 @@ internal class InfoRequest : Message, IRequestable
         array[0] = 129;
         array[1] = Convert.ToByte(configurationId);
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

@@ -22,8 +22,7 @@ internal class MemoryDataRequest : Message, IRequestable
         }
 
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

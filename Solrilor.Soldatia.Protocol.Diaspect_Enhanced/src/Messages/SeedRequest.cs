@@ -16,8 +16,7 @@ internal class SeedRequest : Message, IRequestable
         byte[] array = new byte[16];
         array[0] = 144;
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

@@ -21,8 +21,7 @@ internal class SetConfigRequest : Message, IRequestable
         data[1] = (byte)id;
 
         data[15] = CountChecksum(data);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(data);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(data));
     }
 
     internal static SetConfigRequest SetCurrentTime(LocalDateTime dateTime)
