@@ -14,7 +14,7 @@ internal class ClearMemory : Message, IRequestable
     public ClearMemory()
     {
         byte[] array = new byte[16];
-        array[0] = 48;
+        array[0] = (byte)Constants.RequestResponseId.CLRDAT;
         array[15] = CountChecksum(array);
         _output = new ProtocolOutput(new ProtocolCommand(array));
     }

@@ -14,7 +14,7 @@ internal class CurrentDataRequest : Message, IRequestable
     public CurrentDataRequest()
     {
         byte[] array = new byte[16];
-        array[0] = 16;
+        array[0] = (byte)Constants.RequestResponseId.CURDAT;
         array[15] = CountChecksum(array);
         _output = new ProtocolOutput(new ProtocolCommand(array));
     }

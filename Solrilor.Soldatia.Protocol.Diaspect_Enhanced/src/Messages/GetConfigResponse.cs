@@ -9,7 +9,7 @@ internal class GetConfigResponse : Message
     public GetConfigResponse(in ReadOnlySpan<byte> data)
     {
         // Only ID 6 is parsed; for any other ID SerialNumber stays null.
-        if (data[1] == 6)
+        if ((Constants.ConfigId)data[1] == Constants.ConfigId.SerialNumber)
         {
             // Eight ASCII bytes, starting at byte 2.
             ReadOnlySpan<byte> serialNumberSpan = data.Slice(2, 8);

@@ -14,7 +14,7 @@ internal class LoopRequest : Message, IRequestable
     public LoopRequest()
     {
         byte[] array = new byte[16];
-        array[0] = 176;
+        array[0] = (byte)Constants.RequestResponseId.LOOP;
         array[15] = CountChecksum(array);
         _output = new ProtocolOutput(new ProtocolCommand(array));
     }

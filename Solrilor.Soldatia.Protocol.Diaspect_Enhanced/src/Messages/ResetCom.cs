@@ -14,7 +14,7 @@ internal class ResetCom : Message, IRequestable
     public ResetCom()
     {
         byte[] array = new byte[16];
-        array[0] = 192;
+        array[0] = (byte)Constants.RequestResponseId.RSTCOM;
         array[15] = CountChecksum(array);
         _output = new ProtocolOutput(new ProtocolCommand(array));
     }

@@ -14,7 +14,7 @@ internal class SeedRequest : Message, IRequestable
     public SeedRequest()
     {
         byte[] array = new byte[16];
-        array[0] = 144;
+        array[0] = (byte)Constants.RequestResponseId.GETSEED;
         array[15] = CountChecksum(array);
         _output = new ProtocolOutput(new ProtocolCommand(array));
     }

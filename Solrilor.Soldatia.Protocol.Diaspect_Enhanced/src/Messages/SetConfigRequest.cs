@@ -17,7 +17,7 @@ internal class SetConfigRequest : Message, IRequestable
     {
         // The caller fills bytes 2 onward; this constructor writes the header and checksum into
         // the same array.
-        data[0] = (byte)(96 + payloadLength);
+        data[0] = (byte)((byte)Constants.RequestResponseId.SETCFG + payloadLength);
         data[1] = (byte)id;
 
         data[15] = CountChecksum(data);
