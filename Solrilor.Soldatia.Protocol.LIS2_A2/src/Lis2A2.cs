@@ -85,7 +85,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
             }
 
             _logger = logger;
-            _sendEnumerator = _emptyEnumerator;
+            _sendEnumerator = EmptyEnumerator;
             _commands = commands;
             _options = options ?? Lis2A2Options.Default;
         }
@@ -94,7 +94,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
         /// This is a property, so every read builds a new, already-exhausted enumerator and no
         /// instance is shared between conversations.
         /// </summary>
-        private IEnumerator<byte[]> _emptyEnumerator => ((IEnumerable<byte[]>)Array.Empty<byte[]>()).GetEnumerator();
+        private IEnumerator<byte[]> EmptyEnumerator => ((IEnumerable<byte[]>)Array.Empty<byte[]>()).GetEnumerator();
 
         /// <summary>
         /// Raw bytes from the instrument are decoded. A message with no raw bytes that carries
@@ -449,13 +449,13 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
         /// back into the state machine and queues the resulting frame on the channel, where
         /// HandleMessage later sends it.
         /// </summary>
-        private void TaskReady<T>(Task<T> configTask, ChannelWriter<ProtocolMessage> messagesWriter)
+        private void TaskReady<T>(Task<T> loadTask, ChannelWriter<ProtocolMessage> messagesWriter)
         {
-            if (configTask.IsCompletedSuccessfully)
+            if (loadTask.IsCompletedSuccessfully)
             {
                 var currentDate = _commands.LoadDateTime();
                 (string type, IEnumerator<byte[]> enumerator, Lis2ReceivedType receivedType) =
-                    GetData(configTask.Result, currentDate);
+                    GetData(loadTask.Result, currentDate);
                 // Set before the response is built, so Lis2A2Response takes its first frame from
                 // the new data.
                 _sendEnumerator = enumerator;
@@ -465,13 +465,13 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
                     _options,
                     _conversationTerminated);
                 var output = FinalizeResponse(response, messagesWriter);
-                _logger.Verbose("{@type} ready to send {@result}", type, configTask.Result);
+                _logger.Verbose("{@type} ready to send {@result}", type, loadTask.Result);
                 // Not awaited. The write finishes when the channel accepts the message.
                 messagesWriter.WriteAsync(new ProtocolMessage(new Lis2DataReadyToSend(output.Command.DataToSend)));
             }
             else
             {
-                _logger.Error(configTask.Exception!, "Error getting data from server");
+                _logger.Error(loadTask.Exception!, "Error getting data from server");
                 // On failure nothing is queued. The state returns to Idle, so the conversation
                 // starts over.
                 SetState(Lis2A2CommunicationState.Idle);
@@ -526,7 +526,7 @@ namespace Solrilor.Soldatia.Protocol.LIS2_A2
             }
 
             // Unknown types send nothing and report EOT to the state machine.
-            return (typeName, _emptyEnumerator, Lis2ReceivedType.EOT);
+            return (typeName, EmptyEnumerator, Lis2ReceivedType.EOT);
         }
 
         private bool IsType<T>(Type refType)

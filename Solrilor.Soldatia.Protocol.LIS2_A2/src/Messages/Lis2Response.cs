@@ -39,12 +39,12 @@ public class Lis2Response
         // modulo 8, so numbering runs 3..7, 0, 1, and so on.
         var framenumber = 2;
         // Item sequence numbers inside the message start at 1 and do not wrap.
-        var comcount = 1;
+        var sequenceNumber = 1;
         foreach (var comment in comments.Comments)
         {
             framenumber = GetFrameNumber(framenumber);
-            var frame = this.GetFrame(framenumber, $"M|C|{comcount}|||{comment}");
-            comcount++;
+            var frame = this.GetFrame(framenumber, $"M|C|{sequenceNumber}|||{comment}");
+            sequenceNumber++;
             frames.Add(frame);
         }
         // The terminator takes the next frame number. With two comments the frames are numbered 1,
@@ -71,12 +71,12 @@ public class Lis2Response
         };
 
         var framenumber = 2;
-        var comcount = 1;
+        var sequenceNumber = 1;
         foreach (var patient in patients.Patients)
         {
             framenumber = GetFrameNumber(framenumber);
-            var frame = this.GetFrame(framenumber, $"P|{comcount}||{patient.Pid}||{patient.Name}");
-            comcount++;
+            var frame = this.GetFrame(framenumber, $"P|{sequenceNumber}||{patient.Pid}||{patient.Name}");
+            sequenceNumber++;
             frames.Add(frame);
         }
         framenumber = GetFrameNumber(framenumber);
@@ -101,16 +101,15 @@ public class Lis2Response
         };
 
         var framenumber = 2;
-        var comcount = 1;
+        var sequenceNumber = 1;
         foreach (var qcReagent in qcReagents.QCReagents)
         {
             framenumber = GetFrameNumber(framenumber);
-            var nextframenumber = framenumber;
             // Expiration is written as yyyyMMdd and the range as low^high, which is the same
             // layout Lis2MiQcReagent parses.
-            var frame = this.GetFrame(nextframenumber,
-                $"M|Q|{comcount}||{qcReagent.LotNumber}|{qcReagent.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}|{qcReagent.LevelCode}||{qcReagent.LowRange}^{qcReagent.HighRange}|{qcReagent.Unit}");
-            comcount++;
+            var frame = this.GetFrame(framenumber,
+                $"M|Q|{sequenceNumber}||{qcReagent.LotNumber}|{qcReagent.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}|{qcReagent.LevelCode}||{qcReagent.LowRange}^{qcReagent.HighRange}|{qcReagent.Unit}");
+            sequenceNumber++;
             frames.Add(frame);
         }
         framenumber = GetFrameNumber(framenumber);
@@ -135,14 +134,13 @@ public class Lis2Response
         };
 
         var framenumber = 2;
-        var comcount = 1;
+        var sequenceNumber = 1;
         foreach (var reagent in reagents.Reagents)
         {
             framenumber= GetFrameNumber(framenumber);
-            var nextframenumber = framenumber;
-            var frame = this.GetFrame(nextframenumber,
-                $"M|R|{comcount}||{reagent.LotNumber}|{reagent.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}");
-            comcount++;
+            var frame = this.GetFrame(framenumber,
+                $"M|R|{sequenceNumber}||{reagent.LotNumber}|{reagent.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}");
+            sequenceNumber++;
             frames.Add(frame);
         }
         framenumber = GetFrameNumber(framenumber);
@@ -167,13 +165,13 @@ public class Lis2Response
         };
 
         var framenumber = 2;
-        var comcount = 1;
+        var sequenceNumber = 1;
         foreach (var config in deviceConfigs.Configs)
         {
             framenumber = GetFrameNumber(framenumber);
             // Each configuration entry is written as an M|F record of key and value.
-            var frame = this.GetFrame(framenumber, $"M|F|{comcount}|{config.Key}|{config.Value}");
-            comcount++;
+            var frame = this.GetFrame(framenumber, $"M|F|{sequenceNumber}|{config.Key}|{config.Value}");
+            sequenceNumber++;
             frames.Add(frame);
         }
         framenumber = GetFrameNumber(framenumber);
@@ -191,7 +189,7 @@ public class Lis2Response
         }
 
         var framenumber = 2;
-        var comcount = 1;
+        var sequenceNumber = 1;
         var frames = new List<byte[]>
         {
             this.GetFrame(1,
@@ -202,10 +200,9 @@ public class Lis2Response
         foreach (var ope in operators.Operators)
         {
             framenumber = GetFrameNumber(framenumber);
-            var nextframenumber = framenumber;
-            var frame = this.GetFrame(nextframenumber,
-                $"M|O|{comcount}|{ope.Id}|{ope.Name}||||{ope.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}");
-            comcount++;
+            var frame = this.GetFrame(framenumber,
+                $"M|O|{sequenceNumber}|{ope.Id}|{ope.Name}||||{ope.ExpirationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}");
+            sequenceNumber++;
             frames.Add(frame);
         }
 

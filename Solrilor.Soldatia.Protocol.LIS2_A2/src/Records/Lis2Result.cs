@@ -18,10 +18,10 @@ public class Lis2Result : Lis2Record
 
         // The field is re-encoded to bytes so it can go through the same '^' splitter that works
         // on byte spans.
-        var tempstringTest = Encoding.UTF8.GetBytes( component[2] );
-        var issue6 = new ReadOnlySpan<byte>(tempstringTest);
-        var tempIssue6 = new string[5];
-        issue6.GetDelimitedValues((byte)'^', tempIssue6);
+        var testIdBytes = Encoding.UTF8.GetBytes( component[2] );
+        var testIdSpan = new ReadOnlySpan<byte>(testIdBytes);
+        var testIdParts = new string[5];
+        testIdSpan.GetDelimitedValues((byte)'^', testIdParts);
 
         Value = component[3];
         Unit = component[4];
@@ -29,8 +29,8 @@ public class Lis2Result : Lis2Record
         Status = component[8];
         OperatorId = component[10];
 
-        TestCode = tempIssue6[3];
-        CuvetteNumber = tempIssue6[4];
+        TestCode = testIdParts[3];
+        CuvetteNumber = testIdParts[4];
 
         // The date is written with no offset, for example "20240131235959". If it does not parse,
         // Date stays default(DateTimeOffset). A parsed value becomes a DateTimeOffset through the

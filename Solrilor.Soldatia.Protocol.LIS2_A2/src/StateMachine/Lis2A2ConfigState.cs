@@ -43,9 +43,9 @@ internal class Lis2A2ConfigState
             PatientsEnabled = pidEnabled != "0";
         }
 
-        if (config.Configs.TryGetValue("Qc_Enabled", out var qcEnbaled))
+        if (config.Configs.TryGetValue("Qc_Enabled", out var qcEnabled))
         {
-            QCReagentsEnabled = qcEnbaled != "0";
+            QCReagentsEnabled = qcEnabled != "0";
         }
 
         // The "Cuv_Enabled" key drives ReagentsEnabled.

@@ -16,10 +16,10 @@ public struct Lis2A2Response
         Lis2A2Options options,
         bool conversationTerminated)
     {
-        var state = GetState(currentState, receive, dataEnumerator, options, conversationTerminated);
-        ProtocolCommand = state.ProtocolCommand;
-        NextState = state.NextState;
-        Action = state.Action;
+        var outcome = GetState(currentState, receive, dataEnumerator, options, conversationTerminated);
+        ProtocolCommand = outcome.ProtocolCommand;
+        NextState = outcome.NextState;
+        Action = outcome.Action;
     }
 
     /// <summary>

@@ -16,15 +16,15 @@ public class Lis2MiDeviceEvent : Lis2Record
         var valuesToParse = frame.Slice(2, length);
         valuesToParse.GetDelimitedValues((byte)'|', component);
 
-        var tempstringTest = Encoding.UTF8.GetBytes( component[3] );
-        var issue6 = new ReadOnlySpan<byte>(tempstringTest);
-        var tempIssue6 = new string[2];
-        issue6.GetDelimitedValues((byte)'^', tempIssue6);
+        var eventBytes = Encoding.UTF8.GetBytes( component[3] );
+        var eventSpan = new ReadOnlySpan<byte>(eventBytes);
+        var eventParts = new string[2];
+        eventSpan.GetDelimitedValues((byte)'^', eventParts);
 
         SequenceNumber = component[2];
         SeverityCode = component[5];
-        EventCode = tempIssue6[0];
-        Text = tempIssue6[1];
+        EventCode = eventParts[0];
+        Text = eventParts[1];
 
         // When the time is missing or malformed, Date is left at default(DateTimeOffset).
         if (

@@ -16,33 +16,33 @@ public class Lis2MiDeviceStatus : Lis2Record
         var component = new string[7];
         var length = frame.Length - 7;
         var valuesToParse = frame.Slice(2, length);
-        var issue45_1 = new string[8];
-        var issue42 = new string[2];
+        var updateDates = new string[8];
+        var newCounts = new string[2];
         valuesToParse.GetDelimitedValues((byte)'|', component);
 
-        var test45_1 = Encoding.UTF8.GetBytes( component[4] );
-        var tempIssue45 = new ReadOnlySpan<byte>(test45_1);
+        var countsBytes = Encoding.UTF8.GetBytes( component[4] );
+        var countsSpan = new ReadOnlySpan<byte>(countsBytes);
 
         // The counts are kept as strings and are never checked as numbers.
-        tempIssue45.GetDelimitedValues((byte)'^', issue42);
+        countsSpan.GetDelimitedValues((byte)'^', newCounts);
 
 
-        var test45 = Encoding.UTF8.GetBytes( component[5] );
-        var tempIssue45_2 = new ReadOnlySpan<byte>(test45);
-        tempIssue45_2.GetDelimitedValues((byte)'^', issue45_1);
+        var updateDatesBytes = Encoding.UTF8.GetBytes( component[5] );
+        var updateDatesSpan = new ReadOnlySpan<byte>(updateDatesBytes);
+        updateDatesSpan.GetDelimitedValues((byte)'^', updateDates);
 
         // Sequence number from field 2 and condition code from field 3.
         SequenceNumber = component[2];
         ConditionCode = component[3];
 
-        NewObservationsCount = issue42[0];
-        NewEventsCount = issue42[1];
+        NewObservationsCount = newCounts[0];
+        NewEventsCount = newCounts[1];
 
         // Every timestamp is parsed on its own, so a blank or malformed part leaves only that
         // property at default(DateTimeOffset).
         if (
             DateTime.TryParseExact(
-                issue45_1[0],
+                updateDates[0],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -53,7 +53,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[1],
+                updateDates[1],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -64,7 +64,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[2],
+                updateDates[2],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -75,7 +75,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[3],
+                updateDates[3],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -86,7 +86,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[4],
+                updateDates[4],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -97,7 +97,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[5],
+                updateDates[5],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -108,7 +108,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[6],
+                updateDates[6],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
@@ -119,7 +119,7 @@ public class Lis2MiDeviceStatus : Lis2Record
 
         if (
             DateTime.TryParseExact(
-                issue45_1[7],
+                updateDates[7],
                 "yyyyMMddHHmmss",
             null,
             DateTimeStyles.None,
