@@ -7,7 +7,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Fields
         /// to the parser, so for example "a\\\\b" gives three items. Null or empty input gives an
         /// empty array.
         /// </summary>
-        public static T[] RepeateField<T>(Func<string, T> parser, string? field)
+        public static T[] RepeatField<T>(Func<string, T> parser, string? field)
         {
             if (string.IsNullOrEmpty(field))
                 return Array.Empty<T>();

@@ -35,8 +35,8 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
         /// Splits on '|' and trims each field. Index 0 holds the type letter, so record fields
         /// start at index 1. For example, "R|2|x" gives ["R","2","x"].
         /// </summary>
-        public static string[] ToFields(string pasedRecord) =>
-            pasedRecord.Split('|').Select(f => f.Trim()).ToArray();
+        public static string[] ToFields(string parsedRecord) =>
+            parsedRecord.Split('|').Select(f => f.Trim()).ToArray();
 
         public static AstmRecord? CreateRecord(in ReadOnlySpan<byte> data, Encoding? encoding = null)
         {
@@ -62,20 +62,18 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
             var type = record[0];
             // The sequence is the text from index 2 up to the next '|'. "P|3|..." gives 3. Records
             // of 3 characters or fewer, or a non-numeric sequence, get 1.
-            uint sequence = (uint)(uint.TryParse(record.Length > 3 ? record[2..].Split('|').ElementAtOrDefault(0) : "", out var seq) ? seq : 1);
+            uint sequence = uint.TryParse(record.Length > 3 ? record[2..].Split('|').ElementAtOrDefault(0) : "", out var seq) ? seq : 1;
 
             // An unknown type letter gives null, and callers treat that as "not a record".
-            AstmRecord? retVal = type switch
+            return type switch
             {
-                'H' => new Header(record, sequence),
-                'P' => new Patient(record, sequence),
-                'O' => new Order(record, sequence),
-                'R' => new Result(record, sequence),
-                'L' => new Termination(record),
+                AstmRecordTypes.HEADER => new Header(record, sequence),
+                AstmRecordTypes.PATIENT => new Patient(record, sequence),
+                AstmRecordTypes.ORDER => new Order(record, sequence),
+                AstmRecordTypes.RESULT => new Result(record, sequence),
+                AstmRecordTypes.TERMINATION => new Termination(record),
                 _ => null
             };
-
-            return retVal;
         }
     }
 }

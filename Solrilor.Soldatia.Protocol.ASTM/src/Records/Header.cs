@@ -11,7 +11,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     {
         public AstmHeader Model { get; }
 
-        public Header(AstmHeader model, uint sequence = 1) : base('H', sequence)
+        public Header(AstmHeader model, uint sequence = 1) : base(AstmRecordTypes.HEADER, sequence)
         {
             Model = model;
         }
@@ -20,7 +20,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
         /// Missing trailing fields become null through ElementAtOrDefault, and Delimiters becomes
         /// an empty string.
         /// </summary>
-        public Header(string parsedRecord, uint sequence = 1) : base('H', sequence)
+        public Header(string parsedRecord, uint sequence = 1) : base(AstmRecordTypes.HEADER, sequence)
         {
             var fields = ToFields(parsedRecord);
          

@@ -12,7 +12,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     {
         public AstmOrder Model { get; }
 
-        public Order(AstmOrder model, uint sequence = 1) : base('O', sequence)
+        public Order(AstmOrder model, uint sequence = 1) : base(AstmRecordTypes.ORDER, sequence)
         {
             Model = model;
         }
@@ -20,7 +20,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
         /// <summary>
         /// Fields beyond the end of the record become null rather than failing.
         /// </summary>
-        public Order(string parsedRecord, uint sequence = 1) : base('O', sequence)
+        public Order(string parsedRecord, uint sequence = 1) : base(AstmRecordTypes.ORDER, sequence)
         {
             var fields = ToFields(parsedRecord);
 
@@ -28,7 +28,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
             {
                 SpecimenID = fields.ElementAtOrDefault(2),
                 InstrumentSpecimenID = fields.ElementAtOrDefault(3).GetAstmInstrumentSpecimenID(),
-                AnalysisParameterID = FieldsRepeater.RepeateField<AstmAnalysisParameterID>(FieldsParser.GetAstmAnalysisParameterID, fields.ElementAtOrDefault(4)),
+                AnalysisParameterID = FieldsRepeater.RepeatField<AstmAnalysisParameterID>(FieldsParser.GetAstmAnalysisParameterID, fields.ElementAtOrDefault(4)),
                 PrioritySequence = fields.ElementAtOrDefault(5),
                 DateAndTimeOfOrder = fields.ElementAtOrDefault(6).GetZonedDateTime(TimeZoneSource()),
                 DateAndTimeOfCollection = fields.ElementAtOrDefault(7).GetZonedDateTime(TimeZoneSource()),

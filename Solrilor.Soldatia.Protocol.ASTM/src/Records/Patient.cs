@@ -11,7 +11,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     {
         public AstmPatient Model { get; }
 
-        public Patient(AstmPatient model, uint sequence = 1) : base('P', sequence)
+        public Patient(AstmPatient model, uint sequence = 1) : base(AstmRecordTypes.PATIENT, sequence)
         {
             Model = model;
         }
@@ -19,9 +19,9 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
         /// <summary>
         /// Fields past the end of the record become null, so short patient records still parse.
         /// </summary>
-        public Patient(string parserRecord, uint sequence = 1) : base('P', sequence)
+        public Patient(string parsedRecord, uint sequence = 1) : base(AstmRecordTypes.PATIENT, sequence)
         {
-            var fields = ToFields(parserRecord);
+            var fields = ToFields(parsedRecord);
             Model = new()
             {
                 PatientIdAssignedByPhysician= fields.ElementAtOrDefault(2),

@@ -11,12 +11,12 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     {
         public AstmResult Model { get; }
 
-        public Result(AstmResult model, uint sequence = 1) : base('R', sequence)
+        public Result(AstmResult model, uint sequence = 1) : base(AstmRecordTypes.RESULT, sequence)
         {
             Model = model;
         }
 
-        public Result(string parsedRecord, uint sequence = 1) : base('R', sequence)
+        public Result(string parsedRecord, uint sequence = 1) : base(AstmRecordTypes.RESULT, sequence)
         {
             var fields = ToFields(parsedRecord);
             Model = new()

@@ -10,7 +10,7 @@ namespace Solrilor.Soldatia.Protocol.ASTM.Records
     {
         public AstmTermination Model { get; }
 
-        public Termination(string parsedRecord) :base('L', 1) 
+        public Termination(string parsedRecord) :base(AstmRecordTypes.TERMINATION, 1) 
         {
             var fields = ToFields(parsedRecord);
 
