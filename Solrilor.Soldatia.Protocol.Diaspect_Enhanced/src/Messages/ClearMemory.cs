@@ -14,10 +14,9 @@ internal class ClearMemory : Message, IRequestable
     public ClearMemory()
     {
         byte[] array = new byte[16];
-        array[0] = 48;
+        array[0] = (byte)Constants.RequestResponseId.CLRDAT;
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

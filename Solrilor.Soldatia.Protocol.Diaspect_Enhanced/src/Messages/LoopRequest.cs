@@ -14,10 +14,9 @@ internal class LoopRequest : Message, IRequestable
     public LoopRequest()
     {
         byte[] array = new byte[16];
-        array[0] = 176;
+        array[0] = (byte)Constants.RequestResponseId.LOOP;
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

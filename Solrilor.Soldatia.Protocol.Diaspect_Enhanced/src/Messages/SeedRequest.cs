@@ -14,10 +14,9 @@ internal class SeedRequest : Message, IRequestable
     public SeedRequest()
     {
         byte[] array = new byte[16];
-        array[0] = 144;
+        array[0] = (byte)Constants.RequestResponseId.GETSEED;
         array[15] = CountChecksum(array);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(array);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(array));
     }
 
     public ProtocolOutput GetOutput() => _output;

@@ -13,16 +13,15 @@ internal class SetConfigRequest : Message, IRequestable
     /// Byte 0 equals 96 plus the payload length: 8 for time, 7 for the QC reminder, and 2 for the
     /// rest.
     /// </summary>
-    private SetConfigRequest(int dataBits, Constants.ConfigId id, byte[] data)
+    private SetConfigRequest(int payloadLength, Constants.ConfigId id, byte[] data)
     {
         // The caller fills bytes 2 onward; this constructor writes the header and checksum into
         // the same array.
-        data[0] = (byte)(96 + dataBits);
+        data[0] = (byte)((byte)Constants.RequestResponseId.SETCFG + payloadLength);
         data[1] = (byte)id;
 
         data[15] = CountChecksum(data);
-        ReadOnlyMemory<byte> output = new ReadOnlyMemory<byte>(data);
-        _output = new ProtocolOutput(new ProtocolCommand(in output));
+        _output = new ProtocolOutput(new ProtocolCommand(data));
     }
 
     internal static SetConfigRequest SetCurrentTime(LocalDateTime dateTime)
