@@ -6,7 +6,8 @@ using Solrilor.Soldatia.Protocol.Diaspect_Enhanced.MessagesStructure;
 namespace Solrilor.Soldatia.Protocol.Diaspect_Enhanced.Messages;
 
 /// <summary>
-/// Byte 8 is glucose, byte 9 is ketones and byte 10 holds the status bits.
+/// Byte 8 is the hemoglobin in g/L, byte 9 the hemoglobin in tenths of mmol/L and byte 10 holds
+/// the status bits.
 /// </summary>
 internal class CurrentDataResponse : Message
 {
