@@ -14,7 +14,7 @@ public class HL7DtType : HL7Type, IHL7TypeValue<DT>
     private const int MinLength = 4;
     private const int MaxLength = 8;
     
-    private static readonly Regex DtmRegex = new Regex(@"^([0-9]{4})(?:(1[0-2]|0[1-9])(?:(3[0-1]|[1-2][0-9]|0[1-9]))?)?$", RegexOptions.Compiled);
+    private static readonly Regex DtRegex = new Regex(@"^([0-9]{4})(?:(1[0-2]|0[1-9])(?:(3[0-1]|[1-2][0-9]|0[1-9]))?)?$", RegexOptions.Compiled);
 
     public override string Name => "DT";
     public override int MaxSequence => 1;
@@ -42,7 +42,7 @@ public class HL7DtType : HL7Type, IHL7TypeValue<DT>
             return;
         }
 
-        var matches = DtmRegex.Matches(message);
+        var matches = DtRegex.Matches(message);
 
         if (matches.Count != 1 || matches.ElementAtOrDefault(0)?.Success != true) return;
         

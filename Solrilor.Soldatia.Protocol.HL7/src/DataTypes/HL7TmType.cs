@@ -111,21 +111,21 @@ public class HL7TmType : HL7Type, IHL7TypeValue<TM>
 	{
 		if (Value == null) return "";
 
-		var o = Value.Hour.ToString("D2");
+		var result = Value.Hour.ToString("D2");
 
 		// A part is written only when the coarser part before it is present, following the nesting
 		// in TmRegex. For example, Hour 9 and Minutes 5 give "0905".
 		if (Value?.Minutes is not null)
 		{
-			o += Value.Minutes.Value.ToString("D2");
+			result += Value.Minutes.Value.ToString("D2");
 			if (Value.Seconds is not null)
 			{
-				o += Value.Seconds.Value.ToString("D2");
+				result += Value.Seconds.Value.ToString("D2");
 				if (Value.Milliseconds is not null)
 				{
-					var t = Value.Milliseconds.Value.ToString();
-					t = t[..Math.Min(t.Length, MaxPrecisionLength)];
-					o += "." + t;
+					var fraction = Value.Milliseconds.Value.ToString();
+					fraction = fraction[..Math.Min(fraction.Length, MaxPrecisionLength)];
+					result += "." + fraction;
 				}
 			}
 		}
@@ -136,11 +136,11 @@ public class HL7TmType : HL7Type, IHL7TypeValue<TM>
 			// becomes "+0530".
 			var tz = Math.Abs(Value.Timezone.Value).ToString("D4");
 			tz = tz[..Math.Min(tz.Length, MaxTimezoneLength)];
-			var chr = Value.Timezone.Value >= 0 ? "+" : "-";
-			o += chr + tz;
+			var sign = Value.Timezone.Value >= 0 ? "+" : "-";
+			result += sign + tz;
 		}
 
-		return o;
+		return result;
 	}
 
 	public void SetValue(TM? value) => Value = value;

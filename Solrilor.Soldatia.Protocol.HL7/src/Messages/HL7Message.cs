@@ -26,28 +26,28 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         /// </summary>
         public static HL7Message Create(in ReadOnlySpan<byte> data)
         {
-            var recordType = SplitMessageByCR(in data);
-            var commonHeader = new HL7MshSegment(recordType[0]);
+            var segments = SplitMessageByCR(in data);
+            var commonHeader = new HL7MshSegment(segments[0]);
 
             HL7Message message = commonHeader.Value.MessageType.MessageCode switch
             {
-                MessageType.ACK => new HL7AckMessage(recordType[0], recordType),
-                MessageType.ORU => new HL7OruMessage(recordType[0], recordType),
-                MessageType.QRY => new HL7QryMessage(recordType[0], recordType),
-                MessageType.ADR => new HL7AdrMessage(recordType[0], recordType),
-                MessageType.ADT => new HL7AdtMessage(recordType[0], recordType),
-                MessageType.OUL => new HL7OulMessage(recordType[0], recordType),
-                MessageType.OML => new HL7OmlMessage(recordType[0], recordType),
-                MessageType.DFT => new HL7DftMessage(recordType[0], recordType),
-                MessageType.DSR => new HL7DsrMessage(recordType[0], recordType),
-                MessageType.QBP => new HL7QbpZ75Message(recordType[0], recordType),
-                MessageType.RTB => new HL7RtbZ76Message(recordType[0], recordType),
-                MessageType.ORM => new HL7OrmMessage(recordType[0], recordType),
-                MessageType.OMG => new HL7OmgMessage(recordType[0], recordType.Skip(1)),
-                MessageType.ORL => new HL7OrlMessage(recordType[0], recordType),
-                MessageType.MDM => new Mdm.HL7MdmT01Message(recordType[0], recordType),
+                MessageType.ACK => new HL7AckMessage(segments[0], segments),
+                MessageType.ORU => new HL7OruMessage(segments[0], segments),
+                MessageType.QRY => new HL7QryMessage(segments[0], segments),
+                MessageType.ADR => new HL7AdrMessage(segments[0], segments),
+                MessageType.ADT => new HL7AdtMessage(segments[0], segments),
+                MessageType.OUL => new HL7OulMessage(segments[0], segments),
+                MessageType.OML => new HL7OmlMessage(segments[0], segments),
+                MessageType.DFT => new HL7DftMessage(segments[0], segments),
+                MessageType.DSR => new HL7DsrMessage(segments[0], segments),
+                MessageType.QBP => new HL7QbpZ75Message(segments[0], segments),
+                MessageType.RTB => new HL7RtbZ76Message(segments[0], segments),
+                MessageType.ORM => new HL7OrmMessage(segments[0], segments),
+                MessageType.OMG => new HL7OmgMessage(segments[0], segments.Skip(1)),
+                MessageType.ORL => new HL7OrlMessage(segments[0], segments),
+                MessageType.MDM => new Mdm.HL7MdmT01Message(segments[0], segments),
                 // ORR^O02 and ORG^O20 answer the ORM and OMG sent to the peer: read as acknowledgments.
-                MessageType.ORR or MessageType.ORG => new HL7AckMessage(recordType[0], recordType),
+                MessageType.ORR or MessageType.ORG => new HL7AckMessage(segments[0], segments),
                 _ => ThrowHelper.ThrowArgumentException<HL7Message>($"Record type {commonHeader.MessageType} is not valid")
             };
 
@@ -62,15 +62,15 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         {
             var list = new List<byte[]>();
 
-            int count = 1;
+            int segmentStart = 1;
             // The last two bytes are never scanned. For a frame ending in 0x1C CR, the final CR is
             // not read as a separator. Text after the last scanned CR is not added to the list.
             for (int i = 1; i <= frame.Length - 3; i++)
             {
                 if (frame[i] == 13)
                 {
-                    list.Add(frame.Slice(count, i - count).ToArray());
-                    count = i + 1;
+                    list.Add(frame.Slice(segmentStart, i - segmentStart).ToArray());
+                    segmentStart = i + 1;
                 }
             }
             return list;

@@ -23,13 +23,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
 
         private byte[] GetBytes()
         {
-            string MshString = Header.GetStringFrame();
-            string NckString = SystemClock.GetStringFrame();
+            string mshString = Header.GetStringFrame();
+            string nckString = SystemClock.GetStringFrame();
             // The frame opens with vertical tab and closes with file separator plus carriage
             // return, the MLLP block markers; the receiver relies on both to find message
             // boundaries.
-            string Frame = "\u000B" + MshString + NckString + "\u001C\r";
-            return System.Text.Encoding.UTF8.GetBytes(Frame);
+            string frame = "\u000B" + mshString + nckString + "\u001C\r";
+            return System.Text.Encoding.UTF8.GetBytes(frame);
         }
     }
 }

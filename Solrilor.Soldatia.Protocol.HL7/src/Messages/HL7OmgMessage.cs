@@ -27,37 +27,37 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             OmgOrders = new List<OmgOrder>();
             NteSegments = new List<HL7NteSegment>();
             var orderIndex = -1;
-            HL7OrcSegment? OrderCommon = null;
+            HL7OrcSegment? orderCommon = null;
             foreach (var segment in otherSegments)
             {
                 HL7Segment otherSegment = HL7Segment.Create(segment);
                 switch (otherSegment)
                 {
-                    case HL7PidSegment Pid:
-                        PidSegment = Pid;
+                    case HL7PidSegment pid:
+                        PidSegment = pid;
                         break;
-                    case HL7OrcSegment Common:
+                    case HL7OrcSegment common:
                         // Each ORC starts a new order at the next free index, so an ORC left
                         // without its OBR does not shift the orders after it.
                         orderIndex = OmgOrders.Count;
-                        OrderCommon = Common;
+                        orderCommon = common;
                         break;
-                    case HL7ObrSegment ObservationRequest:
+                    case HL7ObrSegment observationRequest:
                         // An OBR is paired only with the ORC just before it, and only once: if an
                         // order already exists for this ORC, or no ORC has arrived yet, the OBR is
                         // dropped.
-                        if (OmgOrders.Count != orderIndex || OrderCommon is null)
+                        if (OmgOrders.Count != orderIndex || orderCommon is null)
                         {
                             break;
                         }
-                        OmgOrders.Add(new OmgOrder(OrderCommon, ObservationRequest));
+                        OmgOrders.Add(new OmgOrder(orderCommon, observationRequest));
                         break;
-                    case HL7NteSegment Note:
+                    case HL7NteSegment note:
                         // Notes count as message-level only before the first ORC; notes after an
                         // order has started are discarded here.
                         if (orderIndex == -1)
                         {
-                            NteSegments.Add(Note);
+                            NteSegments.Add(note);
                         }
                         break;
                     default:

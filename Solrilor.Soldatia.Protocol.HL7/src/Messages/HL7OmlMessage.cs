@@ -53,8 +53,8 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         public HL7OmlMessage(in ReadOnlySpan<byte> header, List<byte[]> segments)
             : base(in header)
         {
-            List<byte[]> Buffer = new();
-            MessageType PreviousSegmentType = MessageType.Unknown;
+            List<byte[]> buffer = new();
+            MessageType currentSectionType = MessageType.Unknown;
             NteSegments = new List<HL7NteSegment>();
             foreach (var segment in segments)
             {
@@ -65,35 +65,35 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                     case HL7PidSegment:
                         // Flush the section collected so far before starting a new one; the buffer
                         // must be built into its object before being cleared.
-                        CreateSegments(PreviousSegmentType, Buffer);
-                        PreviousSegmentType = MessageType.PID;
-                        Buffer.Clear();
-                        Buffer.Add(segment);
+                        CreateSegments(currentSectionType, buffer);
+                        currentSectionType = MessageType.PID;
+                        buffer.Clear();
+                        buffer.Add(segment);
                         continue;
                     case HL7OrcSegment:
-                        CreateSegments(PreviousSegmentType, Buffer);
-                        PreviousSegmentType = MessageType.ORC;
-                        Buffer.Clear();
-                        Buffer.Add(segment);
+                        CreateSegments(currentSectionType, buffer);
+                        currentSectionType = MessageType.ORC;
+                        buffer.Clear();
+                        buffer.Add(segment);
                         continue;
                     case HL7DevSegment:
-                        CreateSegments(PreviousSegmentType, Buffer);
-                        PreviousSegmentType = MessageType.DEV;
-                        Buffer.Clear();
-                        Buffer.Add(segment);
+                        CreateSegments(currentSectionType, buffer);
+                        currentSectionType = MessageType.DEV;
+                        buffer.Clear();
+                        buffer.Add(segment);
                         continue;
                     // Notes before any section are message-level; once a section has begun, notes
                     // go into that section's buffer.
-                    case HL7NteSegment Nte2 when PreviousSegmentType is MessageType.Unknown:
-                        NteSegments.Add(Nte2);
+                    case HL7NteSegment nte when currentSectionType is MessageType.Unknown:
+                        NteSegments.Add(nte);
                         continue;
                     default:
-                        Buffer.Add(segment);
+                        buffer.Add(segment);
                         continue;
                 }
             }
             // Flush the last section, which no following section start would otherwise close.
-            CreateSegments(PreviousSegmentType, Buffer);
+            CreateSegments(currentSectionType, buffer);
             // A message without any ORC section is rejected, so Orders is non-null after parsing.
             if (Orders is null)
             {

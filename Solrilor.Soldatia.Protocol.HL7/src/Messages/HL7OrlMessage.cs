@@ -59,13 +59,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 HL7Segment otherSegment = HL7Segment.Create(segment);
                 switch (otherSegment)
                 {
-                    case HL7MsaSegment Msa:
+                    case HL7MsaSegment msa:
                         // When several MSA segments arrive, the last one is kept.
-                        MessageAcknowledgment = Msa;
+                        MessageAcknowledgment = msa;
                         break;
-                    case HL7ErrSegment Err:
+                    case HL7ErrSegment err:
                         Errors ??= new();
-                        Errors.Add(Err);
+                        Errors.Add(err);
                         break;
                     // Every NTE is taken as a header note, even one after a PID, so notes never
                     // enter the response buffer.

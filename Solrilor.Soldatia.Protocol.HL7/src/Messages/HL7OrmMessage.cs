@@ -42,48 +42,48 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             NteSegments = new List<HL7NteSegment>();
             GeneralOrderOrders = new List<OrmOrder>();
             var orderIndex = -1;
-            HL7OrcSegment? OrderCommon = null;
+            HL7OrcSegment? orderCommon = null;
             foreach (var segment in segments)
             {
                 HL7Segment otherSegment = HL7Segment.Create(segment);
                 switch (otherSegment)
                 {
-                    case HL7PidSegment Pid:
-                        PidSegment = Pid;
+                    case HL7PidSegment pid:
+                        PidSegment = pid;
                         break;
-                    case HL7Pv1Segment Pv1:
-                        Pv1Segment = Pv1;
+                    case HL7Pv1Segment pv1:
+                        Pv1Segment = pv1;
                         break;
-                    case HL7In1Segment In1:
-                        In1Segments.Add(In1);
+                    case HL7In1Segment in1:
+                        In1Segments.Add(in1);
                         break;
-                    case HL7OrcSegment Common:
+                    case HL7OrcSegment common:
                         orderIndex = GeneralOrderOrders.Count;
-                        OrderCommon = Common;
+                        orderCommon = common;
                         break;
-                    case HL7ObrSegment ObservationRequest:
+                    case HL7ObrSegment observationRequest:
                         // An OBR is kept only if it is the first one after its ORC and an ORC
                         // exists; extra or orphan OBRs are dropped.
-                        if (GeneralOrderOrders.Count != orderIndex || OrderCommon is null)
+                        if (GeneralOrderOrders.Count != orderIndex || orderCommon is null)
                         {
                             break;
                         }
-                        GeneralOrderOrders.Add(new OrmOrder(OrderCommon, new OrmOrderDetails(ObservationRequest)));
+                        GeneralOrderOrders.Add(new OrmOrder(orderCommon, new OrmOrderDetails(observationRequest)));
                         break;
-                    case HL7NteSegment Nte2:
+                    case HL7NteSegment nte:
                         // Notes before the first ORC belong to the message; later ones attach to
                         // the current order's details.
                         if (orderIndex == -1)
                         {
-                            NteSegments.Add(Nte2);
+                            NteSegments.Add(nte);
                         }
                         else
                         {
                             // A note is attached only if the current ORC already has its OBR;
                             // notes between an ORC and its OBR are dropped.
-                            if (GeneralOrderOrders.Count - 1 == orderIndex && GeneralOrderOrders[orderIndex].OrderDetails is not null && OrderCommon is not null)
+                            if (GeneralOrderOrders.Count - 1 == orderIndex && GeneralOrderOrders[orderIndex].OrderDetails is not null && orderCommon is not null)
                             {
-                                GeneralOrderOrders[orderIndex].OrderDetails?.AddComment(Nte2);
+                                GeneralOrderOrders[orderIndex].OrderDetails?.AddComment(nte);
                             }
                         }
 

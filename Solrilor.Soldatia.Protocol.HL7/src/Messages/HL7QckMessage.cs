@@ -68,9 +68,9 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             var headerString = Header!.GetStringFrame();
             var acknowledgeString = Acknowledge.GetStringFrame();
             var errorString = Error.GetStringFrame();
-            var ackString = QueryAcknowledge.GetStringFrame();
+            var queryAcknowledgeString = QueryAcknowledge.GetStringFrame();
 
-            string frame = $"{Constants.Delimiters.STX}{headerString}{acknowledgeString}{errorString}{ackString}{Constants.Delimiters.ETX}{Constants.Delimiters.CR}";
+            string frame = $"{Constants.Delimiters.STX}{headerString}{acknowledgeString}{errorString}{queryAcknowledgeString}{Constants.Delimiters.ETX}{Constants.Delimiters.CR}";
             var bytes = Encoding.UTF8.GetBytes(frame);
 
             if (RequestMessage != null)

@@ -31,9 +31,9 @@ internal class HL7RtbZ76Message : HL7Message
     /// </summary>
     public HL7RtbZ76Message(in ReadOnlySpan<byte> header, IEnumerable<byte[]> segments) : base(in header)
     {
-        foreach (byte[] sb in segments)
+        foreach (byte[] segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7MsaSegment msa:
                     MessageAcknowledgement = msa;

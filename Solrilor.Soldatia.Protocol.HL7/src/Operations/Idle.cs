@@ -445,7 +445,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                             .GetOutput(),
                         state.StartTimer(messagesChannel)
                             .ChangeOperation(ReceivePatients)),
-                HL7QbpZ75Message qbpZ75Message =>
+                HL7QbpZ75Message =>
                     new ResponseResult(ProtocolOutput.Empty, state.StartTimer(messagesChannel)
                         .ChangeOperation(ReceivePatients)),
                 HL7QryMessage qryMessage =>
@@ -462,7 +462,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Operations
                                 unsolicitedResults.UnsolicitedObservations)
                             .GetOutput(),
                         state),
-                SamplesLoaded dsrMessage =>
+                SamplesLoaded =>
                     new ResponseResult(
                         ProtocolOutput.Empty, state.ChangeOperation(SendSamples)),
                 Timeout =>

@@ -69,7 +69,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments
             var details = new StringBuilder();
             var hl7types = this.GetDataTypesOrderedBySeq().ToArray();
 
-            var findProperties = false;
+            var foundValue = false;
 
             // Walks from the highest sequence downward so trailing empty fields are dropped until
             // the first field with a value; after that every field, empty or not, is written to
@@ -80,13 +80,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Segments
                 // each segment's data types form a gap-free run in that order.
                 var hasProperty = hl7types.ElementAtOrDefault(i)?.HasValue ?? false;
 
-                if (!findProperties && !hasProperty)
+                if (!foundValue && !hasProperty)
                 {
                     continue;
                 }
-                else if (!findProperties)
+                else if (!foundValue)
                 {
-                    findProperties = true;
+                    foundValue = true;
                 }
 
                 details.Insert(0, '|');

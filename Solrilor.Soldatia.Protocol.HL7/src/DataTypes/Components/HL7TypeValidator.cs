@@ -11,7 +11,7 @@ public abstract class HL7TypeValidator
 		if (!type.HasValue) return new[] { "Type has no value" };
 
 		var hl7Types = type.GetDataTypesOrderedBySeq().ToArray();
-		var option = hl7Types
+		var requiredErrors = hl7Types
 			.Select(x =>
 				x is { Metadata.Opt: HL7TypeOpt.Required, HasValue: false }
 					? $"{x.GetIdentifier(type.Name)} is required"
@@ -32,6 +32,6 @@ public abstract class HL7TypeValidator
 		
 		// Errors come in order: required, then length, then type rules. Empty strings mark passing
 		// checks and are removed.
-		return option.Concat(lengthValidation).Concat(validationErrors).Where(e => !string.IsNullOrEmpty(e)).Cast<string>().ToArray();
+		return requiredErrors.Concat(lengthValidation).Concat(validationErrors).Where(e => !string.IsNullOrEmpty(e)).Cast<string>().ToArray();
 	}
 }

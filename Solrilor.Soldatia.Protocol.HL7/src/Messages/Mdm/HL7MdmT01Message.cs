@@ -53,9 +53,9 @@ internal class HL7MdmT01Message : HL7Message
         // order.
         var pending = false;
 
-        foreach (byte[] sb in segments)
+        foreach (byte[] segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7EvnSegment evn:
                     EventType = evn;
@@ -80,7 +80,7 @@ internal class HL7MdmT01Message : HL7Message
                     // MdmT01CommonOrder not keeping the list itself.
                     commonSegments.Clear();
                     pending = true;
-                    commonSegments.Add(sb);
+                    commonSegments.Add(segment);
                     break;
 
                 case HL7TxaSegment txa:
@@ -94,7 +94,7 @@ internal class HL7MdmT01Message : HL7Message
                 // Before the first ORC these segments are collected and then thrown away by the
                 // Clear at that ORC.
                 default:
-                    commonSegments.Add(sb);
+                    commonSegments.Add(segment);
                     break;
             }
         }

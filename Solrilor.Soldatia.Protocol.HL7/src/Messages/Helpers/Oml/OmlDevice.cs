@@ -23,13 +23,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oml
         {
             foreach (var segment in segments)
             {
-                var tmp = HL7Segment.Create(segment);
-                if (tmp is HL7DevSegment devSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is HL7DevSegment devSegment)
                 {
                     this.Device = devSegment;
                     continue;
                 }
-                if (tmp is HL7ObxSegment obxSegment)
+                if (hl7Segment is HL7ObxSegment obxSegment)
                 {
                     (this.ObservationsResult ??= new List<HL7ObxSegment>()).Add(obxSegment);
                     continue;

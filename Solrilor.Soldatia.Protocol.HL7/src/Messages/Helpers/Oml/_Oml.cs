@@ -34,9 +34,9 @@ internal class OmlOrder
     {
         List<byte[]>    buffer            = new();
         bool            parseObservations = false;
-        foreach (var er in segments)
+        foreach (var segment in segments)
         {
-            var hl7Segment = HL7Segment.Create(er);
+            var hl7Segment = HL7Segment.Create(segment);
             switch (hl7Segment)
             {
                 case HL7OrcSegment orcSegment:
@@ -45,7 +45,7 @@ internal class OmlOrder
                 case HL7NteSegment nteSegment:
                     // Once an OBR has been seen, an NTE belongs to the observation request, not to
                     // the order, so it is buffered instead of kept here.
-                    if(parseObservations) buffer.Add(er);
+                    if(parseObservations) buffer.Add(segment);
                     else (NotesAndCommentsForOrder ??= new()).Add(nteSegment);
                     break;
                 case HL7Tq1Segment tq1Segment:
@@ -57,7 +57,7 @@ internal class OmlOrder
                     if(parseObservations) ObservationRequest = new OmlOrderObservationRequest(buffer);
                     buffer.Clear();
                     parseObservations = true;
-                    buffer.Add(er);
+                    buffer.Add(segment);
                     break;
                 case HL7Ft1Segment ft1Segment:
                     (FinancialTransactions ??= new ()).Add(ft1Segment);
@@ -68,7 +68,7 @@ internal class OmlOrder
                 default:
                     // Before any OBR these segments land in the buffer too, and the buffer is
                     // cleared when the first OBR arrives, so they are dropped.
-                    buffer.Add(er);
+                    buffer.Add(segment);
                     break;
             }
         }
@@ -265,8 +265,8 @@ internal class OmlOrderObservationRequestSpecimen
     /// </summary>
     public OmlOrderObservationRequestSpecimen(List<byte[]> segments)
     {
-        List<byte[]> buffer       = new();
-        bool         continueCont = false;
+        List<byte[]> buffer           = new();
+        bool         inContainerGroup = false;
 
         foreach (var segment in segments)
         {
@@ -277,26 +277,26 @@ internal class OmlOrderObservationRequestSpecimen
                     Specimen = spmSegment;
                     break;
                 case HL7NteSegment nteSegment:
-                    if (continueCont) buffer.Add(segment);
+                    if (inContainerGroup) buffer.Add(segment);
                     else (NotesAndCommentsForSpecimen ??= new()).Add(nteSegment);
                     break;
                 case HL7ObxSegment obxSegment:
-                    // The buffer is non-empty whenever continueCont is set, so an OBX after a SAC
+                    // The buffer is non-empty whenever inContainerGroup is set, so an OBX after a SAC
                     // goes to that container and never to the specimen.
-                    if (continueCont && buffer.Count > 0)
+                    if (inContainerGroup && buffer.Count > 0)
                         buffer.Add(segment);
                     else
                     {
                         buffer.Clear();
-                        continueCont = false;
+                        inContainerGroup = false;
                         (SpecimenObservations ??= new()).Add(obxSegment);
                     }
                     break;
                 case HL7SacSegment:
                     // A following SAC closes the previous container group before starting its own.
-                    if(continueCont) (Containers ??= new()).Add(new(buffer));
+                    if(inContainerGroup) (Containers ??= new()).Add(new(buffer));
                     buffer.Clear();
-                    continueCont = true;
+                    inContainerGroup = true;
                     buffer.Add(segment);
                     break;
                 default:
@@ -307,7 +307,7 @@ internal class OmlOrderObservationRequestSpecimen
             }
         }
         // Flushes the last container group.
-        if(continueCont) (Containers ??= new()).Add(new(buffer));
+        if(inContainerGroup) (Containers ??= new()).Add(new(buffer));
 
         if(Specimen is null) ThrowHelper.ThrowArgumentException("Specimen cannot be null");
     }
@@ -386,7 +386,7 @@ internal class OmlPatient
     public OmlPatient(List<byte[]> segments)
     {
         List<byte[]> buffer      = new();
-        bool         cont = false;
+        bool         inVisitGroup = false;
 
         foreach (var segment in segments)
         {
@@ -403,9 +403,9 @@ internal class OmlPatient
                     (NotesAndCommentsForPatientId ??= new()).Add(nteSegment);
                     break;
                 case HL7Pv1Segment:
-                    if(cont) Visit = new (buffer);
+                    if(inVisitGroup) Visit = new (buffer);
                     buffer.Clear();
-                    cont = true;
+                    inVisitGroup = true;
                     buffer.Add(segment);
                     break;
                 default:
@@ -416,7 +416,7 @@ internal class OmlPatient
             }
         }
         // Flushes the visit group still open when the input ends.
-        if(cont) Visit = new (buffer);
+        if(inVisitGroup) Visit = new (buffer);
 
         if(PatientIdentification is null)
             ThrowHelper.ThrowArgumentException("PatientIdentification cannot be null");

@@ -23,37 +23,37 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl
         /// </summary>
         public OrlResponse(List<byte[]> segments)
         {
-            var tmp = new List<byte[]>();
-            var isInit = false;
+            var groupSegments = new List<byte[]>();
+            var inGroup = false;
             foreach (var segment in segments)
             {
-                var x = HL7Segment.Create(segment);
-                if (x is Segments.Patient.HL7PidSegment pidSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is Segments.Patient.HL7PidSegment pidSegment)
                 {
                     this.PatientIdentification = pidSegment;
                 }
-                else if (x is HL7OrcSegment orcSegment)
+                else if (hl7Segment is HL7OrcSegment orcSegment)
                 {
                     // Segments before the first ORC, other than the PID, are collected and then
                     // dropped.
-                    if (isInit)
+                    if (inGroup)
                     {
-                        (this.Orders ??= new List<OrlResponseOrder>()).Add(new OrlResponseOrder(tmp));
+                        (this.Orders ??= new List<OrlResponseOrder>()).Add(new OrlResponseOrder(groupSegments));
                     }
 
-                    tmp.Clear();
-                    isInit = true;
-                    tmp.Add(segment);
+                    groupSegments.Clear();
+                    inGroup = true;
+                    groupSegments.Add(segment);
                 }
                 else
                 {
-                    tmp.Add(segment);
+                    groupSegments.Add(segment);
                 }
             }
 
-            if (isInit)
+            if (inGroup)
             {
-                (this.Orders ??= new List<OrlResponseOrder>()).Add(new OrlResponseOrder(tmp));
+                (this.Orders ??= new List<OrlResponseOrder>()).Add(new OrlResponseOrder(groupSegments));
             }
 
             // An ORC group is built, and may throw, before this check.
@@ -101,44 +101,44 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl
         /// </summary>
         public OrlResponseOrder(List<byte[]> segments)
         {
-            var tmp = new List<byte[]>();
-            var isInit = false;
+            var groupSegments = new List<byte[]>();
+            var inGroup = false;
             foreach (var segment in segments)
             {
-                var x = HL7Segment.Create(segment);
+                var hl7Segment = HL7Segment.Create(segment);
 
 
-                if (x is HL7OrcSegment orcSegment)
+                if (hl7Segment is HL7OrcSegment orcSegment)
                 {
                     this.CommonOrder = orcSegment;
                 }
-                else if (x is HL7Tq1Segment tq1Segment)
+                else if (hl7Segment is HL7Tq1Segment tq1Segment)
                 {
                     (this.Timings ??= new List<HL7Tq1Segment>()).Add(tq1Segment);
                 }
-                else if (x is HL7ObrSegment)
+                else if (hl7Segment is HL7ObrSegment)
                 {
                     // Each OBR starts a new observation group; with several, only the last is
                     // kept.
-                    if (isInit)
+                    if (inGroup)
                     {
-                        this.ObservationRequest = new OrlResponseOrderObservation(tmp);
+                        this.ObservationRequest = new OrlResponseOrderObservation(groupSegments);
                     }
 
                     // Segments before the first OBR other than ORC and TQ1 are dropped here.
-                    tmp.Clear();
-                    isInit = true;
-                    tmp.Add(segment);
+                    groupSegments.Clear();
+                    inGroup = true;
+                    groupSegments.Add(segment);
                 }
                 else
                 {
-                    tmp.Add(segment);
+                    groupSegments.Add(segment);
                 }
             }
 
-            if (isInit)
+            if (inGroup)
             {
-                this.ObservationRequest = new OrlResponseOrderObservation(tmp);
+                this.ObservationRequest = new OrlResponseOrderObservation(groupSegments);
             }
 
             if (this.CommonOrder == null)
@@ -184,36 +184,36 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl
         /// </summary>
         public OrlResponseOrderObservation(List<byte[]> segments)
         {
-            var tmp = new List<byte[]>();
-            var isInit = false;
+            var groupSegments = new List<byte[]>();
+            var inGroup = false;
             foreach (var segment in segments)
             {
-                var x = HL7Segment.Create(segment);
-                if (x is HL7ObrSegment obrSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is HL7ObrSegment obrSegment)
                 {
                     this.ObservationRequest = obrSegment;
                 }
-                else if (x is HL7SpmSegment)
+                else if (hl7Segment is HL7SpmSegment)
                 {
                     // Segments before the first SPM other than the OBR are dropped.
-                    if (isInit)
+                    if (inGroup)
                     {
-                        (this.Specimens ??= new List<OrlResponseOrderObservationSpecimen>()).Add(new OrlResponseOrderObservationSpecimen(tmp));
+                        (this.Specimens ??= new List<OrlResponseOrderObservationSpecimen>()).Add(new OrlResponseOrderObservationSpecimen(groupSegments));
                     }
 
-                    tmp.Clear();
-                    isInit = true;
-                    tmp.Add(segment);
+                    groupSegments.Clear();
+                    inGroup = true;
+                    groupSegments.Add(segment);
                 }
                 else
                 {
-                    tmp.Add(segment);
+                    groupSegments.Add(segment);
                 }
             }
 
-            if (isInit)
+            if (inGroup)
             {
-                (this.Specimens ??= new List<OrlResponseOrderObservationSpecimen>()).Add(new OrlResponseOrderObservationSpecimen(tmp));
+                (this.Specimens ??= new List<OrlResponseOrderObservationSpecimen>()).Add(new OrlResponseOrderObservationSpecimen(groupSegments));
             }
 
             if (this.ObservationRequest == null)
@@ -254,13 +254,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Orl
         {
             foreach (var segment in segments)
             {
-                var tmp = HL7Segment.Create(segment);
-                if (tmp is HL7SpmSegment spmSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is HL7SpmSegment spmSegment)
                 {
                     this.Specimen = spmSegment;
                     continue;
                 }
-                if (tmp is HL7SacSegment sacSegment)
+                if (hl7Segment is HL7SacSegment sacSegment)
                 {
                     (this.SpecimenContainerDetails ??= new List<HL7SacSegment>()).Add(sacSegment);
                     continue;

@@ -28,9 +28,9 @@ internal class OulDevice
     /// </summary>
     public OulDevice(List<byte[]> segments)
     {
-        foreach (byte[] sb in segments)
+        foreach (byte[] segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7DevSegment device:
                     Device = device;

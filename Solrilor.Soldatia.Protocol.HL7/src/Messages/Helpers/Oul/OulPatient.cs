@@ -35,13 +35,13 @@ internal class OulPatient
     /// </summary>
     public OulPatient(List<byte[]> segments)
     {
-        var privatePatientScope = new List<byte[]>();
+        var visitSegments = new List<byte[]>();
 
-        var pendingPatient = false;
+        var visitOpen = false;
 
-        foreach (byte[] sb in segments)
+        foreach (byte[] segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7PidSegment pid:
                     PatientIdentification = pid;
@@ -54,38 +54,38 @@ internal class OulPatient
                     break;
                 // An OBX ends an open visit; the OBX itself stays at patient level.
                 case HL7ObxSegment obx:
-                    if (pendingPatient)
+                    if (visitOpen)
                     {
-                        Visit = new OulPatientVisit(privatePatientScope);
+                        Visit = new OulPatientVisit(visitSegments);
                     }
-                    privatePatientScope.Clear();
+                    visitSegments.Clear();
                     
-                    pendingPatient = false;
+                    visitOpen = false;
                     (ObservationForPatientId ??= new ()).Add(obx);
                     break;
                 // A second PV1 replaces the visit built from the first one, so only the last one
                 // is kept.
                 case HL7Pv1Segment:
-                    if (pendingPatient)
+                    if (visitOpen)
                     {
-                        Visit = new OulPatientVisit(privatePatientScope);
+                        Visit = new OulPatientVisit(visitSegments);
                     }
-                    privatePatientScope.Clear();
+                    visitSegments.Clear();
 
-                    pendingPatient = true;
-                    privatePatientScope.Add(sb);
+                    visitOpen = true;
+                    visitSegments.Add(segment);
                     break;
                 // Segments read before any PV1 are gathered here and then cleared away by the next
                 // PV1 or OBX.
                 default:
-                    privatePatientScope.Add(sb);
+                    visitSegments.Add(segment);
                     break;
             }
         }
 
-        if (pendingPatient)
+        if (visitOpen)
         {
-            Visit = new OulPatientVisit(privatePatientScope);
+            Visit = new OulPatientVisit(visitSegments);
         }
 
         if (PatientIdentification == null)

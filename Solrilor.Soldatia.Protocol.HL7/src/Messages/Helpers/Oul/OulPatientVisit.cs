@@ -24,9 +24,9 @@ internal class OulPatientVisit
     /// </summary>
     public OulPatientVisit(List<byte[]> segments)
     {
-        foreach (var sb in segments)
+        foreach (var segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7Pv1Segment pv1:
                     PatientVisit = pv1;

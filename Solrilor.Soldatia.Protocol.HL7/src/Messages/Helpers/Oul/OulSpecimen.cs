@@ -28,13 +28,13 @@ internal class OulSpecimen
     /// </summary>
     public OulSpecimen(List<byte[]> segments)
     {
-        var observationsResults = new List<byte[]>();
+        var orderSegments = new List<byte[]>();
 
-        var pendingResult = false;
+        var orderOpen = false;
 
-        foreach (byte[] sb in segments)
+        foreach (byte[] segment in segments)
         {
-            switch (HL7Segment.Create(sb))
+            switch (HL7Segment.Create(segment))
             {
                 case HL7SpmSegment spm:
                     SpecimenInformation = spm;
@@ -42,9 +42,9 @@ internal class OulSpecimen
                 // An OBX after an OBR belongs to that order, while an OBX before any OBR belongs
                 // to the specimen.
                 case HL7ObxSegment obx:
-                    if (pendingResult)
+                    if (orderOpen)
                     {
-                        observationsResults.Add(sb);
+                        orderSegments.Add(segment);
                         break;
                     }
                     
@@ -52,38 +52,38 @@ internal class OulSpecimen
                     break;
                 // A SAC closes the open order, so any OBX after it goes back to the specimen.
                 case HL7SacSegment sac:
-                    if (pendingResult)
+                    if (orderOpen)
                     {
-                        (Orders ??= new ()).Add(new OulSpecimenOrder(observationsResults));
+                        (Orders ??= new ()).Add(new OulSpecimenOrder(orderSegments));
                         // Clearing after the order is built relies on OulSpecimenOrder not keeping
                         // the list it was given.
-                        observationsResults.Clear();
-                        pendingResult = false;
+                        orderSegments.Clear();
+                        orderOpen = false;
                     }
                     
                     (ContainerInformation ??= new ()).Add(sac);
                     break;
                 case HL7ObrSegment:
-                    if (pendingResult)
+                    if (orderOpen)
                     {
-                        (Orders ??= new ()).Add(new OulSpecimenOrder(observationsResults));
-                        observationsResults.Clear();
+                        (Orders ??= new ()).Add(new OulSpecimenOrder(orderSegments));
+                        orderSegments.Clear();
                     }
                     
-                    pendingResult = true;
-                    observationsResults.Add(sb); 
+                    orderOpen = true;
+                    orderSegments.Add(segment); 
                     break;
                 // Before the first OBR, unknown segments pile up and are then sent to the next
                 // order, because a SAC never clears them.
                 default:
-                    observationsResults.Add(sb);
+                    orderSegments.Add(segment);
                     break;
             }
         }
 
-        if (pendingResult)
+        if (orderOpen)
         {
-            (Orders ??= new()).Add(new OulSpecimenOrder(observationsResults));
+            (Orders ??= new()).Add(new OulSpecimenOrder(orderSegments));
         }
         if (SpecimenInformation == null)
             ThrowHelper.ThrowArgumentException("SpecimenInformation cannot be null");

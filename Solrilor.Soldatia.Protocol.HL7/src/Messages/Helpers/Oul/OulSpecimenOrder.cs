@@ -35,58 +35,58 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
         /// </summary>
         public OulSpecimenOrder(List<byte[]> segments)
         {
-            List<byte[]> tuple = new List<byte[]>();
+            List<byte[]> groupSegments = new List<byte[]>();
             // Unknown means no group is open, so CreateSegments ignores whatever sits in the
             // buffer.
             var flag = MessageType.Unknown;
             for (var i = 0; i < segments.Count; i++)
             {
                 var segment = segments[i];
-                var r = HL7Segment.Create(segment);
+                var hl7Segment = HL7Segment.Create(segment);
 
-                if (r is HL7ObrSegment obrSegment)
+                if (hl7Segment is HL7ObrSegment obrSegment)
                 {
                     // A later OBR replaces an earlier one; only the last is kept.
                     this.ObservationOrder = obrSegment;
                 }
-                else if (r is HL7OrcSegment)
+                else if (hl7Segment is HL7OrcSegment)
                 {
                     // Closes the open group before the ORC starts a new one; a second ORC replaces
                     // CommonOrder built from the first.
-                    CreateSegments(flag, tuple);
-                    tuple.Clear();
+                    CreateSegments(flag, groupSegments);
+                    groupSegments.Clear();
 
                     flag = MessageType.ORC;
-                    tuple.Add(segment);
+                    groupSegments.Add(segment);
                 }
-                else if (r is HL7NteSegment nteSegment)
+                else if (hl7Segment is HL7NteSegment nteSegment)
                 {
                     // An NTE right after an OBX belongs to that result; anywhere else it is a note
                     // on this order.
                     if (flag == MessageType.OBX)
                     {
-                        tuple.Add(segment);
+                        groupSegments.Add(segment);
                     }
                     else
                     {
                         // A note here closes the open group, so an OBX after it starts a new
                         // result rather than joining the common order.
-                        CreateSegments(flag, tuple);
-                        tuple.Clear();
+                        CreateSegments(flag, groupSegments);
+                        groupSegments.Clear();
 
                         flag = MessageType.Unknown;
                         (this.NotesAndCommentsForDetail ??= new List<HL7NteSegment>()).Add(nteSegment);
                     }
                 }
-                else if (r is HL7Tq1Segment tq1Segment)
+                else if (hl7Segment is HL7Tq1Segment tq1Segment)
                 {
-                    CreateSegments(flag, tuple);
-                    tuple.Clear();
+                    CreateSegments(flag, groupSegments);
+                    groupSegments.Clear();
 
                     flag = MessageType.Unknown;
                     (this.TimingQuantity ??= new List<HL7Tq1Segment>()).Add(tq1Segment);
                 }
-                else if (r is HL7ObxSegment)
+                else if (hl7Segment is HL7ObxSegment)
                 {
                     // An OBX directly followed by a TXA while the ORC group is open is the order
                     // document and stays in that group; otherwise each OBX starts its own result.
@@ -94,27 +94,27 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
                         && i + 1 < segments.Count
                         && HL7Segment.Create(segments[i + 1]) is HL7TxaSegment)
                     {
-                        tuple.Add(segment);
+                        groupSegments.Add(segment);
                     }
                     else
                     {
-                        CreateSegments(flag, tuple);
-                        tuple.Clear();
+                        CreateSegments(flag, groupSegments);
+                        groupSegments.Clear();
 
                         flag = MessageType.OBX;
-                        tuple.Add(segment);
+                        groupSegments.Add(segment);
                     }
                 }
                 else
                 {
                     // Unrecognised segments, such as TXA, stay in the open group and are read by
                     // that group's builder.
-                    tuple.Add(segment);
+                    groupSegments.Add(segment);
                 }
             }
 
             // Flushes the last group, which no later segment closed.
-            CreateSegments(flag, tuple);
+            CreateSegments(flag, groupSegments);
 
             // The check runs after parsing, so an ORC or OBX group without an OBR is built first
             // and then discarded by the exception.
@@ -192,39 +192,39 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
         /// </summary>
         public OulSpecimenOrderCommonOrder(List<byte[]> segments)
         {
-            var tmp = new List<byte[]>();
-            var isInit = false;
+            var groupSegments = new List<byte[]>();
+            var inGroup = false;
             foreach (var segment in segments)
             {
-                var x = HL7Segment.Create(segment);
+                var hl7Segment = HL7Segment.Create(segment);
 
-                if (x is HL7OrcSegment orcSegment)
+                if (hl7Segment is HL7OrcSegment orcSegment)
                 {
                     this.CommonOrder = orcSegment;
                 }
-                else if (x is HL7ObxSegment)
+                else if (hl7Segment is HL7ObxSegment)
                 {
                     // Segments before the first OBX, other than the ORC, are collected but never
                     // used.
-                    if (isInit)
+                    if (inGroup)
                     {
-                        this.OrderDocument = new OulSpecimenOrderCommonOrderDocument(tmp);
+                        this.OrderDocument = new OulSpecimenOrderCommonOrderDocument(groupSegments);
                     }
 
-                    // The previous document has been built from tmp, so it can be reused.
-                    tmp.Clear();
-                    isInit = true;
-                    tmp.Add(segment);
+                    // The previous document has been built from groupSegments, so it can be reused.
+                    groupSegments.Clear();
+                    inGroup = true;
+                    groupSegments.Add(segment);
                 }
                 else
                 {
-                    tmp.Add(segment);
+                    groupSegments.Add(segment);
                 }
             }
 
-            if (isInit)
+            if (inGroup)
             {
-                this.OrderDocument = new OulSpecimenOrderCommonOrderDocument(tmp);
+                this.OrderDocument = new OulSpecimenOrderCommonOrderDocument(groupSegments);
             }
 
             if (this.CommonOrder == null)
@@ -274,13 +274,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
         {
             foreach (var segment in segments)
             {
-                var tmp = HL7Segment.Create(segment);
-                if (tmp is HL7ObxSegment obxSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is HL7ObxSegment obxSegment)
                 {
                     this.ObservationContainingDocument = obxSegment;
                     continue;
                 }
-                if (tmp is HL7TxaSegment txaSegment)
+                if (hl7Segment is HL7TxaSegment txaSegment)
                 {
                     this.TranscriptionDocumentHeader = txaSegment;
                     continue;
@@ -335,13 +335,13 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages.Helpers.Oul
         {
             foreach (var segment in segments)
             {
-                var tmp = HL7Segment.Create(segment);
-                if (tmp is HL7ObxSegment obxSegment)
+                var hl7Segment = HL7Segment.Create(segment);
+                if (hl7Segment is HL7ObxSegment obxSegment)
                 {
                     this.ObservationResult = obxSegment;
                     continue;
                 }
-                if (tmp is HL7NteSegment nteSegment)
+                if (hl7Segment is HL7NteSegment nteSegment)
                 {
                     (this.NotesAndComments ??= new List<HL7NteSegment>()).Add(nteSegment);
                     continue;

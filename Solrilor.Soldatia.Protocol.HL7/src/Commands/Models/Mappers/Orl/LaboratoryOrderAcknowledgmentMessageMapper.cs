@@ -20,7 +20,7 @@ internal class LaboratoryOrderAcknowledgmentMessageMapper : IMap<Commands.Models
     {
         // Header and acknowledgment are required constructor arguments; errors and header notes
         // are optional and stay null when absent.
-        var laboratoryOrder = new Commands.Models.Orl.LaboratoryOrderAcknowledgmentMessage(target.Header.Value, target.MessageAcknowledgment.Value)
+        var acknowledgmentMessage = new Commands.Models.Orl.LaboratoryOrderAcknowledgmentMessage(target.Header.Value, target.MessageAcknowledgment.Value)
         {
             Errors = target.Errors?.Select(e => e.Value).ToList(),
             NotesAndCommentsForHeader = target.NotesAndCommentsForHeader?.Select(n => n.Value).ToList(),
@@ -28,9 +28,9 @@ internal class LaboratoryOrderAcknowledgmentMessageMapper : IMap<Commands.Models
         
         // Response is set after construction rather than in the initializer; the shared response
         // mapper does the conversion in both directions.
-        laboratoryOrder.Response = _responseOrlMapper.Map(target.Response);
+        acknowledgmentMessage.Response = _responseOrlMapper.Map(target.Response);
 
-        return laboratoryOrder;
+        return acknowledgmentMessage;
     }
     
     public HL7OrlMessage Map(Commands.Models.Orl.LaboratoryOrderAcknowledgmentMessage target)

@@ -22,13 +22,13 @@ internal class ResponseOrderOrlMapper : IMap<ResponseOrderOrl, OrlResponseOrder>
     {
         // No null guard, so a null group or CommonOrder segment throws. Timings keep their wire
         // order.
-        var hl7ResponseOrder = new ResponseOrderOrl(target.CommonOrder.Value)
+        var responseOrder = new ResponseOrderOrl(target.CommonOrder.Value)
         {
             Timings = target.Timings?.Select(t => t.Value).ToList()
         };
         // A missing observation request maps to null through the nested mapper's guard.
-        hl7ResponseOrder.ObservationRequest = _observationOrlMapper.Map(target.ObservationRequest);
-        return hl7ResponseOrder;
+        responseOrder.ObservationRequest = _observationOrlMapper.Map(target.ObservationRequest);
+        return responseOrder;
     }
 
     /// <summary>
