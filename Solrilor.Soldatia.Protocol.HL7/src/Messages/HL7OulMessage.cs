@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using HL7MshModel = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7MshSegment;
 using ProtocolMessageHeader = Solrilor.Soldatia.Protocol.HL7.Commands.Models.MessageHeader;
 using Constants = Solrilor.Soldatia.Protocol.HL7.Constants;
 using General = Solrilor.Soldatia.Protocol.HL7.Segments.General;
@@ -40,7 +39,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             ContinuationPointer = continuePointerSegment;
         }
 
-        public HL7OulMessage(HL7MshModel header, IEnumerable<OulSpecimen> specimens,
+        public HL7OulMessage(General.HL7MshSegment header, IEnumerable<OulSpecimen> specimens,
             OulPatient? patient = null, IEnumerable<OulDevice>? devices = null, HL7DscSegment? continuePointerSegment = null) : base(header)
         {
             Patient = patient;

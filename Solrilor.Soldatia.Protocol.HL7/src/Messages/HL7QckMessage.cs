@@ -4,7 +4,6 @@ using Solrilor.Soldatia.Protocol.HL7.Segments.General;
 using Solrilor.Soldatia.Protocol.HL7.Segments.Query;
 using System.Linq;
 using System.Text;
-using HL7MshModel = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7MshSegment;
 using ProtocolMessageHeader = Solrilor.Soldatia.Protocol.HL7.Commands.Models.MessageHeader;
 using Constants = Solrilor.Soldatia.Protocol.HL7.Constants;
 

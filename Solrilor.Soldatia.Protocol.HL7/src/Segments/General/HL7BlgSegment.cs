@@ -2,8 +2,6 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using System;
-using SegIdTypeSt = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7BlgSegment;
-using ThisValueType = Solrilor.Soldatia.Protocol.HL7.Commands.Models.Billing;
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.General;
 /// <summary>
 /// Maps a BLG segment between its wire bytes and a Billing model, with four fields at positions 1
@@ -13,7 +11,7 @@ internal sealed class HL7BlgSegment : HL7Segment
 {// BLG does not share a name with its data type
     public override string FrameShortName => "BLG";
     public override int MaxSequence => 4;
-    public ThisValueType? Value { get; }
+    public Billing? Value { get; }
     public HL7CcdType WhenToCharge { get; } = new(1, HL7TypeOpt.Optional);
     /// <summary>
     /// ChargeType accepts two characters, given as the range 2..3, whose end is excluded.
@@ -25,7 +23,7 @@ internal sealed class HL7BlgSegment : HL7Segment
     /// <summary>
     /// A null model leaves Value null and every field empty, so the segment carries only its name.
     /// </summary>
-    public HL7BlgSegment(ThisValueType? value)
+    public HL7BlgSegment(Billing? value)
     {
         if (value is null)
         {

@@ -2,8 +2,6 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using System;
-using SegIdTypeSt = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7DevSegment;
-using ThisValueType = Solrilor.Soldatia.Protocol.HL7.Commands.Models.Device;
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.General;
 /// <summary>
 /// Maps a DEV segment to and from a Device model over positions 1 to 17. Each field's position must
@@ -13,7 +11,7 @@ internal sealed class HL7DevSegment : HL7Segment
 {// DEV does not share a name with its data type
     public override string FrameShortName => "DEV";
     public override int MaxSequence => 17;
-    public ThisValueType? Value { get; }
+    public Device? Value { get; }
     /// <summary>
     /// ActionCode accepts two characters (2..3 excludes its end) and is the only required DEV field.
     /// </summary>
@@ -47,7 +45,7 @@ internal sealed class HL7DevSegment : HL7Segment
     /// A null model returns early, so Value stays null. Otherwise each field is filled in position
     /// order from the model.
     /// </summary>
-    public HL7DevSegment(ThisValueType? value)
+    public HL7DevSegment(Device? value)
     {
         if (value is null)
         {

@@ -3,8 +3,6 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using System;
-using SegIdTypeSt = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7ErrSegment;
-using ThisValueType = Solrilor.Soldatia.Protocol.HL7.Commands.Models.Error;
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.General;
 /// <summary>
 /// Maps an ERR segment to and from an Error model over positions 1 to 12.
@@ -13,7 +11,7 @@ internal sealed class HL7ErrSegment : HL7Segment
 {// ERR does not share a name with its data type
     public override string FrameShortName => "ERR";
     public override int MaxSequence => 12;
-    public ThisValueType? Value { get; }
+    public Error? Value { get; }
     /// <summary>
     /// Position 1 is withdrawn but still declared, so later fields keep their positions and old
     /// messages that fill it still parse.
@@ -41,7 +39,7 @@ internal sealed class HL7ErrSegment : HL7Segment
     /// A null model leaves Value null. The withdrawn field is still written when the model supplies
     /// it.
     /// </summary>
-    public HL7ErrSegment(ThisValueType? value)
+    public HL7ErrSegment(Error? value)
     {
         if (value is null)
         {

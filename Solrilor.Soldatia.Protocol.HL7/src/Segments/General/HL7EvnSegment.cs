@@ -2,9 +2,6 @@ using Solrilor.Soldatia.Protocol.HL7.Commands.Models;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes;
 using Solrilor.Soldatia.Protocol.HL7.DataTypes.Components;
 using System;
-using Ev = Solrilor.Soldatia.Protocol.HL7.Commands;
-using SegIdTypeSt = Solrilor.Soldatia.Protocol.HL7.Segments.General.HL7EvnSegment;
-using ThisValueType = Solrilor.Soldatia.Protocol.HL7.Commands.Models.EventType;
 namespace Solrilor.Soldatia.Protocol.HL7.Segments.General;
 /// <summary>
 /// Maps an EVN segment to and from an EventType model over positions 1 to 7.
@@ -13,7 +10,7 @@ internal sealed class HL7EvnSegment : HL7Segment
 {// EVN does not share a name with its data type
     public override string FrameShortName => "EVN";
     public override int MaxSequence => 7;
-    public ThisValueType? Value { get; }
+    public EventType? Value { get; }
     /// <summary>
     /// Position 1 is withdrawn but kept so that RecordedDateTime stays at position 2 and older
     /// messages still parse.
@@ -33,7 +30,7 @@ internal sealed class HL7EvnSegment : HL7Segment
     /// <summary>
     /// A null model leaves Value null and all fields empty.
     /// </summary>
-    public HL7EvnSegment(ThisValueType? value)
+    public HL7EvnSegment(EventType? value)
     {
         if (value is null)
         {
