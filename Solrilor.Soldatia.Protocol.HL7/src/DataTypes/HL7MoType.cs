@@ -66,9 +66,8 @@ public class HL7MoType : HL7Type, IHL7TypeValue<Money>
             return;
 
         Value = value;
-        // The quantity is widened to decimal? before conversion so the value reaches the NM child
-        // as a numeric, e.g. 12.50 stays 12.50.
-        Quantity.SetValue((HL7Numeric)(decimal?)value.Quantity);
+        // The quantity reaches the NM child as a numeric, e.g. 12.50 stays 12.50.
+        Quantity.SetValue((HL7Numeric)value.Quantity);
         Denomination.SetValue(value.Denomination);
     }
 

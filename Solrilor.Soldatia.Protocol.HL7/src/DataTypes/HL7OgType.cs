@@ -69,10 +69,9 @@ public class HL7OgType : HL7Type, IHL7TypeValue<ObservationGrouper>
 
         Value = value;
         OriginalSubIdentifier.SetValue(value.OriginalSubIdentifier);
-        // Group and Sequence are widened to decimal? before becoming HL7Numeric, so a null count
-        // stays null.
-        Group.SetValue((HL7Numeric)(decimal?)value.Group);
-        Sequence.SetValue((HL7Numeric)(decimal?)value.Sequence);
+        // Group and Sequence are already decimal?, so a null count stays null.
+        Group.SetValue((HL7Numeric)value.Group);
+        Sequence.SetValue((HL7Numeric)value.Sequence);
         Identifier.SetValue(value.Identifier);
     }
 

@@ -29,7 +29,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             var segments = SplitMessageByCR(in data);
             var commonHeader = new HL7MshSegment(segments[0]);
 
-            HL7Message message = commonHeader.Value.MessageType.MessageCode switch
+            return commonHeader.Value.MessageType.MessageCode switch
             {
                 MessageType.ACK => new HL7AckMessage(segments[0], segments),
                 MessageType.ORU => new HL7OruMessage(segments[0], segments),
@@ -50,8 +50,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 MessageType.ORR or MessageType.ORG => new HL7AckMessage(segments[0], segments),
                 _ => ThrowHelper.ThrowArgumentException<HL7Message>($"Record type {commonHeader.MessageType} is not valid")
             };
-
-            return message;
         }
 
         /// <summary>

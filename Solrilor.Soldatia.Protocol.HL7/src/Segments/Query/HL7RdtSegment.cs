@@ -28,10 +28,9 @@ internal class HL7RdtSegment : HL7Segment
     {
         // Output is "RDT", then a single-space field, then the data fields, then a carriage return
         // joined by a pipe, e.g. fields A and B give "RDT| |A|B|\r".
-        var frame = string.Join('|', this.TableRowData.Fields.Select(field => field.Value ?? string.Empty)
+        return string.Join('|', this.TableRowData.Fields.Select(field => field.Value ?? string.Empty)
             .Prepend(" ")
             .Prepend(FrameShortName)
             .Append("\r"));
-        return frame;
     }
 }

@@ -24,12 +24,10 @@ namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml
         {
             // target must not be null, and neither may its ObservationResult; the mapper checks
             // neither.
-            var result = new OrderObservationRequestObservationOml(target.ObservationResult.Value)
+            return new OrderObservationRequestObservationOml(target.ObservationResult.Value)
             {
                 NotesAndCommentsForResults = target.NotesAndCommentsForResults?.Select(n => n.Value).ToList()
             };
-
-            return result;
         }
 
         public OmlOrderObservationRequestObservation Map(OrderObservationRequestObservationOml target)
@@ -63,13 +61,11 @@ namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml
         {
             if (target == null) return null;
 
-            var result = new OrderObservationRequestOml(target.ObservationRequest.Value)
+            return new OrderObservationRequestOml(target.ObservationRequest.Value)
             {
                 Observations = target.Observations?.Select(o => _observationMapper.Map(o)).ToList(),
                 Specimens = target.Specimens?.Select(s => _specimenMapper.Map(s)).ToList()
             };
-
-            return result;
         }
 
         public OmlOrderObservationRequest? Map(OrderObservationRequestOml? target)
@@ -95,14 +91,12 @@ namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml
         {
             // Notes, observations and containers are each mapped independently. A null group stays
             // null, and order within each group is kept.
-            var result = new OrderObservationRequestSpecimenOml(target.Specimen.Value)
+            return new OrderObservationRequestSpecimenOml(target.Specimen.Value)
             {
                 NotesAndCommentsForSpecimen = target.NotesAndCommentsForSpecimen?.Select(n => n.Value).ToList(),
                 SpecimenObservations = target.SpecimenObservations?.Select(o => o.Value).ToList(),
                 Containers = target.Containers?.Select(c => _containerMapper.Map(c)).ToList()
             };
-
-            return result;
         }
 
         public OmlOrderObservationRequestSpecimen Map(OrderObservationRequestSpecimenOml target)
@@ -126,13 +120,11 @@ namespace Solrilor.Soldatia.Protocol.HL7.Commands.Models.Mappers.Oml
         {
             // A container's notes and observations follow the same rules as a specimen's: null
             // stays null and order is kept.
-            var result = new OrderObservationRequestSpecimenContainerOml(target.SpecimenContainer.Value)
+            return new OrderObservationRequestSpecimenContainerOml(target.SpecimenContainer.Value)
             {
                 NotesAndCommentsForSpecimenContainer = target.NotesAndCommentsForSpecimenContainer?.Select(n => n.Value).ToList(),
                 ContainerObservations = target.ContainerObservations?.Select(c => c.Value).ToList()
             };
-
-            return result;
         }
 
         public OmlOrderObservationRequestSpecimenContainer Map(OrderObservationRequestSpecimenContainerOml target)

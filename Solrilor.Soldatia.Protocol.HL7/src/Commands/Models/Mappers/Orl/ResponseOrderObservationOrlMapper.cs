@@ -27,11 +27,10 @@ internal class ResponseOrderObservationOrlMapper : IMap<ResponseOrderObservation
 
         // A null ObservationRequest segment throws here; only the group itself is null-checked. A
         // null Specimens list stays null instead of becoming empty.
-        var top = new ResponseOrderObservationOrl(target.ObservationRequest.Value)
+        return new ResponseOrderObservationOrl(target.ObservationRequest.Value)
         {
             Specimens = target.Specimens?.Select(s => _specimenOrlMapper.Map(s)).ToList()
         };
-        return top;
     }
 
     public OrlResponseOrderObservation Map(ResponseOrderObservationOrl target)
@@ -40,11 +39,9 @@ internal class ResponseOrderObservationOrlMapper : IMap<ResponseOrderObservation
 
         // Wraps the model in a new OBR segment; a null Specimens list stays null on the wire
         // group.
-        var hl7ResponseOrderObservation =
-            new OrlResponseOrderObservation(new Segments.Result.HL7ObrSegment(target.ObservationRequest))
-            {
-                Specimens = target.Specimens?.ConvertAll(s => _specimenOrlMapper.Map(s))
-            };
-        return hl7ResponseOrderObservation;
+        return new OrlResponseOrderObservation(new Segments.Result.HL7ObrSegment(target.ObservationRequest))
+        {
+            Specimens = target.Specimens?.ConvertAll(s => _specimenOrlMapper.Map(s))
+        };
     }
 }

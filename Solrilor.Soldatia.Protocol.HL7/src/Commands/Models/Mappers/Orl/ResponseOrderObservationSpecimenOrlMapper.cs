@@ -18,11 +18,10 @@ internal class ResponseOrderObservationSpecimenOrlMapper : IMap<ResponseOrderObs
     /// </summary>
     public ResponseOrderObservationSpecimenOrl Map(OrlResponseOrderObservationSpecimen target)
     {
-        var top = new ResponseOrderObservationSpecimenOrl(target.Specimen.Value)
+        return new ResponseOrderObservationSpecimenOrl(target.Specimen.Value)
         {
             SpecimenContainerDetail = target.SpecimenContainerDetails?.Select(s => s.Value).ToList()
         };
-        return top;
     }
 
     /// <summary>

@@ -27,13 +27,11 @@ internal class DeviceOulMapper : IMap<DeviceOul, OulDevice>,
     /// </summary>
     public DeviceOul Map(OulDevice target)
     {
-        var output = new DeviceOul(target.Device.Value)
+        return new DeviceOul(target.Device.Value)
         {
             ObservationResultsForDevice = target.ObservationResultsForDevice?
                 .Select((HL7ObxSegment r) => r.Value).ToList()
         };
-
-        return output;
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ internal class SpecimenOrderOulMapper :
     /// </summary>
     public SpecimenOrderOul? Map(OulSpecimenOrder? target)
     {
-        var data = new SpecimenOrderOul(
+        return new SpecimenOrderOul(
             target.ObservationOrder.Value)
         {
             CommonOrder = _commonOrderMapper.Map(target.CommonOrder),
@@ -41,8 +41,6 @@ internal class SpecimenOrderOulMapper :
             Results = target.Results?.Select(
                     r => _orderResultMapper.Map(r)).ToList()
         };
-
-        return data;
     }
 
     /// <summary>
