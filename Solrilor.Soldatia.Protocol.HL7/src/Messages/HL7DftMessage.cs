@@ -126,7 +126,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
         public ProtocolOutput GetOutput()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append('\u000B');
+            sb.Append(Delimiters.STX);
             sb.Append(Header.GetStringFrame());
             sb.Append(EventType.GetStringFrame());
             sb.Append(PatientIdentification.GetStringFrame());
@@ -139,15 +139,15 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
 
             CommonOrders?.ForEach(s => sb.Append(s.GetStringFrames()));
             this.Financials.ForEach(f => sb.Append(f.GetStringFrames()));
-            sb.Append('\u001C');
-            sb.Append('\r');
+            sb.Append(Delimiters.ETX);
+            sb.Append(Delimiters.CR);
             return new ProtocolOutput(new ProtocolCommand(Encoding.UTF8.GetBytes(sb.ToString())));
         }
 
         public string GetStringFrames()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append('\u000B');
+            sb.Append(Delimiters.STX);
             sb.Append(Header.GetStringFrame());
             sb.Append(EventType.GetStringFrame());
             sb.Append(PatientIdentification.GetStringFrame());

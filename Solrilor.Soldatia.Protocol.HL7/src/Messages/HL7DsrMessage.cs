@@ -100,7 +100,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             var dsrs = DataSegments != null ? string.Join(string.Empty, DataSegments.Select(ds => ds.GetStringFrame())) : string.Empty;
             var dsc = DataContinue?.GetStringFrame();
 
-            var value = $"\u000B{msh}{msa}{err}{qak}{qrd}{qrf}{dsrs}{dsc}\u001C\r";
+            var value = $"{Delimiters.STX}{msh}{msa}{err}{qak}{qrd}{qrf}{dsrs}{dsc}{Delimiters.ETX}{Delimiters.CR}";
             return Encoding.UTF8.GetBytes(value);
         }
     }

@@ -65,7 +65,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             // not read as a separator. Text after the last scanned CR is not added to the list.
             for (int i = 1; i <= frame.Length - 3; i++)
             {
-                if (frame[i] == 13)
+                if (frame[i] == Delimiters.CR)
                 {
                     list.Add(frame.Slice(segmentStart, i - segmentStart).ToArray());
                     segmentStart = i + 1;

@@ -28,7 +28,7 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
             // The frame opens with vertical tab and closes with file separator plus carriage
             // return, the MLLP block markers; the receiver relies on both to find message
             // boundaries.
-            string frame = "\u000B" + mshString + nckString + "\u001C\r";
+            string frame = Constants.Delimiters.STX + mshString + nckString + Constants.Delimiters.ETX + Constants.Delimiters.CR;
             return System.Text.Encoding.UTF8.GetBytes(frame);
         }
     }

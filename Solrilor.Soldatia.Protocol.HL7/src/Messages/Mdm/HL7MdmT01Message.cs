@@ -129,7 +129,7 @@ internal class HL7MdmT01Message : HL7Message
         var sb = new StringBuilder();
 
         // Vertical tab that opens an MLLP block; the closing bytes are added at the end.
-        sb.Append('\u000B');
+        sb.Append(Constants.Delimiters.STX);
 
         sb.Append(Header.GetStringFrame());
         sb.Append(EventType.GetStringFrame());
@@ -143,7 +143,7 @@ internal class HL7MdmT01Message : HL7Message
         ConsentSegments?.ForEach(c => sb.Append(c.GetStringFrame()));
 
         // File separator and carriage return that close the MLLP block.
-        sb.Append("\u001C\r");
+        sb.Append(Constants.Delimiters.ETX).Append(Constants.Delimiters.CR);
 
         return new ProtocolOutput(
             new ProtocolCommand(Encoding.UTF8.GetBytes(sb.ToString())));
