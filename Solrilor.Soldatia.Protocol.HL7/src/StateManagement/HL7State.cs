@@ -348,14 +348,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.StateManagement
         /// </summary>
         public HL7State GetNextSampleToSend(out HL7DsrMessage? sample)
         {
-            if (_samplesToSend.IsEmpty)
-            {
-                Logger.Verbose("HL7 No more samples to send");
-
-                sample = null;
-                return this;
-            }
-
             lock (_changeLock)
             {
                 if (_samplesToSend.IsEmpty)
@@ -378,14 +370,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.StateManagement
         /// </summary>
         public HL7State GetNextResultToSend(out HL7OruMessage? result)
         {
-            if (_resultsToSend.IsEmpty)
-            {
-                Logger.Verbose("HL7 No more results to send");
-
-                result = null;
-                return this;
-            }
-
             lock (_changeLock)
             {
                 if (_resultsToSend.IsEmpty)
