@@ -43,20 +43,17 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
             _commands = commands;
         }
 
-        public Task<ProtocolOutput> HandleMessage(ProtocolMessage message, ChannelWriter<ProtocolMessage> messagesWriter)
+        public async Task<ProtocolOutput> HandleMessage(ProtocolMessage message, ChannelWriter<ProtocolMessage> messagesWriter)
         {
             if (message == null)
             {
-                return Task.FromResult(ProtocolOutput.Empty);
+                return ProtocolOutput.Empty;
             }
 
-            // Saving runs on a background task; the caller gets an empty output once it completes,
-            // and failures inside this task are reported through the returned task.
-            return Task.Run(async () =>
-            {
-                await FinalizeResponses(message.RawInput);
-                return ProtocolOutput.Empty;
-            });
+            // The caller gets an empty output once saving completes, and a failure while saving
+            // reaches it through the returned task.
+            await FinalizeResponses(message.RawInput);
+            return ProtocolOutput.Empty;
         }
 
         private async Task FinalizeResponses(ReadOnlyMemory<byte> data)
