@@ -48,5 +48,5 @@ public class Connection : IEquatable<Connection>
     /// Both operators call Equals on lhs when lhs is not null; two nulls are equal.
     /// </summary>
     public static bool operator ==(Connection lhs, Connection rhs) => lhs is null ? rhs is null : lhs.Equals(rhs);
-    public static bool operator !=(Connection lhs, Connection rhs) => !(lhs is null ? rhs is null : lhs.Equals(rhs));
+    public static bool operator !=(Connection lhs, Connection rhs) => !(lhs == rhs);
 }
