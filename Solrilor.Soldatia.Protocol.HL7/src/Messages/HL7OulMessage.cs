@@ -168,7 +168,6 @@ namespace Solrilor.Soldatia.Protocol.HL7.Messages
                 case Constants.MessageType.SPM:
                     // Specimens starts as an empty list in the byte constructor, so a message
                     // without SPM segments keeps an empty list.
-                    Specimens ??= new List<OulSpecimen>();
                     Specimens.Add(new OulSpecimen(segments));
                     break;
                 case Constants.MessageType.DEV:
