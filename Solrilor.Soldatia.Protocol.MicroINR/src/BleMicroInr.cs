@@ -72,9 +72,9 @@ namespace Solrilor.Soldatia.Protocol.MicroINR.Ble
                 _deviceInfoSent = true;
             }
 
-            // The zone may be null when no loader is set; the test time is always placed leniently
-            // in it.
-            var zone = _commands.LoadCurrentZone?.Invoke();
+            // Without a zone loader the test time is read as UTC; it is always placed leniently in
+            // the zone.
+            var zone = _commands.LoadCurrentZone?.Invoke() ?? NodaTime.DateTimeZone.Utc;
             
             // A reading with an error goes only to the error branch, and only when an error saver
             // exists; otherwise it is dropped.

@@ -15,8 +15,8 @@ public class MicroInrTests
     private readonly List<MicroInrDeviceInfo> _devices = new();
     private TaskCompletionSource<object> _saved = new();
 
-    private Session Start() => new(new BleMicroInr(new MicroInrCommands(1,
-        (_, r) => Saved(r), (_, d) => { _devices.Add(d); return Task.CompletedTask; }, (_, r) => Saved(r), () => Berlin, (_, e) => Saved(e))));
+    private Session Start(bool zoneLoader = true) => new(new BleMicroInr(new MicroInrCommands(1,
+        (_, r) => Saved(r), (_, d) => { _devices.Add(d); return Task.CompletedTask; }, (_, r) => Saved(r), zoneLoader ? () => Berlin : null!, (_, e) => Saved(e))));
 
     private Task Saved(object result)
     {
@@ -47,6 +47,10 @@ public class MicroInrTests
         Assert.Equal((3.1f, time, "LOTA1"), (qc.INRValue, qc.TestDate, qc.Lot));
 
         Assert.Equal("MID0012345", Assert.Single(_devices).SerialNumber); // once per connection
+
+        // Without a zone loader the meter's time is read as UTC.
+        using var noZone = Start(zoneLoader: false);
+        Assert.Equal(time.LocalDateTime.InUtc(), Assert.IsType<MicroInrPatientResult>(await Read(noZone, 25, 0x00, "PID-12345")).TestDate);
     }
 
     [Fact]
