@@ -161,6 +161,15 @@ public class MapperTests
         {
             new() { Observations = new() { new() { ObservationId = "ELECTRONIC_QC", QualitativeValue = "Fail" } }, ObservationDateTime = TestTime },
         });
+        // An entry with no observations, or of no supported model, is skipped and the rest of its batch is saved.
+        var hba1c = new List<PoctObservation> { new() { ObservationIdDN = "HBA1C", Value = "48", Unit = "mmol/mol" } };
+        await commands.SavePatientObservation.Run(new List<PoctPatientObservation> { new() { Observations = hba1c }, new() { Observations = new() } });
+        await commands.SaveNonPatientObservation.Run(new List<PoctNonPatientObservation>
+        {
+            new() { Observations = hba1c }, new() { Observations = new() { new() { ObservationId = "UNKNOWN" } } },
+        });
+        Assert.Equal("48", (string?)server.Single("POST", $"{Api}/results").Body!["quoTestValue"]!["hemoglobinA1c"]);
+        Assert.Equal("48", (string?)server.Single("POST", $"{Api}/qc-results").Body!["quotest"]!["hemoglobinA1c"]);
         var queue = new ActionQueue();
         Assert.True(queue.TryQueueAction(5, typeof(PoctCommandDefinitions.LoadLock).FullName!));
         var action = await queue.RunAction(5, DeviceType.MiraVo);

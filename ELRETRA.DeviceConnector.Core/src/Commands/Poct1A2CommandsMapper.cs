@@ -734,8 +734,8 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                 protocolCapabilities.GetFilteredCapability<SavePatientObservation>(
                     new SavePatientObservation(async (deviceId, patientObservations) =>
                     {
-                        // A null batch is ignored. Null entries inside a batch are skipped one by
-                        // one.
+                        // A null batch is ignored. Null entries and entries with no observations
+                        // inside a batch are skipped one by one.
                         if (patientObservations == null)
                         {
                             return;
@@ -745,7 +745,9 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                         patientObservations.Reverse();
                         foreach (var patientObservation in patientObservations)
                         {
-                            if (patientObservation == null)
+                            // TrueForAll matches an empty list, so the element-0 indexing below
+                            // needs at least one observation.
+                            if (patientObservation?.Observations == null || patientObservation.Observations.Count == 0)
                             {
                                 continue;
                             }
@@ -896,11 +898,11 @@ namespace ELRETRA.DeviceConnector.Core.Commands
                                 LotLevel = qcObservation.ControlLevel
                             };
 
-                            // A batch entry that matches no supported model stops processing of
-                            // this batch at this point.
+                            // A batch entry that matches no supported model is skipped; the rest
+                            // of the batch is still saved.
                             if (qcResult.Quotest == null && qcResult.MiraVo == null && qcResult.TelrozoResponseValue == null && qcResult.XpreciaPrimeValue == null)
                             {
-                                return;
+                                continue;
                             }
                            
                             await client.SaveQCResultAsync(deviceId, qcResult);
