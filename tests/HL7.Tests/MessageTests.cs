@@ -57,6 +57,13 @@ public class MessageTests
 
         AssertWrittenBack(lines, oru.Segments);
 
+        // A fraction of a second keeps its leading zero.
+        foreach (var (type, text) in new (HL7Type, string)[] { (new HL7DtmType(1), "20240131141500.05+0100"), (new HL7TmType(1, HL7TypeOpt.Optional), "141500.05") })
+        {
+            type.Parse(text);
+            Assert.Equal(text, type.ToString());
+        }
+
         // A second patient's order takes that patient's results.
         var two = Assert.IsType<HL7OruMessage>(Parse(Frame(lines[0], lines[1], lines[2], lines[3],
             "PID|2||678^^^HOSP^MR||Roe^Ann", "OBR|1|ORD-78||GLU^Glucose^LN", "OBX|1|NM|GLU^Glucose^LN||7.2|mmol/L||||||F")));
@@ -125,7 +132,11 @@ public class MessageTests
         var dtm = new HL7DtmType(1);
         dtm.Parse("20240131141500");
 
+        var address = new HL7XadType(11);
+        address.Parse("Main St 5^^Springfield^^12345");
+
         Assert.True(cwe.Validate());
         Assert.True(dtm.Validate());
+        Assert.True(address.Validate()); // one occurrence needs no address type
     }
 }

@@ -70,7 +70,7 @@ public class HL7DtmType : HL7Type, IHL7TypeValue<DTM>
             {
                 Minutes = groups.Values.ElementAtOrDefault(5)?.Success == true ? int.Parse(groups[5].Value) : null,
                 Seconds = groups.Values.ElementAtOrDefault(6)?.Success == true ? int.Parse(groups[6].Value) : null,
-                Milliseconds = groups.Values.ElementAtOrDefault(7)?.Success == true ? int.Parse(groups[7].Value.TrimStart('.')) : null,
+                Milliseconds = groups.Values.ElementAtOrDefault(7)?.Success == true ? int.Parse(groups[7].Value.TrimStart('.').PadRight(MaxPrecisionLength, '0')) : null,
                 Timezone = groups.Values.ElementAtOrDefault(8)?.Success == true ? int.Parse(groups[8].Value) : null
             } : null
         };
@@ -107,7 +107,7 @@ public class HL7DtmType : HL7Type, IHL7TypeValue<DTM>
                             
                             if (Value.Time.Milliseconds.HasValue)
                             {
-                                var value = Value.Time.Milliseconds.Value.ToString();
+                                var value = Value.Time.Milliseconds.Value.ToString("D4").TrimEnd('0').PadRight(1, '0');
                                 // Caps the fraction at four digits; 12345 would be written as
                                 // ".1234".
                                 value = value[..Math.Min(value.Length, MaxPrecisionLength)];

@@ -80,7 +80,7 @@ public class HL7TmType : HL7Type, IHL7TypeValue<TM>
 
 		if (groups.Values.All(x => !x.Success)) return;
 
-		// Example: "123045.5-0500" gives Hour 12, Minutes 30, Seconds 45, Milliseconds 5 and
+		// Example: "123045.5-0500" gives Hour 12, Minutes 30, Seconds 45, Milliseconds 5000 and
 		// Timezone -500. The optional dot is trimmed before the fraction is parsed.
 		Value = new TM(groups.Values.ElementAtOrDefault(1)?.Success ?? false
 			? int.Parse(groups[1].Value)
@@ -93,7 +93,7 @@ public class HL7TmType : HL7Type, IHL7TypeValue<TM>
 				? int.Parse(groups[3].Value)
 				: null,
 			Milliseconds = groups.Values.ElementAtOrDefault(4)?.Success ?? false
-				? int.Parse(groups[4].Value.TrimStart('.'))
+				? int.Parse(groups[4].Value.TrimStart('.').PadRight(MaxPrecisionLength, '0'))
 				: null,
 			Timezone = groups.Values.ElementAtOrDefault(5)?.Success ?? false
 				? int.Parse(groups[5].Value)
@@ -123,7 +123,7 @@ public class HL7TmType : HL7Type, IHL7TypeValue<TM>
 				result += Value.Seconds.Value.ToString("D2");
 				if (Value.Milliseconds is not null)
 				{
-					var fraction = Value.Milliseconds.Value.ToString();
+					var fraction = Value.Milliseconds.Value.ToString("D4").TrimEnd('0').PadRight(1, '0');
 					fraction = fraction[..Math.Min(fraction.Length, MaxPrecisionLength)];
 					result += "." + fraction;
 				}

@@ -9,6 +9,9 @@ public class TM
     public int Hour { get; }
     public int? Minutes { get; init; }
     public int? Seconds { get; init; }
+    /// <summary>
+    /// The fraction of a second in ten-thousandths, the four digits HL7 allows: ".05" is 500.
+    /// </summary>
     public int? Milliseconds { get; init; }
     public int? Timezone { get; init; }
 

@@ -6,15 +6,17 @@ namespace Solrilor.Soldatia.Protocol.HL7.DataTypes.Validators;
 public class HL7XadValidator : HL7TypeValidator, IValidator
 {
 	/// <summary>
-	/// Reflection reads every public property except AddressType. If any of them is non-null,
-	/// AddressType must be populated for the rule to pass.
+	/// A field that cannot repeat holds a single occurrence and needs no address type. In a
+	/// repeatable field, reflection reads every public property except AddressType: if any
+	/// component among them has a value, AddressType must be populated for the rule to pass.
 	/// </summary>
 	protected static readonly Func<HL7XadType, string>[] Rules =
 	{
-		x => typeof(HL7XadType)
+		x => !x.Metadata.Repeatable
+		     || typeof(HL7XadType)
 			     .GetProperties()
 			     .Where(y => y.Name != nameof(x.AddressType))
-			     .All(y => y.GetValue(x) == null)
+			     .All(y => y.GetValue(x) is not HL7Type { HasValue: true })
 		     || (x.AddressType.HasValue)
 			? ""
 			: $"{x.AddressType.GetIdentifier(x.Name)} is required if there are multiple occurrences of XAD in a field."

@@ -102,7 +102,7 @@ internal sealed class HL7Pd1Segment:HL7Segment
     /// Indicates the date/time a patient's confidentiality should be protected or effective date of patient's choice to
     /// restrict publicity.
     /// </summary>
-    public HL7DtType ProtectionIndicatorEffectiveDate { get; } = new (13, HL7TypeOpt.BackwardsCompatibility, len: 1..2);
+    public HL7DtType ProtectionIndicatorEffectiveDate { get; } = new (13, HL7TypeOpt.BackwardsCompatibility);
 
     /// <summary>
     /// The place of worship space of the patient.
