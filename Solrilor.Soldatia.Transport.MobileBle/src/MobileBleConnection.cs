@@ -38,6 +38,11 @@ public class MobileBleConnection : ITransport
     /// Serialises polled reads and writes so only one GATT operation runs at a time on this link.
     /// </summary>
     private readonly SemaphoreSlim _bleIOSemaphore = new(1, 1);
+    /// <summary>
+    /// Serialises writes into the receive pipe, which polled reads and concurrent notification
+    /// callbacks share; taken inside _bleIOSemaphore, never around it.
+    /// </summary>
+    private readonly SemaphoreSlim _receivePipeSemaphore = new(1, 1);
 
     private readonly string _bleDeviceId;
     private readonly object _sameFrameValidationLock = new();
@@ -177,11 +182,19 @@ public class MobileBleConnection : ITransport
             if (data is null || data.All(x => x == 0) || SkipIfSamePreviousFrame(data))
                 return;
 
-            var memory = _receivePipeWriter!.GetMemory();
-            data.CopyTo(memory);
-            _receivePipeWriter.Advance(data.Length);
+            await _receivePipeSemaphore.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                var memory = _receivePipeWriter!.GetMemory(data.Length);
+                data.CopyTo(memory);
+                _receivePipeWriter.Advance(data.Length);
 
-            await _receivePipeWriter.FlushAsync().ConfigureAwait(false);
+                await _receivePipeWriter.FlushAsync().ConfigureAwait(false);
+            }
+            finally
+            {
+                _receivePipeSemaphore.Release();
+            }
         }
         catch (Exception exception) when (exception is TimeoutException or OperationCanceledException)
         {
@@ -370,11 +383,19 @@ public class MobileBleConnection : ITransport
             {
                 if (notifyResult.Data is not null && _receivePipeWriter is not null)
                 {
-                    var memory = _receivePipeWriter.GetMemory();
-                    notifyResult.Data.CopyTo(memory);
-                    _receivePipeWriter.Advance(notifyResult.Data.Length);
+                    await _receivePipeSemaphore.WaitAsync().ConfigureAwait(false);
+                    try
+                    {
+                        var memory = _receivePipeWriter.GetMemory(notifyResult.Data.Length);
+                        notifyResult.Data.CopyTo(memory);
+                        _receivePipeWriter.Advance(notifyResult.Data.Length);
 
-                    await _receivePipeWriter.FlushAsync().ConfigureAwait(false);
+                        await _receivePipeWriter.FlushAsync().ConfigureAwait(false);
+                    }
+                    finally
+                    {
+                        _receivePipeSemaphore.Release();
+                    }
                 }
             });
 

@@ -1,4 +1,6 @@
+using System.Buffers;
 using System.Collections.Concurrent;
+using System.IO.Pipelines;
 using System.Text;
 using ELRETRA.DeviceCore.Transport.Configuration;
 using NodaTime;
@@ -71,6 +73,29 @@ public class BleConversationTests
             Assert.Equal("PID000000000042", result.PatientID);
             Assert.Equal(new[] { "MI12345678" }, serials);
         });
+
+        // The reading again, straight from the link into a pipe read only once it has been notified: one pipe whose
+        // segments are too short to take two parts in a row, one whose writer waits until each part has been read.
+        foreach (var options in new[] { new PipeOptions(minimumSegmentSize: 16), new PipeOptions(pauseWriterThreshold: 1, resumeWriterThreshold: 1) })
+        {
+            var pipe = new Pipe(options);
+            var transport = new MobileBlePairedParser(proxy, meter.Uuid, BleConfiguration.MicroInrBleConfiguration.BleConfig, _logger).Transport;
+            await transport.ReceiveData(pipe.Writer);
+            await transport.Open();
+            await Task.Delay(500);
+
+            var received = new List<byte>();
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(5));
+            while (received.Count < 43)
+            {
+                var read = await pipe.Reader.ReadAsync(timeout.Token);
+                received.AddRange(read.Buffer.ToArray());
+                pipe.Reader.AdvanceTo(read.Buffer.End);
+            }
+
+            await transport.Close();
+            Assert.Equal(meter.Notify.SelectMany(n => Convert.FromHexString(n.Value.Replace(" ", ""))), received);
+        }
     }
 
     [Fact]
