@@ -63,10 +63,18 @@ public class AndroidHostTests : IAsyncLifetime
         browser.Services.AddSingleton<IJSRuntime>(new BrowserStorage());
         browser.Services.AddAppServices(MauiApplication.Current.Services);
         var storage = browser.Services.GetRequiredService<ILocalStorageService>();
-        await storage.Set(new ServerSettings { Address = _serverAddress, ProxySettings = new ServerProxySettings() });
+        await storage.Set(new ServerSettings { Address = "http://127.0.0.1:1", ProxySettings = new ServerProxySettings() });
         var navigation = browser.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>();
         navigation.NavigateTo("/login");
         var app = browser.Render<Main>();
+
+        // The stored address is stale: the server's is typed on the login page; a proxy turned on there can be filled in too.
+        app.Find("input").Input(_serverAddress);
+        app.Find("input[type=checkbox]").Change(true);
+        var fields = app.FindAll("input:not([type=checkbox])");
+        Assert.Equal(6, fields.Count);
+        Assert.All(fields, field => Assert.False(field.HasAttribute("disabled")));
+        app.Find("input[type=checkbox]").Change(false);
 
         LogIn(app, "wrong");
         app.WaitForAssertion(() => Assert.Contains("Wrong username or password", app.Markup), Wait);

@@ -109,7 +109,7 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
             grid.CloseComponent();
 
             AddTextFieldItem(grid, 3, translation.Client.Address, _serverSettings.Address,
-                value => _serverSettings.Address = value, _addressValidation, false, true);
+                value => _serverSettings.Address = value, _addressValidation, false, false);
 
             grid.OpenComponent<MudItem>(4);
             grid.AddAttribute(5, "xs", 12);
@@ -141,13 +141,13 @@ namespace ELRETRA.DeviceConnector.Mobile.Pages
             if (_serverSettings.ProxySettings.Enabled)
             {
                 AddTextFieldItem(grid, 7, translation.Client.ProxyAddress, _serverSettings.ProxySettings.Address,
-                    value => _serverSettings.ProxySettings.Address = value, _addressValidation, false, true);
+                    value => _serverSettings.ProxySettings.Address = value, _addressValidation, false, false);
 
                 AddTextFieldItem(grid, 8, translation.Client.ProxyUsername, _serverSettings.ProxySettings.Username,
-                    value => _serverSettings.ProxySettings.Username = value, null, false, true);
+                    value => _serverSettings.ProxySettings.Username = value, null, false, false);
 
                 AddTextFieldItem(grid, 9, translation.Client.ProxyPassword, _serverSettings.ProxySettings.Password,
-                    value => _serverSettings.ProxySettings.Password = value, null, true, true);
+                    value => _serverSettings.ProxySettings.Password = value, null, true, false);
             }
 
             AddTextFieldItem(grid, 10, translation.Client.Username, _loginModel.Username,
